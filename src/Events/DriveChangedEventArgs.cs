@@ -1,0 +1,14 @@
+using System;
+
+namespace ch.iterate.mountainduck.windows.Events
+{
+    public class DriveChangedEventArgs : EventArgs
+    {
+        public DriveChangedEventArgs(string letter)
+        {
+            Letter = letter;
+        }
+
+        public string Letter { get; }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using ch.cyberduck.core;
+using ch.cyberduck.core.pool;
+using ch.cyberduck.core.threading;
+using ch.cyberduck.core.worker;
+
+namespace ch.iterate.mountainduck.windows.Interop
+{
+    public class NativeWorkerBackgroundAction : WorkerBackgroundAction
+    {
+        private Action cleanupAction;
+
+        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+            Action cleanupAction) : base(controller, session, worker)
+        {
+            this.cleanupAction = cleanupAction;
+        }
+
+        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+            ProgressListener progress, TranscriptListener transcript, Action cleanupAction)
+            : base(controller, session, worker, progress, transcript)
+        {
+            this.cleanupAction = cleanupAction;
+        }
+
+        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+            ProgressListener progress, TranscriptListener transcript, AlertCallback alert, Action cleanupAction)
+            : base(controller, session, worker,
+                progress, transcript, alert)
+        {
+            this.cleanupAction = cleanupAction;
+        }
+
+        public override void cleanup()
+        {
+            cleanupAction?.Invoke();
+            base.cleanup();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace ch.iterate.mountainduck.windows.Interop
+{
+    public abstract class SourceBridge<T>
+    {
+        private T source;
+
+        public T Source
+        {
+            get => source;
+            set
+            {
+                source = value;
+                OnSourceChanged(value);
+            }
+        }
+
+        public SourceBridge(T source)
+        {
+            this.source = source;
+        }
+
+        protected virtual void OnSourceChanged(T value)
+        {
+        }
+    }
+}

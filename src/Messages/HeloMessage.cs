@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.iterate.mountainduck.windows.Messages
+{
+    [Serializable]
+    public class HeloMessage : Message
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ch.iterate.mountainduck.windows.Messages
+{
+    [Serializable]
+    public class UpdatePropertyMessage : PropertyMessage
+    {
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ch.iterate.mountainduck.windows.Services.Interfaces
+{
+    public interface IAppService
+    {
+        void ShutdownApp();
+        void ShutdownAppWithoutAutostart();
+    }
+}

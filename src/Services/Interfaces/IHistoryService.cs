@@ -1,0 +1,7 @@
+namespace ch.iterate.mountainduck.windows.Services.Interfaces
+{
+    public interface IHistoryService
+    {
+        void Load();
+    }
+}

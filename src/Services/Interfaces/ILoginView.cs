@@ -1,0 +1,10 @@
+using System;
+
+namespace ch.iterate.mountainduck.windows.Services.Interfaces
+{
+    public interface ILoginView
+    {
+        ILoginController DataContext { get; }
+        Boolean? ShowDialog();
+    }
+}

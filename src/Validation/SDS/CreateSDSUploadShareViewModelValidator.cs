@@ -1,0 +1,22 @@
+using ch.iterate.mountainduck.windows.ViewModels.SDS;
+using FluentValidation;
+using System;
+
+namespace ch.iterate.mountainduck.windows.Validation.SDS
+{
+    public class CreateSDSUploadShareViewModelValidator : FluentValidator<CreateSDSUploadShareViewModel>
+    {
+        public CreateSDSUploadShareViewModelValidator()
+        {
+            CascadeMode = CascadeMode.Continue;
+
+            RuleFor(x => x.Label).NotEmpty();
+
+            RuleFor(x => x.ExpiryDate).GreaterThanOrEqualTo(x => DateTime.Today).When(x => x.Expires);
+            RuleFor(x => x.Passphrase).NotEmpty().When(x => x.Password);
+            RuleFor(x => x.PassphraseConfirmation).Equal(x => x.Passphrase).Unless(x => string.IsNullOrWhiteSpace(x.Passphrase));
+            RuleFor(x => x.MailRecipients).NotEmpty().When(x => x.MailSend);
+            RuleFor(x => x.FileSizeLimit).GreaterThan(0).When(x => x.FileSizeLimited);
+        }
+    }
+}
