@@ -16,9 +16,10 @@ using ch.iterate.mountainduck.windows.Extensions;
 using ch.iterate.mountainduck.windows.Interop;
 using ch.iterate.mountainduck.windows.Messages;
 using ch.iterate.mountainduck.windows.Properties;
+using ch.iterate.mountainduck.windows.Reporting;
+using ch.iterate.mountainduck.windows.i18n;
 using ch.iterate.mountainduck.windows.Services;
 using ch.iterate.mountainduck.windows.Services.Interfaces;
-using ch.iterate.mountainduck.windows.Utils;
 using ch.iterate.mountainduck.windows.Views;
 using Ch.Iterate.Mountainduck.Fs;
 using com.liferay.nativity.control;
@@ -418,6 +419,36 @@ namespace ch.iterate.mountainduck.windows
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Shows the crash report of an unhandled exception; when the user agrees to send it, the
+        /// report is kept in the CrashReporter folder of the support directory.
+        /// </summary>
+        private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
+        {
+            if (!(e.ExceptionObject is Exception exception))
+            {
+                return;
+            }
+            ExceptionReport report;
+            using (var generator = new ExceptionReportGenerator(exception, CurrentAssembly))
+            {
+                report = generator.CreateExceptionReport();
+            }
+            var result = GetInstance<IDialogService>().Show(
+                title: Localization.AssemblyProduct,
+                mainIcon: Services.Dialogs.DialogIcon.Error,
+                mainInstruction: CrashStrings.DoYouWantToReportTheLastCrash,
+                content: CrashStrings.TheApplicationHasRecentlyCrashedToHelpImproveItYouCanSendTheCrashLogToTheAuthor,
+                expandedInfo: report.ToString(),
+                customButtons: new[] { CrashStrings.Send, CrashStrings.DontSend });
+            if (result.CustomButtonResult == 0)
+            {
+                var folder = LocalFactory.get(SupportDirectoryFinderFactory.get().find(), "CrashReporter");
+                folder.mkdir();
+                System.IO.File.WriteAllText(LocalFactory.get(folder, $"{DateTime.Now:yyyyMMdd-HHmmss}.log").getAbsolute(), report.ToString());
+            }
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)

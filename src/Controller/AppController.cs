@@ -12,7 +12,7 @@ namespace ch.iterate.mountainduck.windows.Controller
     {
         public App App { get; } = Application.Current as App;
     
-        public Preferences Preferences { get { return App.GetInstance<Preferences>(); } }
+        public ch.cyberduck.core.preferences.Preferences Preferences { get { return App.GetInstance<ch.cyberduck.core.preferences.Preferences>(); } }
 
         public abstract Logger Log { get; }
 

@@ -72,9 +72,11 @@ namespace ch.iterate.mountainduck.windows.Controller
             return host;
         }
 
+        public void DeleteBookmark(Host host) => DeleteBookmark(host, null);
+
         public void DeleteBookmark(Host host, Window parent)
         {
-            if (App.GetInstance<IDialogService>().Show(new System.Windows.Interop.WindowInteropHelper(parent).Handle, true, LocalizableStrings.DeleteBookmark, DialogIcon.None, host.getNickname(), LocalizableStrings.DoYouWantToDeleteTheSelectedBookmark, null, false, DialogCommonButtons.Cancel, null, null, null, new string[] { LocalizableStrings.Delete }, false, false, DialogIcon.None, null, false, null, false, null, null, false).Result != DialogSimpleResult.Cancel)
+            if (App.GetInstance<IDialogService>().Show(parent == null ? System.IntPtr.Zero : new System.Windows.Interop.WindowInteropHelper(parent).Handle, true, LocalizableStrings.DeleteBookmark, DialogIcon.None, host.getNickname(), LocalizableStrings.DoYouWantToDeleteTheSelectedBookmark, null, false, DialogCommonButtons.Cancel, null, null, null, new string[] { LocalizableStrings.Delete }, false, false, DialogIcon.None, null, false, null, false, null, null, false).Result != DialogSimpleResult.Cancel)
             {
                 foreach (IBookmarkVolumeService wp in App.Container.TransientTracking.Tracked.OfType<IBookmarkVolumeService>().Where(w => w.NativeHost == host).ToArray())
                 {

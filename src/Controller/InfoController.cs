@@ -14,7 +14,6 @@ using ch.iterate.mountainduck.windows.ViewModels.Info.Permissions;
 using ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL;
 using ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.Unix;
 using ch.iterate.mountainduck.windows.ViewModels.Info.S3;
-using ch.iterate.mountainduck.windows.ViewModels.Info.Timestamp;
 using java.util;
 using Hardcodet.Wpf.TaskbarNotification;
 using java.util.concurrent;

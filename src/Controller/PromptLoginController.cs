@@ -1,7 +1,6 @@
 namespace ch.iterate.mountainduck.windows.Controller {
     using ch.cyberduck.core;
     using ch.cyberduck.core.exception;
-    using ch.iterate.mountainduck.windows.Exceptions;
     using ch.iterate.mountainduck.windows.i18n;
     using ch.iterate.mountainduck.windows.Model;
     using ch.iterate.mountainduck.windows.ViewModels;

@@ -4,7 +4,6 @@ using ch.cyberduck.core.urlhandler;
 using ch.cyberduck.core.worker;
 using ch.iterate.mountainduck.fs;
 using ch.iterate.mountainduck.service;
-using ch.iterate.mountainduck.windows.Exceptions;
 using ch.iterate.mountainduck.windows.i18n;
 using ch.iterate.mountainduck.windows.Interop;
 using ch.iterate.mountainduck.windows.Model.Shares.SDS;
@@ -83,7 +82,7 @@ namespace ch.iterate.mountainduck.windows.Controller {
             where TWindow : Window, new()
             where TDataContext : CreateSDSShareViewModel<TDataContext>
         {
-            var dispatcher = Application.Current.Dispatcher;
+            var dispatcher = System.Windows.Application.Current.Dispatcher;
 
             if (!dispatcher.CheckAccess()) {
                 dispatcher.Invoke(() => this.RunWindow<TWindow, TDataContext>(context));

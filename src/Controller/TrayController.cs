@@ -32,6 +32,7 @@ namespace ch.iterate.mountainduck.windows.Controller
         public TrayController()
         {
             TaskbarIcon = (TaskbarIcon)Application.Current.FindResource("MountainDuckIcon");
+            TaskbarIcon.DataContext = this;
             TaskbarIcon.PreviewTrayContextMenuOpen += TaskbarIcon_PreviewTrayContextMenuOpen;
             TaskDialog.Showing += TaskDialog_Showing;
             TaskDialog.Closed += TaskDialog_Closed;

@@ -27,7 +27,7 @@ namespace ch.iterate.mountainduck.windows.Controller
             new TrialKeyLicenseService(App.GetInstance<ch.cyberduck.core.Controller>()).install(new TrialCallback(this));
         }
 
-        public class DialogUpgradeLicenseVerifierCallback : LicenseVerifierCallback
+        public partial class DialogUpgradeLicenseVerifierCallback : LicenseVerifierCallback
         {
             private readonly TrialController trialController;
 
@@ -52,7 +52,7 @@ namespace ch.iterate.mountainduck.windows.Controller
             }
         }
 
-        public class TrialCallback : TrialKeyLicenseService.Callback, LicenseVerifierCallback
+        public partial class TrialCallback : TrialKeyLicenseService.Callback, LicenseVerifierCallback
         {
             private readonly TrialController trialController;
 
@@ -62,6 +62,6 @@ namespace ch.iterate.mountainduck.windows.Controller
             }
         }
 
-        public App App { get; } = (App) Application.Current;
+        public App App { get; } = (App) System.Windows.Application.Current;
     }
 }

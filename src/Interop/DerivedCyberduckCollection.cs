@@ -19,6 +19,10 @@ namespace ch.iterate.mountainduck.windows.Interop
         protected Func<TSource, TTarget> Factory { get; }
         protected Dictionary<TSource, TTarget> Map { get; } = new Dictionary<TSource, TTarget>();
 
+        public DerivedCyberduckCollection(IEnumerable<TSource> source, Func<TSource, TTarget> factory) : this(source, factory, null)
+        {
+        }
+
         public DerivedCyberduckCollection(IEnumerable<TSource> source, Func<TSource, TTarget> factory,
             Func<TSource, string> sort) : base(source)
         {

@@ -17,6 +17,10 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         public bool IsReadOnly => false;
 
+        public JavaList() : this(new global::java.util.ArrayList())
+        {
+        }
+
         public JavaList(global::java.util.List source) : base(source)
         {
         }

@@ -9,6 +9,10 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         public bool IsReadOnly => false;
 
+        public JavaSet() : this(new global::java.util.HashSet())
+        {
+        }
+
         public JavaSet(global::java.util.Set source) : base(source)
         {
         }

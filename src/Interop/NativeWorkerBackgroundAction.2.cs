@@ -10,28 +10,28 @@ namespace ch.iterate.mountainduck.windows.Interop
     {
         private Action<T> cleanupAction;
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             Action<T> cleanupAction) : base(controller, session, worker)
         {
             this.cleanupAction = cleanupAction;
         }
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
-            AlertCallback alert, Action<T> cleanupAction)
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
+            AlertCallback alert, Action<T> done)
             : base(
                 controller, session, worker, controller, controller, alert)
         {
-            this.cleanupAction = cleanupAction;
+            this.cleanupAction = done;
         }
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             ProgressListener progress, TranscriptListener transcript, Action<T> cleanupAction)
             : base(controller, session, worker, progress, transcript)
         {
             this.cleanupAction = cleanupAction;
         }
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             ProgressListener progress, TranscriptListener transcript, AlertCallback alert, Action<T> cleanupAction)
             : base(controller, session, worker,
                 progress, transcript, alert)

@@ -10,20 +10,20 @@ namespace ch.iterate.mountainduck.windows.Interop
     {
         private Action cleanupAction;
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             Action cleanupAction) : base(controller, session, worker)
         {
             this.cleanupAction = cleanupAction;
         }
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             ProgressListener progress, TranscriptListener transcript, Action cleanupAction)
             : base(controller, session, worker, progress, transcript)
         {
             this.cleanupAction = cleanupAction;
         }
 
-        public NativeWorkerBackgroundAction(Controller controller, SessionPool session, Worker worker,
+        public NativeWorkerBackgroundAction(ch.cyberduck.core.Controller controller, SessionPool session, Worker worker,
             ProgressListener progress, TranscriptListener transcript, AlertCallback alert, Action cleanupAction)
             : base(controller, session, worker,
                 progress, transcript, alert)

@@ -25,7 +25,7 @@ namespace ch.iterate.mountainduck.windows.Interop
         private static extern bool PathCompactPathEx([Out] StringBuilder pszOut, string szPath,
             int cchMax, int dwFlags);
 
-        public static string Ellipsis(this string path, int length)
+        public static string Ellipsis(this string path, int length = 64)
         {
             var builder = new StringBuilder(length + 1);
             if (!PathCompactPathEx(builder, path, length + 1, 0))

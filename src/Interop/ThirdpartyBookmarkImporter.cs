@@ -1,5 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using ch.cyberduck.core;
+using ch.cyberduck.core.exception;
 using ch.cyberduck.core.importer;
+using ch.iterate.mountainduck.windows.Services.Interfaces;
+using org.apache.log4j;
 
 namespace ch.iterate.mountainduck.windows.Interop
 {
@@ -23,5 +29,40 @@ namespace ch.iterate.mountainduck.windows.Interop
             new S3BrowserBookmarkCollection(),
             new Expandrive5BookmarkCollection()
         };
+
+        /// <summary>
+        /// Loads each installed collection and adds its bookmarks that are not among the
+        /// program's bookmarks yet, compared by protocol, server, port and user.
+        /// </summary>
+        public static void Import()
+        {
+            var bookmarks = App.GetInstance<IBookmarkService>().Bookmarks;
+            foreach (var collection in ThirdpartyBookmarks.Where(c => c.isInstalled()))
+            {
+                try
+                {
+                    collection.load();
+                }
+                catch (BackgroundException e)
+                {
+                    Log.warn($"Failure importing bookmarks from {collection.getName()}. {e.Message}");
+                    continue;
+                }
+                foreach (var host in collection.OfType<Host>().Where(h => !bookmarks.Any(b => IsSame(b, h))).ToList())
+                {
+                    bookmarks.Add(host);
+                }
+            }
+        }
+
+        private static bool IsSame(Host a, Host b)
+        {
+            return a.getProtocol()?.getScheme() == b.getProtocol()?.getScheme()
+                   && string.Equals(a.getHostname(), b.getHostname(), StringComparison.OrdinalIgnoreCase)
+                   && a.getPort() == b.getPort()
+                   && string.Equals(a.getCredentials()?.getUsername(), b.getCredentials()?.getUsername());
+        }
+
+        private static readonly Logger Log = Logger.getLogger("ThirdpartyBookmarkImporter");
     }
 }

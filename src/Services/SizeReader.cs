@@ -91,7 +91,7 @@ namespace ch.iterate.mountainduck.windows.Services
         {
             using (Lock())
             {
-                await RunWorkerNonBlockingAsync(new InternalCalculateSizeWorker(this, paths),
+                await RunWorkerNonBlockingAsync<java.lang.Long>(new InternalCalculateSizeWorker(this, paths),
                     x => { Total = x != null ? x.longValue() : 0; }, cancelTokenSource.Token);
             }
         }

@@ -1,4 +1,6 @@
 using System;
+using ch.iterate.mountainduck.service;
+using ch.iterate.mountainduck.windows.i18n;
 using ch.iterate.mountainduck.windows.Services.Dialogs;
 using ch.iterate.mountainduck.windows.Services.Interfaces;
 using DialogIcon = ch.iterate.mountainduck.windows.Services.Dialogs.DialogIcon;
@@ -69,7 +71,7 @@ namespace ch.iterate.mountainduck.windows.Services
                 },
                 callbackData: callbackData,
                 commandLinks: commandLinks,
-                commonButtons: commonButtons,
+                commonButtons: (Ch.Cyberduck.Core.TaskDialog.TaskDialogCommonButtons)commonButtons,
                 content: content,
                 customButtons: customButtons,
                 defaultButtonIndex: defaultButtonIndex,
@@ -77,9 +79,9 @@ namespace ch.iterate.mountainduck.windows.Services
                 expandedByDefault: expandedByDefault,
                 expandedInfo: expandedInfo,
                 expandToFooter: expandToFooter,
-                footerIcon: footerIcon,
+                footerIcon: (TaskDialogIcon)footerIcon,
                 footerText: footerText,
-                mainIcon: mainIcon,
+                mainIcon: (TaskDialogIcon)mainIcon,
                 mainInstruction: mainInstruction,
                 owner: owner,
                 radioButtons: radioButtons,
@@ -88,6 +90,24 @@ namespace ch.iterate.mountainduck.windows.Services
                 title: title,
                 verificationByDefault: verificationByDefault,
                 verificationText: verificationText));
+        }
+
+        public DialogResult MessageBox(string title, string text, string[] buttons, DialogCallback callback)
+        {
+            return Show(title: title, mainInstruction: title, content: text, customButtons: buttons, callback: callback);
+        }
+
+        public DialogResult ShowDialog(shares.dialogs.ConfirmationShareDialog dialog, DialogCallback callback)
+        {
+            var url = dialog.Url.getUrl();
+            var result = Show(title: dialog.Title, mainInstruction: dialog.Title,
+                content: $"<a href=\"{url}\">{url}</a>", footerText: dialog.Help,
+                customButtons: new[] { PromptStrings.Continue, MainStrings.Copy }, callback: callback);
+            if (result.CustomButtonResult == 1)
+            {
+                PasteboardServiceFactory.get().add(PasteboardService.Type.url, url);
+            }
+            return result;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels
 
         public App App { get; } = (App)System.Windows.Application.Current;
 
-        public HostViewModel(Host host, bool editable)
+        public HostViewModel(Host host, bool editable = false)
         {
             Host = host;
             Editable = editable;

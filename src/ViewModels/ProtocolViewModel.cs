@@ -31,11 +31,11 @@ namespace ch.iterate.mountainduck.windows.ViewModels
             Source = new BitmapImage();
             Source.BeginInit();
             Source.CacheOption = BitmapCacheOption.OnLoad;
-            if (Path.IsPathRooted(iconName))
+            if (System.IO.Path.IsPathRooted(iconName))
             {
                 Source.UriSource = new Uri(iconName, UriKind.Absolute);
             }
-            else if (string.IsNullOrWhiteSpace(Path.GetExtension(iconName)))
+            else if (string.IsNullOrWhiteSpace(System.IO.Path.GetExtension(iconName)))
             {
                 Source.UriSource = new Uri($"pack://application:,,,/Resources/images/{iconName}.tiff", UriKind.Absolute);
             }

@@ -30,9 +30,9 @@ namespace ch.iterate.mountainduck.windows.Views
         /// <summary>
         /// Formats as "Version &lt;application.version&gt; (&lt;application.revision&gt;)".
         /// </summary>
-        public string VersionLabel => $"Version {ch.iterate.mountainduck.windows.App.GetInstance<Preferences>().getProperty("application.version")} ({ch.iterate.mountainduck.windows.App.GetInstance<Preferences>().getProperty("application.revision")})";
+        public string VersionLabel => $"Version {ch.iterate.mountainduck.windows.App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("application.version")} ({ch.iterate.mountainduck.windows.App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("application.revision")})";
 
-        public App App { get; } = (App)Application.Current;
+        public App App { get; } = (App)System.Windows.Application.Current;
 
         public AboutWindow()
         {
@@ -54,7 +54,7 @@ namespace ch.iterate.mountainduck.windows.Views
             var textRange = new TextRange(rtfFlowDocument.ContentStart, rtfFlowDocument.ContentEnd);
             // Loads the credits from application content and closes the stream once the RTF has
             // been parsed into the document.
-            var fileStream = Application.GetContentStream(new System.Uri("/Credits.rtf", System.UriKind.Relative));
+            var fileStream = System.Windows.Application.GetContentStream(new System.Uri("/Credits.rtf", System.UriKind.Relative));
             textRange.Load(fileStream.Stream, DataFormats.Rtf);
             fileStream.Stream.Close();
         }

@@ -40,7 +40,7 @@ namespace ch.iterate.mountainduck.windows.Views
 
         public App App { get; } = (App)Application.Current;
 
-        public HostMenuItem(HostViewModel host, bool deleteable)
+        public HostMenuItem(HostViewModel host, bool deleteable = false)
         {
             Host = host;
             Deleteable = deleteable;

@@ -42,17 +42,11 @@ namespace ch.iterate.mountainduck.windows.Interop.Callbacks
                     null,
                     null,
                     null,
-                    commandButtons: new[] { CredentialsStrings.Continue },
-                    showVerification: false,
-                    showVerificationDefault: false, 
+                    commandLinks: new[] { CredentialsStrings.Continue },
                     footerIcon: DialogIcon.Information, 
-                    footer: null, 
-                    isMinimizable: false, 
-                    optionTitle: LocalizableStrings.Always,
-                    optionCheckedDefault: true,
-                    expander: null,
-                    expanderExpended: null,
-                    scrollbar:false);
+                    footerText: null, 
+                    verificationText: LocalizableStrings.Always,
+                    verificationByDefault: true);
             var executed = options.CommandButtonResult == 0;
             if (options.VerificationChecked == true)
             {

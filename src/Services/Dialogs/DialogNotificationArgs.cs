@@ -18,7 +18,7 @@ namespace ch.iterate.mountainduck.windows.Services.Dialogs
             ButtonIndex = notificationArgs.ButtonIndex;
             Expanded = notificationArgs.Expanded;
             Hyperlink = notificationArgs.Hyperlink;
-            Notification = notificationArgs.Notification;
+            Notification = (DialogNotification)notificationArgs.Notification;
             TimerTickCount = notificationArgs.TimerTickCount;
             VerificationFlagChecked = notificationArgs.VerificationFlagChecked;
         }

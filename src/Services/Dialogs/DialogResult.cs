@@ -15,7 +15,7 @@ namespace ch.iterate.mountainduck.windows.Services.Dialogs
             CommandButtonResult = result.CommandButtonResult;
             CustomButtonResult = result.CustomButtonResult;
             RadioButtonResult = result.RadioButtonResult;
-            Result = result.Result;
+            Result = (DialogSimpleResult)result.Result;
             VerificationChecked = result.VerificationChecked;
         }
 

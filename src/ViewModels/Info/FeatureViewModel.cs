@@ -67,6 +67,11 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
         {
         }
 
+        protected Task RunWorkerAsync(ch.cyberduck.core.worker.Worker worker)
+        {
+            return this.RunWorkerAsync(worker, (Action)null);
+        }
+
         protected Task RunWorkerAsync(ch.cyberduck.core.worker.Worker worker, Action cleanup)
         {
             return this.RunWorkerAsync(worker, cleanup, CancellationToken.None);
@@ -79,7 +84,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
                 return;
             }
 
-            await Task.Run(() => this.Controller.Session.background(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<bool>(
+            await Task.Run(() => this.Session.background(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<bool>(
                 action: () => worker.run((ch.cyberduck.core.Session)Session),
                 cancel: () => { },
 
@@ -101,7 +106,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
                 return;
             }
 
-            var result = await Task.Run(() => this.Controller.Session.background<T>(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<T>(
+            var result = await Task.Run(() => this.Session.background<T>(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<T>(
                 action: () => (T)worker.run((ch.cyberduck.core.Session)Session),
                 cancel: () => { },
                 isCanceled: token.IsCancellationRequested,
@@ -124,8 +129,8 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
 
             await Task.Run(() =>
             {
-                this.Controller.Session.interrupt();
-                this.Controller.Session.background(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<bool>(
+                this.Session.interrupt();
+                this.Session.background(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<bool>(
                      action: () => worker.run((ch.cyberduck.core.Session)Session),
                      cancel: () => { },
                      token: new ch.cyberduck.core.threading.CancellationToken(),
@@ -149,8 +154,8 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
 
             var result = await Task.Run(() =>
             {
-                this.Controller.Session.interrupt();
-                return this.Controller.Session.background<T>(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<T>(
+                this.Session.interrupt();
+                return this.Session.background<T>(new ch.cyberduck.core.threading.BackgroundActionWithTokenImpl<T>(
                     action: () => (T)worker.run((ch.cyberduck.core.Session)Session),
                     cancel: () => { },
                     isCanceled: token.IsCancellationRequested,

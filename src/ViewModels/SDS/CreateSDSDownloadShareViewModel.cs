@@ -71,7 +71,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                             content: string.Format(ch.iterate.mountainduck.windows.i18n.DiskStrings.YouHaveSuccessfullyCreatedAShareLinkForP1,
                                         Model.Path.getName()),
                             title: ch.iterate.mountainduck.windows.i18n.ShareStrings.CreateShareLink,
-                            icon: DialogIcon.None,
+                            mainIcon: DialogIcon.None,
                             commonButtons: DialogCommonButtons.None,
                             customButtons: new[] { ch.iterate.mountainduck.windows.i18n.PromptStrings.Continue, ch.iterate.mountainduck.windows.i18n.MainStrings.Copy });
                         if (result.CustomButtonResult == 1)
@@ -372,7 +372,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                                       {
                                           DescriptiveUrl innerResult = null;
                                           var reset = new System.Threading.ManualResetEventSlim();
-                                          var controller = App.GetInstance<Controller>();
+                                          var controller = App.GetInstance<ch.cyberduck.core.Controller>();
                                           var action = new NativeWorkerBackgroundAction<DescriptiveUrl>(
                                               controller,
                                               (SessionPool)Model.Filesystem,

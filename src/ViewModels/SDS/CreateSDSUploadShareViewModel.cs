@@ -380,7 +380,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS {
                 return await Task.Run(() => {
                     DescriptiveUrl innerResult = null;
                     ManualResetEventSlim reset = new ManualResetEventSlim();
-                    Controller c = App.GetInstance<Controller>();
+                    ch.cyberduck.core.Controller c = App.GetInstance<ch.cyberduck.core.Controller>();
                     NativeWorkerBackgroundAction<DescriptiveUrl> background = new NativeWorkerBackgroundAction<DescriptiveUrl>(c, Model.Filesystem, new UploadShareWorker(Model.Path, options, PasswordCallbackFactory.get(c)), new WindowReferenceAlertCallback(window), x => {
                         innerResult = x;
                         reset.Set();

@@ -10,7 +10,7 @@ namespace ch.iterate.mountainduck.windows.Model.Shares.SDS
     public class CreateSDSDownloadShareModel
     {
         public string Annotations { get; set; } = string.Empty;
-        public Controller Controller { get; set; }
+        public ch.cyberduck.core.Controller Controller { get; set; }
         public int DownloadLimit { get; set; } = 1;
         public bool DownloadLimited { get; set; }
         public bool Expires { get; set; } = true;
@@ -31,7 +31,7 @@ namespace ch.iterate.mountainduck.windows.Model.Shares.SDS
         public bool SMSEnabled { get; }
         public string SMSRecipients { get; set; } = string.Empty;
 
-        public CreateSDSDownloadShareModel(Controller controller, SessionFilesystem filesystem, Path path)
+        public CreateSDSDownloadShareModel(ch.cyberduck.core.Controller controller, SessionFilesystem filesystem, Path path)
         {
             Controller = controller;
             Filesystem = filesystem;

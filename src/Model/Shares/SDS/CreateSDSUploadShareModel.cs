@@ -11,7 +11,7 @@ namespace ch.iterate.mountainduck.windows.Model.Shares.SDS
     public class CreateSDSUploadShareModel
     {
         public string Annotations { get; set; } = string.Empty;
-        public Controller Controller { get; set; }
+        public ch.cyberduck.core.Controller Controller { get; set; }
         public bool Expires { get; set; } = true;
         public DateTime ExpiryDate { get; set; } = DateTime.Today;
         public bool FileCountLimited { get; set; }
@@ -42,7 +42,7 @@ namespace ch.iterate.mountainduck.windows.Model.Shares.SDS
         public bool SMSEnabled { get; }
         public string SMSRecipients { get; set; } = string.Empty;
 
-        public CreateSDSUploadShareModel(Controller controller, SessionFilesystem filesystem, Path path)
+        public CreateSDSUploadShareModel(ch.cyberduck.core.Controller controller, SessionFilesystem filesystem, Path path)
         {
             Controller = controller;
             Filesystem = filesystem;

@@ -46,7 +46,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {
                 if(!this.RaiseSetIfChanged(ref this.isChecked, value)) {
                     return;
                 }
-                this.RunWorkerAsync(new WriteIdentityWorker(App.GetInstance<LoginCallback>(), java.lang.Boolean.valueOf(value), App.GetInstance<Preferences>().getProperty("analytics.provider.qloudstat.iam.policy")), () => this.Credentials = this.IdentityFeature.getCredentials(this.AnalyticsFeature.getName())).FireAndForget(this.App.Logger);
+                this.RunWorkerAsync(new WriteIdentityWorker(App.GetInstance<LoginCallback>(), java.lang.Boolean.valueOf(value), App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("analytics.provider.qloudstat.iam.policy")), () => this.Credentials = this.IdentityFeature.getCredentials(this.AnalyticsFeature.getName())).FireAndForget(this.App.Logger);
             }
         }
 

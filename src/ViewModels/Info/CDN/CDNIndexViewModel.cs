@@ -1,7 +1,6 @@
 using ch.cyberduck.core.cdn.features;
 using ch.iterate.mountainduck.windows.Interop;
 using ch.iterate.mountainduck.windows.ViewModels.Info;
-using ch.iterate.mountainduck.windows.ViewModels.Views;
 using java.util;
 
 namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {

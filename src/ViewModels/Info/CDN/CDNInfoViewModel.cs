@@ -4,7 +4,6 @@ using ch.cyberduck.core.cdn;
 using ch.cyberduck.core.cdn.features;
 using ch.cyberduck.core.cloudfront;
 using ch.cyberduck.core.worker;
-using ch.iterate.mountainduck.windows.Constants;
 using ch.iterate.mountainduck.windows.Controller;
 using ch.iterate.mountainduck.windows.Extensions;
 using ch.iterate.mountainduck.windows.Interop;
@@ -60,7 +59,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN
 
         public void ReadFromServer()
         {
-            RunWorkerAsync(new ReadDistributionWorker(Controller.Files.Source, App.GetInstance<LoginCallback>(),
+            RunWorkerAsync<Distribution>(new ReadDistributionWorker(Controller.Files.Source, App.GetInstance<LoginCallback>(),
                           Method.DistributionMethod),
                           cleanup => Distribution = cleanup).FireAndForget(App.Logger);
         }

@@ -1,6 +1,5 @@
 using ch.cyberduck.core.cdn;
 using ch.iterate.mountainduck.windows.Interop;
-using ch.iterate.mountainduck.windows.ViewModels.Views;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using ch.cyberduck.core.cdn.features;
 using ch.cyberduck.core.worker;
 using ch.iterate.mountainduck.windows.Extensions;
 using ch.iterate.mountainduck.windows.ViewModels.Info;
-using ch.iterate.mountainduck.windows.ViewModels.Views;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -66,7 +66,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
                 if (Initializing) return;
 
                 RunWorkerAsync(new WriteIdentityWorker(App.GetInstance<LoginCallback>(), Boolean.valueOf(value),
-                               App.GetInstance<Preferences>().getProperty("analytics.provider.qloudstat.iam.policy")), () =>
+                               App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("analytics.provider.qloudstat.iam.policy")), () =>
                 {
                     if (changed)
                     {

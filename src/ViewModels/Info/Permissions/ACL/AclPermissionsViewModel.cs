@@ -80,7 +80,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
         protected override void LoadPermission() {
             bool taken = false;
             this.updater.Enter(ref taken);
-            this.RunWorkerAsync(
+            this.RunWorkerAsync<Acl>(
                 new ReadAclWorker(this.Controller.Files.Source),
                 cleanup => {
                     this.UserRoles.Clear();

@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Input;
+using ch.iterate.mountainduck.windows.Views.Preferences;
+
+namespace ch.iterate.mountainduck.windows.Commands
+{
+    /// <summary>
+    /// Opens the Preferences window, or brings the open one to the front.
+    /// </summary>
+    public class PreferencesCommand : ICommand
+    {
+        private PreferencesWindow window;
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public bool CanExecute(object parameter) => true;
+
+        public void Execute(object parameter)
+        {
+            if (window != null)
+            {
+                window.Activate();
+                return;
+            }
+            window = new PreferencesWindow();
+            window.Closed += (s, e) => window = null;
+            window.Show();
+        }
+    }
+}

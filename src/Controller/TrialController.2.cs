@@ -1,0 +1,99 @@
+using System;
+using ch.cyberduck.core.aquaticprime;
+using ch.cyberduck.core.local;
+using ch.iterate.mountainduck.registration;
+using ch.iterate.mountainduck.windows.i18n;
+using ch.iterate.mountainduck.windows.Services.Dialogs;
+using ch.iterate.mountainduck.windows.Services.Interfaces;
+
+namespace ch.iterate.mountainduck.windows.Controller
+{
+    /// <summary>
+    /// The trial runs unless a valid licence for this version is registered; when it expires the
+    /// program tells so and quits.
+    /// </summary>
+    public partial class TrialController
+    {
+        public void register(License license)
+        {
+            if (license.isValid() && new UpgradeLicenseVerifier(license).verify(new DialogUpgradeLicenseVerifierCallback(this)))
+            {
+                Logger.info($"Registered to {license}");
+                return;
+            }
+            Trial();
+        }
+
+        public void unregister()
+        {
+            cancel();
+        }
+
+        private static void OpenStore()
+        {
+            App.GetInstance<BrowserLauncher>().open(App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("website.store"));
+        }
+
+        public partial class DialogUpgradeLicenseVerifierCallback
+        {
+            /// <summary>
+            /// The licence is not valid for this version: offers to upgrade it.
+            /// </summary>
+            public void failure(string reason)
+            {
+                var preferences = App.GetInstance<ch.cyberduck.core.preferences.Preferences>();
+                var result = App.GetInstance<IDialogService>().Show(
+                    title: Localization.AssemblyProduct,
+                    mainIcon: DialogIcon.Warning,
+                    mainInstruction: string.Format(RegistrationStrings.YourRegisteredLicenseKeyIsNotValidForP1P2,
+                        preferences.getProperty("application.name"), preferences.getProperty("application.version")),
+                    content: reason,
+                    commonButtons: DialogCommonButtons.Cancel,
+                    customButtons: new[] { RegistrationStrings.Upgrade });
+                if (result.CustomButtonResult == 0)
+                {
+                    OpenStore();
+                }
+            }
+        }
+
+        public partial class ShutdownCallback
+        {
+            private void ShowExpiredDialog()
+            {
+                var result = App.GetInstance<IDialogService>().Show(
+                    title: Localization.AssemblyProduct,
+                    mainIcon: DialogIcon.Warning,
+                    mainInstruction: RegistrationStrings.YourTrialExpiredPleasePurchaseALicense,
+                    commonButtons: DialogCommonButtons.Close,
+                    customButtons: new[] { RegistrationStrings.Buy });
+                if (result.CustomButtonResult == 0)
+                {
+                    OpenStore();
+                }
+                App.GetInstance<IAppService>().ShutdownApp();
+            }
+        }
+
+        public partial class TrialCallback
+        {
+            public void remaining(long milliseconds)
+            {
+                var expiry = DateTime.Now.AddMilliseconds(milliseconds);
+                App.GetInstance<ITrayService>().Notify(Localization.AssemblyProduct,
+                    string.Format(RegistrationStrings.YourTrialKeyWillExpireOnP1, expiry.ToString("f")));
+                trialController.schedule(milliseconds, new ShutdownCallback(trialController));
+            }
+
+            public void expired()
+            {
+                new ShutdownCallback(trialController).done();
+            }
+
+            public void failure(string reason)
+            {
+                trialController.Logger.warn(reason);
+            }
+        }
+    }
+}

@@ -1,0 +1,376 @@
+// Stand-in for the storage library's preferences (ch.cyberduck.core.preferences) and its factory
+// mechanism: a "factory.<name>.class" preference names a type by assembly-qualified name, and the
+// matching *Factory.get() creates it. This is how the program plugs its own classes into the core.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace ch.cyberduck.core.preferences
+{
+    public abstract class Preferences
+    {
+        private readonly Dictionary<string, string> defaults = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> values = new Dictionary<string, string>();
+
+        protected Dictionary<string, string> Values => values;
+
+        public virtual string getProperty(string key)
+        {
+            lock (values)
+            {
+                if (values.TryGetValue(key, out var value))
+                {
+                    return value;
+                }
+                return getDefault(key);
+            }
+        }
+
+        public string getDefault(string key)
+        {
+            lock (values)
+            {
+                return defaults.TryGetValue(key, out var value) ? value : null;
+            }
+        }
+
+        public bool getBoolean(string key)
+        {
+            var value = getProperty(key);
+            return value != null && (value.Equals("true", StringComparison.OrdinalIgnoreCase) || value.Equals("yes", StringComparison.OrdinalIgnoreCase));
+        }
+
+        public int getInteger(string key)
+        {
+            return int.TryParse(getProperty(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : -1;
+        }
+
+        public long getLong(string key)
+        {
+            return long.TryParse(getProperty(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : -1L;
+        }
+
+        public double getDouble(string key)
+        {
+            return double.TryParse(getProperty(key), NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : -1d;
+        }
+
+        /// <summary>
+        /// The value split at white space.
+        /// </summary>
+        public java.util.List getList(string key)
+        {
+            var value = getProperty(key);
+            return new java.util.ArrayList(string.IsNullOrWhiteSpace(value)
+                ? new string[0]
+                : value.Split(new[] {' ', '\t', '\r', '\n'}, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        public virtual void setProperty(string key, string value)
+        {
+            lock (values)
+            {
+                values[key] = value;
+            }
+        }
+
+        public void setProperty(string key, bool value) => setProperty(key, value ? "true" : "false");
+
+        public void setProperty(string key, int value) => setProperty(key, value.ToString(CultureInfo.InvariantCulture));
+
+        public void setProperty(string key, long value) => setProperty(key, value.ToString(CultureInfo.InvariantCulture));
+
+        public virtual void deleteProperty(string key)
+        {
+            lock (values)
+            {
+                values.Remove(key);
+            }
+        }
+
+        public void setDefault(string key, string value)
+        {
+            lock (values)
+            {
+                defaults[key] = value;
+            }
+        }
+
+        public void setDefaults(java.util.Map map)
+        {
+            var iterator = map.entrySet().iterator();
+            while (iterator.hasNext())
+            {
+                var entry = (java.util.Map.Entry) iterator.next();
+                setDefault((string) entry.getKey(), (string) entry.getValue());
+            }
+        }
+
+        /// <summary>
+        /// Defaults of the core itself; a subclass adds its own after calling this.
+        /// </summary>
+        protected internal virtual void setDefaults()
+        {
+            var home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            setDefault("local.user.home", home);
+            setDefault("application.language", CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+            setDefault("application.localization.enable", "true");
+            setDefault("connection.protocol.default", "ftp");
+            setDefault("connection.login.name", Environment.UserName);
+            setDefault("connection.login.anon.name", "anonymous");
+            setDefault("connection.login.keychain", "true");
+            setDefault("connection.hostname.default", string.Empty);
+            setDefault("browser.serialize", "true");
+            setDefault("update.check", "true");
+            setDefault("update.check.interval", "86400");
+            setDefault("update.check.last", "0");
+            setDefault("bookmark.sort", "nickname");
+            setDefault("locales.enabled", string.Empty);
+            setDefault("browser.charset.encoding", "UTF-8");
+            setDefault("metadata.cache.control.template", "Cache-Control");
+            setDefault("s3.location", "us-east-1");
+            setDefault("s3.storage.class", "STANDARD");
+            setDefault("s3.encryption.algorithm", string.Empty);
+            setDefault("s3.lifecycle.transition.options", "1 7 10 30 60 180 360 720");
+            setDefault("s3.lifecycle.delete.options", "1 7 10 30 60 180 360 720");
+            setDefault("s3.transferacceleration.enable", "false");
+            setDefault("cryptomator.enable", "true");
+            setDefault("cryptomator.vault.autodetect", "true");
+            setDefault("terminal.command.ssh", "ssh.exe");
+            setDefault("profiles.folder.name", "Profiles");
+            setDefault("connection.retry", "1");
+            setDefault("logging", "warn");
+            setDefault("website.help", "https://help.example/");
+            setDefault("website.store", "https://store.example/");
+        }
+
+        /// <summary>
+        /// The "factory.*.class" defaults of the core; a subclass names its own classes after this.
+        /// </summary>
+        protected internal virtual void setFactories()
+        {
+        }
+
+        protected internal virtual void load()
+        {
+        }
+
+        public abstract void save();
+
+        /// <summary>
+        /// The language codes the program offers.
+        /// </summary>
+        public virtual java.util.List applicationLocales()
+        {
+            return new java.util.ArrayList(new[] {"en", "de", "fr", "it", "es", "nl", "ja", "zh_CN"});
+        }
+
+        /// <summary>
+        /// The name of the language given by code, in that language.
+        /// </summary>
+        public string getDisplayName(string locale)
+        {
+            try
+            {
+                var culture = CultureInfo.GetCultureInfo(locale.Replace('_', '-'));
+                return culture.NativeName;
+            }
+            catch (CultureNotFoundException)
+            {
+                return locale;
+            }
+        }
+    }
+
+    public static class PreferencesFactory
+    {
+        private static Preferences preferences;
+
+        /// <summary>
+        /// Loads the preferences given, then sets the defaults of the core and of the program.
+        /// </summary>
+        public static void set(Preferences p)
+        {
+            p.setFactories();
+            p.setDefaults();
+            p.load();
+            preferences = p;
+        }
+
+        public static Preferences get()
+        {
+            if (preferences == null)
+            {
+                throw new InvalidOperationException("No preferences set");
+            }
+            return preferences;
+        }
+    }
+
+    public interface SupportDirectoryFinder
+    {
+        Local find();
+    }
+
+    public static class SupportDirectoryFinderFactory
+    {
+        public static SupportDirectoryFinder get() => FactoryClass.create<SupportDirectoryFinder>("supportdirectoryfinder") ?? new TemporarySupportDirectoryFinder();
+
+        private sealed class TemporarySupportDirectoryFinder : SupportDirectoryFinder
+        {
+            public Local find() => new Local(System.IO.Path.GetTempPath());
+        }
+    }
+}
+
+namespace ch.cyberduck.core
+{
+    /// <summary>
+    /// Creates the class that the preference "factory.&lt;name&gt;.class" names. A constructor taking
+    /// the arguments given is preferred; else the class is created with no arguments.
+    /// </summary>
+    public static class FactoryClass
+    {
+        public static T create<T>(string name, params object[] arguments) where T : class
+        {
+            var className = preferences.PreferencesFactory.get().getProperty($"factory.{name}.class");
+            if (string.IsNullOrEmpty(className))
+            {
+                return null;
+            }
+            var type = Type.GetType(className, true);
+            var argumentTypes = arguments.Select(a => a?.GetType() ?? typeof(object)).ToArray();
+            var constructor = type.GetConstructors().FirstOrDefault(c =>
+            {
+                var parameters = c.GetParameters();
+                return parameters.Length == arguments.Length
+                       && parameters.Select((p, i) => arguments[i] == null || p.ParameterType.IsInstanceOfType(arguments[i])).All(x => x);
+            });
+            try
+            {
+                return (T) (constructor != null ? constructor.Invoke(arguments) : Activator.CreateInstance(type));
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException ?? e;
+            }
+        }
+    }
+
+    public static class LocaleFactory
+    {
+        private static i18n.Locale locale;
+
+        public static i18n.Locale get()
+        {
+            return locale ?? (locale = FactoryClass.create<i18n.Locale>("locale"));
+        }
+
+        /// <summary>
+        /// The text of the key in the table given, as the configured locale has it. Without a
+        /// locale the key is its own text.
+        /// </summary>
+        public static string localizedString(string key, string table)
+        {
+            var l = get();
+            return l == null ? key : l.localize(key, table);
+        }
+
+        public static string localizedString(string key) => localizedString(key, "Localizable");
+    }
+}
+
+namespace ch.cyberduck.core.i18n
+{
+    public interface Locale
+    {
+        string localize(string key, string table);
+
+        void setDefault(string language);
+    }
+}
+
+namespace Ch.Cyberduck.Core.Preferences
+{
+    using ch.cyberduck.core;
+    using ch.cyberduck.core.preferences;
+
+    /// <summary>
+    /// Preferences kept as "key=value" lines in a file in the user's application data folder.
+    /// </summary>
+    public class SettingsDictionaryPreferences : ch.cyberduck.core.preferences.Preferences
+    {
+        protected virtual string SettingsFile => System.IO.Path.Combine(
+            RoamingSupportDirectoryFinder.Folder(getProperty("application.name")), "preferences.properties");
+
+        protected internal override void load()
+        {
+            var file = SettingsFile;
+            if (!File.Exists(file))
+            {
+                return;
+            }
+            foreach (var line in File.ReadAllLines(file))
+            {
+                var index = line.IndexOf('=');
+                if (index > 0)
+                {
+                    Values[Unescape(line.Substring(0, index))] = Unescape(line.Substring(index + 1));
+                }
+            }
+        }
+
+        public override void save()
+        {
+            var file = SettingsFile;
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+            lock (Values)
+            {
+                File.WriteAllLines(file, Values.Where(e => e.Value != null).Select(e => Escape(e.Key) + "=" + Escape(e.Value)));
+            }
+        }
+
+        private static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r");
+
+        private static string Unescape(string s)
+        {
+            var builder = new System.Text.StringBuilder();
+            for (var i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    var next = s[++i];
+                    builder.Append(next == 'n' ? '\n' : next == 'r' ? '\r' : next);
+                }
+                else
+                {
+                    builder.Append(s[i]);
+                }
+            }
+            return builder.ToString();
+        }
+    }
+
+    /// <summary>
+    /// The program's folder in the user's roaming application data, named by "application.name".
+    /// </summary>
+    public class RoamingSupportDirectoryFinder : SupportDirectoryFinder
+    {
+        public Local find() => new Local(Folder(PreferencesFactory.get().getProperty("application.name")));
+
+        internal static string Folder(string applicationName)
+        {
+            var folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), applicationName ?? "DataBox");
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+    }
+
+    public class AssemblyApplicationResourcesFinder
+    {
+        public Local find() => new Local(AppDomain.CurrentDomain.BaseDirectory);
+    }
+}

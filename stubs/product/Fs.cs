@@ -1,0 +1,304 @@
+// Stand-in for the product core's mounted filesystems (ch.cyberduck.fs, ch.iterate.mountainduck.fs):
+// the filesystem contract, its states, and the registry of the filesystems mounted per bookmark,
+// which tells its listeners of every mount and unmount. All kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ch.cyberduck.core;
+using ch.cyberduck.core.pool;
+using ch.cyberduck.core.threading;
+using Ch.Iterate.Mountainduck.Fs;
+using org.apache.log4j;
+
+namespace ch.cyberduck.fs
+{
+    /// <summary>
+    /// A volume the operating system shows for a remote storage: mounted with options at a
+    /// mountpoint that the filesystem chooses, unmounted again.
+    /// </summary>
+    public interface Filesystem
+    {
+        /// <summary>
+        /// Mounts the volume; afterwards <see cref="getMountpoint"/> names where it is.
+        /// </summary>
+        void mount(params Filesystem.Options[] options);
+
+        void unmount();
+
+        /// <summary>
+        /// Where the volume is or was last mounted (such as "X:\"), or null before the first mount.
+        /// </summary>
+        Local getMountpoint();
+
+        /// <summary>
+        /// The options of the last mount.
+        /// </summary>
+        Filesystem.Options[] getOptions();
+
+        public sealed class Options
+        {
+            private static readonly List<Options> All = new List<Options>();
+
+            public static readonly Options @readonly = new Options("readonly");
+            public static readonly Options readwrite = new Options("readwrite");
+
+            private readonly string identifier;
+
+            private Options(string identifier)
+            {
+                this.identifier = identifier;
+                All.Add(this);
+            }
+
+            public string name() => identifier;
+
+            public int ordinal() => All.IndexOf(this);
+
+            public static Options[] values() => All.ToArray();
+
+            public static Options valueOf(string name) => All.FirstOrDefault(o => o.identifier == name) ?? throw new ArgumentException(name);
+
+            public override string ToString() => identifier;
+        }
+    }
+}
+
+namespace ch.iterate.mountainduck.fs
+{
+    /// <summary>
+    /// A mounted volume backed by a session to the bookmark's server. Operations the program runs
+    /// on it (<see cref="background{T}"/>) mark it busy while they run.
+    /// </summary>
+    public interface SessionFilesystem : SessionPool, ch.cyberduck.fs.Filesystem
+    {
+        SessionFilesystem.State getStatus();
+
+        /// <summary>
+        /// The listing cache of the remote files shown on the volume.
+        /// </summary>
+        Cache getCache();
+
+        /// <summary>
+        /// Runs the action on the calling thread and returns its result.
+        /// </summary>
+        T background<T>(BackgroundActionWithTokenImpl<T> action);
+
+        /// <summary>
+        /// Cancels the operations running on the filesystem.
+        /// </summary>
+        void interrupt();
+
+        FilesystemController getController();
+
+        public sealed class State
+        {
+            private static readonly List<State> All = new List<State>();
+
+            public static readonly State closed = new State("closed");
+            public static readonly State opening = new State("opening");
+            public static readonly State mounted = new State("mounted");
+            public static readonly State busy = new State("busy");
+            public static readonly State closing = new State("closing");
+
+            private readonly string identifier;
+
+            private State(string identifier)
+            {
+                this.identifier = identifier;
+                All.Add(this);
+            }
+
+            public string name() => identifier;
+
+            public int ordinal() => All.IndexOf(this);
+
+            public static State[] values() => All.ToArray();
+
+            public static State valueOf(string name) => All.FirstOrDefault(s => s.identifier == name) ?? throw new ArgumentException(name);
+
+            public override string ToString() => identifier;
+        }
+    }
+
+    /// <summary>
+    /// The program's controller as the filesystems see it: it runs their background actions and
+    /// gives them the program's prompts.
+    /// </summary>
+    public class FilesystemController
+    {
+        private readonly Controller controller;
+
+        public FilesystemController(Controller controller)
+        {
+            this.controller = controller;
+        }
+
+        public Controller getController() => controller;
+    }
+
+    /// <summary>
+    /// How a filesystem asks the program to mount a bookmark afresh (reveal: show it when mounted)
+    /// or to unmount it.
+    /// </summary>
+    public interface ConnectCallback
+    {
+        void connect(Host bookmark, bool reveal);
+
+        void disconnect(Host bookmark);
+    }
+
+    /// <summary>
+    /// The filesystems mounted, one per bookmark (bookmarks are told apart by their UUID), and the
+    /// listeners told when one is mounted or unmounted.
+    /// </summary>
+    public class FilesystemMountRegistry
+    {
+        private static readonly Logger Log = Logger.getLogger(typeof(FilesystemMountRegistry).FullName);
+        private static readonly FilesystemMountRegistry Instance = new FilesystemMountRegistry();
+
+        private readonly List<SessionFilesystem> filesystems = new List<SessionFilesystem>();
+        private readonly List<Listener> listeners = new List<Listener>();
+        private DiskLetterVolumeService volumes;
+
+        public static FilesystemMountRegistry get() => Instance;
+
+        /// <summary>
+        /// Keeps the drive letter service the filesystems take their mountpoints from.
+        /// </summary>
+        public FilesystemMountRegistry withVolumes(DiskLetterVolumeService service)
+        {
+            volumes = service;
+            return this;
+        }
+
+        /// <summary>
+        /// The drive letter service given, else the one the preferences name.
+        /// </summary>
+        public DiskLetterVolumeService getVolumes() => volumes ?? (volumes = (DiskLetterVolumeService) VolumeServiceFactory.get());
+
+        /// <summary>
+        /// The filesystem mounted for the bookmark, or null.
+        /// </summary>
+        public SessionFilesystem get(Host bookmark)
+        {
+            if (bookmark == null)
+            {
+                return null;
+            }
+            lock (filesystems)
+            {
+                return filesystems.FirstOrDefault(fs => Same(fs.getHost(), bookmark));
+            }
+        }
+
+        public java.util.Set values()
+        {
+            lock (filesystems)
+            {
+                return new java.util.HashSet(filesystems.ToList());
+            }
+        }
+
+        /// <summary>
+        /// Registers a mounted filesystem and tells the listeners. False when another filesystem
+        /// is registered for the same bookmark.
+        /// </summary>
+        public bool add(SessionFilesystem fs)
+        {
+            lock (filesystems)
+            {
+                var other = get(fs.getHost());
+                if (other != null)
+                {
+                    return other == fs;
+                }
+                filesystems.Add(fs);
+            }
+            foreach (var listener in Listeners())
+            {
+                try
+                {
+                    listener.mounted(fs);
+                }
+                catch (Exception e)
+                {
+                    Log.warn($"Listener {listener} failed on mount of {fs}", e);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Removes a filesystem and tells the listeners. False when it was not registered.
+        /// </summary>
+        public bool remove(SessionFilesystem fs)
+        {
+            lock (filesystems)
+            {
+                if (!filesystems.Remove(fs))
+                {
+                    return false;
+                }
+            }
+            foreach (var listener in Listeners())
+            {
+                try
+                {
+                    listener.unmounted(fs);
+                }
+                catch (Exception e)
+                {
+                    Log.warn($"Listener {listener} failed on unmount of {fs}", e);
+                }
+            }
+            return true;
+        }
+
+        public void addListener(Listener listener)
+        {
+            lock (listeners)
+            {
+                if (!listeners.Contains(listener))
+                {
+                    listeners.Add(listener);
+                }
+            }
+        }
+
+        public void removeListener(Listener listener)
+        {
+            lock (listeners)
+            {
+                listeners.Remove(listener);
+            }
+        }
+
+        private List<Listener> Listeners()
+        {
+            lock (listeners)
+            {
+                return new List<Listener>(listeners);
+            }
+        }
+
+        internal static bool Same(Host a, Host b)
+        {
+            if (ReferenceEquals(a, b))
+            {
+                return true;
+            }
+            if (a == null || b == null)
+            {
+                return false;
+            }
+            return !string.IsNullOrEmpty(a.getUuid()) && a.getUuid() == b.getUuid();
+        }
+
+        public interface Listener
+        {
+            void mounted(SessionFilesystem fs);
+
+            void unmounted(SessionFilesystem fs);
+        }
+    }
+}

@@ -1,0 +1,423 @@
+// Stand-in for the storage library's secure data space session (ch.cyberduck.core.sds) and the
+// request models of its REST client (ch.cyberduck.core.sds.io.swagger.client[.model]). The server
+// is kept in memory like every stand-in session; shares are made from the requests given.
+using System;
+using System.Globalization;
+using System.Linq;
+using ch.cyberduck.core.exception;
+using ch.cyberduck.core.sds.io.swagger.client.model;
+
+namespace ch.cyberduck.core.sds
+{
+    /// <summary>
+    /// A session to a secure data space: rooms are the containers, an encrypted room is a vault.
+    /// Offers the server's share settings and makes shares from share requests.
+    /// </summary>
+    public class SDSSession : MemorySession
+    {
+        public SDSSession(Host host) : base(host)
+        {
+            lock (Store.Sync)
+            {
+                Default("allow_share_password_sms", "true");
+                Default("default_downloadshare_expiration_period", "14");
+                Default("default_file_upload_expiration_date", "14");
+                Default("share_password_min_length", "8");
+            }
+        }
+
+        private void Default(string key, string value)
+        {
+            if (!Store.Settings.ContainsKey(key))
+            {
+                Store.Settings[key] = value;
+            }
+        }
+
+        /// <summary>
+        /// The server's settings (KeyValueEntry), such as whether share passwords may be sent by
+        /// text message and after how many days shares expire by default (0: never).
+        /// </summary>
+        public java.util.List configuration()
+        {
+            lock (Store.Sync)
+            {
+                return new java.util.ArrayList(Store.Settings.Select(e => (object) new KeyValueEntry(e.Key, e.Value)).ToList());
+            }
+        }
+
+        protected override object createFeature(Type type)
+        {
+            if (type == typeof(features.Share))
+            {
+                return new SDSShare(this);
+            }
+            return base.createFeature(type);
+        }
+
+        internal string Setting(string key)
+        {
+            lock (Store.Sync)
+            {
+                return Store.Settings.TryGetValue(key, out var value) ? value : null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Rooms at the top level hold the files; a room of type vault is encrypted.
+    /// </summary>
+    public class SDSPathContainerService : PathContainerService
+    {
+        public SDSPathContainerService()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Shares made from CreateDownloadShareRequest / CreateUploadShareRequest: checked against the
+    /// server's rules (future expiry, password for encrypted rooms and of the minimum length), kept
+    /// with the server, and returned as their public link.
+    /// </summary>
+    internal sealed class SDSShare : MemoryShare
+    {
+        private readonly SDSSession session;
+
+        public SDSShare(SDSSession session) : base(session)
+        {
+            this.session = session;
+        }
+
+        public override DescriptiveUrl toDownloadUrl(Path file, object options, PasswordCallback callback)
+        {
+            var request = options as CreateDownloadShareRequest ?? new CreateDownloadShareRequest();
+            var encrypted = Encrypted(file);
+            if (encrypted)
+            {
+                // Sharing from an encrypted room needs the user's key to be unlocked.
+                var credentials = callback?.prompt(Host, "Enter your encryption password",
+                    $"Sharing {file.getName()} from an encrypted room", new LoginOptions(Host.getProtocol()));
+                if (string.IsNullOrEmpty(credentials?.getPassword()))
+                {
+                    throw new LoginCanceledException();
+                }
+            }
+            var record = Share(file, false, request.getExpiration(), request.getPassword(), encrypted,
+                request.getMaxDownloads()?.intValue(), null, null, request.getNotes(), request.getMailRecipients(), request.getSmsRecipients(),
+                request.getSendSms()?.booleanValue() ?? false);
+            record.Url = $"https://{Hostname()}/public/download-shares/{record.Token}";
+            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.signed, Help(record));
+        }
+
+        public override DescriptiveUrl toUploadUrl(Path folder, object options, PasswordCallback callback)
+        {
+            if (!Node(folder).Directory)
+            {
+                throw new BackgroundException("Cannot create upload share", $"{folder.getName()} is not a folder");
+            }
+            var request = options as CreateUploadShareRequest ?? new CreateUploadShareRequest();
+            var record = Share(folder, true, request.getExpiration(), request.getPassword(), false,
+                request.getMaxSlots()?.intValue(), request.getMaxSize()?.longValue(), request.getName(), request.getNotes(),
+                request.getMailRecipients(), request.getSmsRecipients(), request.getSendSms()?.booleanValue() ?? false);
+            record.Url = $"https://{Hostname()}/public/upload-shares/{record.Token}";
+            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.signed, Help(record));
+        }
+
+        private bool Encrypted(Path file)
+        {
+            var container = new SDSPathContainerService().getContainer(file);
+            if (container == null || container.isRoot())
+            {
+                return false;
+            }
+            return container.getType().contains(AbstractPath.Type.vault) || Node(container).Vault;
+        }
+
+        private ShareRecord Share(Path file, bool upload, ObjectExpiration expiration, string password, bool passwordRequired,
+            int? maxUses, long? maxSize, string name, string notes, string mailRecipients, string smsRecipients, bool sendSms)
+        {
+            Node(file);
+            DateTimeOffset? expires = null;
+            if (expiration?.getEnableExpiration()?.booleanValue() ?? false)
+            {
+                var at = expiration.getExpireAt();
+                if (at == null || at.getMillis() <= DateTimeOffset.UtcNow.ToUnixTimeMilliseconds())
+                {
+                    throw new BackgroundException("Invalid expiration date", "The expiration date must lie in the future");
+                }
+                expires = DateTimeOffset.FromUnixTimeMilliseconds(at.getMillis());
+            }
+            if (passwordRequired && string.IsNullOrEmpty(password))
+            {
+                throw new BackgroundException("Password required", "Shares from an encrypted room need a password");
+            }
+            var minimum = int.TryParse(session.Setting("share_password_min_length"), NumberStyles.Integer, CultureInfo.InvariantCulture, out var length) ? length : 0;
+            if (!string.IsNullOrEmpty(password) && password.Length < minimum)
+            {
+                throw new BackgroundException("Password too short", $"The password must have at least {minimum} characters");
+            }
+            if (sendSms && !(bool.TryParse(session.Setting("allow_share_password_sms"), out var sms) && sms))
+            {
+                throw new BackgroundException("Cannot send text message", "The server does not send share passwords by text message");
+            }
+            if (maxUses.HasValue && maxUses.Value < 1)
+            {
+                throw new BackgroundException("Invalid limit", "The limit must be at least 1");
+            }
+            return Record(new ShareRecord
+            {
+                Path = file.getAbsolute(),
+                Upload = upload,
+                Name = name,
+                Password = password,
+                Expires = expires,
+                MaxUses = maxUses,
+                MaxSize = maxSize,
+                Notes = notes,
+                MailRecipients = Split(mailRecipients),
+                SmsRecipients = Split(smsRecipients)
+            });
+        }
+
+        private static string[] Split(string recipients) =>
+            (recipients ?? string.Empty).Split(new[] {';', ','}, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).Where(r => r.Length > 0).ToArray();
+
+        private static string Help(ShareRecord record)
+        {
+            var parts = new System.Collections.Generic.List<string>();
+            parts.Add(record.Expires.HasValue ? $"Expires {record.Expires.Value.LocalDateTime.ToString("d", CultureInfo.CurrentCulture)}" : "Does not expire");
+            if (!string.IsNullOrEmpty(record.Password))
+            {
+                parts.Add("password protected");
+            }
+            if (record.MaxUses.HasValue)
+            {
+                parts.Add(record.Upload ? $"at most {record.MaxUses} files" : $"at most {record.MaxUses} downloads");
+            }
+            if (record.MailRecipients.Length > 0)
+            {
+                parts.Add($"sent to {string.Join(", ", record.MailRecipients)}");
+            }
+            return string.Join(", ", parts);
+        }
+    }
+}
+
+namespace ch.cyberduck.core.sds.io.swagger.client
+{
+    /// <summary>
+    /// A failure the server's REST interface answered with: its HTTP status and message.
+    /// (The program imports this namespace without using a type from it.)
+    /// </summary>
+    public class ApiException : Exception
+    {
+        private readonly int code;
+
+        public ApiException(int code, string message) : base(message)
+        {
+            this.code = code;
+        }
+
+        public int getCode() => code;
+    }
+}
+
+namespace ch.cyberduck.core.sds.io.swagger.client.model
+{
+    public class KeyValueEntry
+    {
+        private string key;
+        private string value;
+
+        public KeyValueEntry()
+        {
+        }
+
+        public KeyValueEntry(string key, string value)
+        {
+            this.key = key;
+            this.value = value;
+        }
+
+        public string getKey() => key;
+
+        public void setKey(string value) => key = value;
+
+        public string getValue() => value;
+
+        public void setValue(string v) => value = v;
+
+        public override string ToString() => $"{key}={value}";
+    }
+
+    public class ObjectExpiration
+    {
+        private java.lang.Boolean enable;
+        private org.joda.time.DateTime at;
+
+        public ObjectExpiration enableExpiration(java.lang.Boolean value)
+        {
+            enable = value;
+            return this;
+        }
+
+        public ObjectExpiration expireAt(org.joda.time.DateTime value)
+        {
+            at = value;
+            return this;
+        }
+
+        public java.lang.Boolean getEnableExpiration() => enable;
+
+        public org.joda.time.DateTime getExpireAt() => at;
+    }
+
+    /// <summary>
+    /// What a download share is to be: expiry, password, notifications, limits.
+    /// </summary>
+    public class CreateDownloadShareRequest
+    {
+        private ObjectExpiration expiration;
+        private java.lang.Boolean notifyCreator;
+        private string password;
+        private java.lang.Boolean sendMail;
+        private string mailRecipients;
+        private string mailSubject;
+        private string mailBody;
+        private java.lang.Boolean sendSms;
+        private string smsRecipients;
+        private java.lang.Boolean showCreatorName;
+        private java.lang.Boolean showCreatorUsername;
+        private string notes;
+        private java.lang.Integer maxDownloads;
+
+        public ObjectExpiration getExpiration() => expiration;
+
+        public void setExpiration(ObjectExpiration value) => expiration = value;
+
+        public java.lang.Boolean getNotifyCreator() => notifyCreator;
+
+        public void setNotifyCreator(java.lang.Boolean value) => notifyCreator = value;
+
+        public string getPassword() => password;
+
+        public void setPassword(string value) => password = value;
+
+        public java.lang.Boolean getSendMail() => sendMail;
+
+        public void setSendMail(java.lang.Boolean value) => sendMail = value;
+
+        public string getMailRecipients() => mailRecipients;
+
+        public void setMailRecipients(string value) => mailRecipients = value;
+
+        public string getMailSubject() => mailSubject;
+
+        public void setMailSubject(string value) => mailSubject = value;
+
+        public string getMailBody() => mailBody;
+
+        public void setMailBody(string value) => mailBody = value;
+
+        public java.lang.Boolean getSendSms() => sendSms;
+
+        public void setSendSms(java.lang.Boolean value) => sendSms = value;
+
+        public string getSmsRecipients() => smsRecipients;
+
+        public void setSmsRecipients(string value) => smsRecipients = value;
+
+        public java.lang.Boolean getShowCreatorName() => showCreatorName;
+
+        public void setShowCreatorName(java.lang.Boolean value) => showCreatorName = value;
+
+        public java.lang.Boolean getShowCreatorUsername() => showCreatorUsername;
+
+        public void setShowCreatorUsername(java.lang.Boolean value) => showCreatorUsername = value;
+
+        public string getNotes() => notes;
+
+        public void setNotes(string value) => notes = value;
+
+        public java.lang.Integer getMaxDownloads() => maxDownloads;
+
+        public void setMaxDownloads(java.lang.Integer value) => maxDownloads = value;
+    }
+
+    /// <summary>
+    /// What an upload share is to be: name, expiry, password, notifications, file and size limits.
+    /// </summary>
+    public class CreateUploadShareRequest
+    {
+        private string name;
+        private ObjectExpiration expiration;
+        private java.lang.Boolean notifyCreator;
+        private string password;
+        private java.lang.Boolean sendMail;
+        private string mailRecipients;
+        private string mailSubject;
+        private string mailBody;
+        private java.lang.Boolean sendSms;
+        private string smsRecipients;
+        private java.lang.Integer maxSlots;
+        private java.lang.Long maxSize;
+        private string notes;
+        private java.lang.Boolean showUploadedFiles;
+
+        public string getName() => name;
+
+        public void setName(string value) => name = value;
+
+        public ObjectExpiration getExpiration() => expiration;
+
+        public void setExpiration(ObjectExpiration value) => expiration = value;
+
+        public java.lang.Boolean getNotifyCreator() => notifyCreator;
+
+        public void setNotifyCreator(java.lang.Boolean value) => notifyCreator = value;
+
+        public string getPassword() => password;
+
+        public void setPassword(string value) => password = value;
+
+        public java.lang.Boolean getSendMail() => sendMail;
+
+        public void setSendMail(java.lang.Boolean value) => sendMail = value;
+
+        public string getMailRecipients() => mailRecipients;
+
+        public void setMailRecipients(string value) => mailRecipients = value;
+
+        public string getMailSubject() => mailSubject;
+
+        public void setMailSubject(string value) => mailSubject = value;
+
+        public string getMailBody() => mailBody;
+
+        public void setMailBody(string value) => mailBody = value;
+
+        public java.lang.Boolean getSendSms() => sendSms;
+
+        public void setSendSms(java.lang.Boolean value) => sendSms = value;
+
+        public string getSmsRecipients() => smsRecipients;
+
+        public void setSmsRecipients(string value) => smsRecipients = value;
+
+        public java.lang.Integer getMaxSlots() => maxSlots;
+
+        public void setMaxSlots(java.lang.Integer value) => maxSlots = value;
+
+        public java.lang.Long getMaxSize() => maxSize;
+
+        public void setMaxSize(java.lang.Long value) => maxSize = value;
+
+        public string getNotes() => notes;
+
+        public void setNotes(string value) => notes = value;
+
+        public java.lang.Boolean getShowUploadedFiles() => showUploadedFiles;
+
+        public void setShowUploadedFiles(java.lang.Boolean value) => showUploadedFiles = value;
+    }
+}
