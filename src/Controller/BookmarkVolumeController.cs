@@ -138,6 +138,8 @@ namespace ch.iterate.mountainduck.windows.Controller
 
         public List<DriveViewModel> DriveLetters { get; } = new List<DriveViewModel>();
 
+        public DerivedCyberduckCollection<Protocol, ProtocolViewModel> Protocols => App.GetInstance<IProtocolsService>().ViewModels;
+
         public List<string> Encodings { get; } = new List<string>();
 
         public LoginOptionsViewModel LoginOptions => loginOptions ?? (loginOptions = new LoginOptionsViewModel());
@@ -486,15 +488,15 @@ namespace ch.iterate.mountainduck.windows.Controller
 
         private void ReloadSelectedProtocol()
         {
-            selectedProtocol = App.GetInstance<IProtocolsService>().ViewModels.Single(p => p.Protocol == Host.Protocol);
+            selectedProtocol = App.GetInstance<IProtocolsService>().ViewModels.SingleOrDefault(p => p.Protocol == Host.Protocol);
             Notify(nameof(SelectedProtocol));
-            LoginOptionsNative = new LoginOptions(SelectedProtocol.Protocol);
+            LoginOptionsNative = new LoginOptions(Host.Protocol);
         }
 
         private void ReloadTimezone()
         {
-            selectedTimeZone = Timezones.SingleOrDefault(t => t.TimeZone == Host.Timezone) ?? Timezones.First();
-            Notify(nameof(TimeZone));
+            selectedTimeZone = Timezones.SingleOrDefault(t => Equals(t.TimeZone, Host.Timezone)) ?? Timezones.First();
+            Notify(nameof(SelectedTimeZone));
         }
 
         private void ReloadX509Certificate()

@@ -125,7 +125,6 @@ namespace ch.iterate.mountainduck.windows.Controller
                 }
 
                 Host = Filesystem?.getHost();
-                General = new GeneralInfoViewModel(this);
 
                 UrlProvider = Filesystem?.Feature<UrlProvider>();
 
@@ -143,6 +142,7 @@ namespace ch.iterate.mountainduck.windows.Controller
                 {
                     Permissions = null;
                 }
+                General = new GeneralInfoViewModel(this);
 
                 var headers = Filesystem?.Feature<Headers>();
                 if (headers != null)

@@ -3,6 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.iterate.mountainduck.windows.Model;
 
+// The default style of FileSizeUpDown is in Themes/Generic.xaml of this assembly.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace ch.iterate.mountainduck.windows.Controls
 {
     public class FileSizeUpDown : Control

@@ -32,6 +32,7 @@ namespace ch.iterate.mountainduck.windows.Services
 
             NewVaultViewModel vm = (NewVaultViewModel) window.DataContext;
             vm.JavaRegions.Source = fs.getHost().getProtocol().getRegions();
+            vm.Regions.Reset();
             vm.UseRegions = vm.JavaRegions.Count > 0 && new UploadTargetFinder(workdir).find(workdir).isRoot();
 
             var result = window.ShowDialog();

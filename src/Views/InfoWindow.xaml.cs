@@ -10,7 +10,7 @@ namespace ch.iterate.mountainduck.windows.Views {
 
         private void TabItem_Selected(object sender, RoutedEventArgs e) {
             var item = sender as TabItem;
-            if (item == null)
+            if (item == null || e.OriginalSource != item)
                 return;
             var context = item.Content;
             if (context == null)

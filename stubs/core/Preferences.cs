@@ -136,6 +136,7 @@ namespace ch.cyberduck.core.preferences
             setDefault("s3.encryption.algorithm", string.Empty);
             setDefault("s3.lifecycle.transition.options", "1 7 10 30 60 180 360 720");
             setDefault("s3.lifecycle.delete.options", "1 7 10 30 60 180 360 720");
+            setDefault("s3.cache.seconds", "604800");
             setDefault("s3.transferacceleration.enable", "false");
             setDefault("cryptomator.enable", "true");
             setDefault("cryptomator.vault.autodetect", "true");

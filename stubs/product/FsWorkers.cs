@@ -21,7 +21,8 @@ namespace ch.iterate.mountainduck.fs
     /// <summary>
     /// Mounts a filesystem: makes sure the bookmark has credentials (asking the user when the
     /// protocol needs a password and none is known), verifies the server's key for SFTP, mounts
-    /// the volume, registers it (the registry tells its listeners) and reveals it when asked.
+    /// the volume, registers it (the registry tells its listeners), adds the bookmark to the
+    /// history and reveals it when asked.
     /// Returns true when mounted, false when the bookmark was already mounted.
     /// </summary>
     public class FilesystemMountWorker : Worker
@@ -85,6 +86,7 @@ namespace ch.iterate.mountainduck.fs
                 return java.lang.Boolean.FALSE;
             }
             PasswordStoreFactory.get()?.save(host);
+            HistoryCollection.defaultCollection().add(host);
             listener.message(string.Format("{0} ({1})", LocaleFactory.localizedString("Filesystem mounted", "Disk"), fs.getMountpoint()));
             reveal.reveal(fs.getMountpoint());
             return java.lang.Boolean.TRUE;
@@ -173,8 +175,8 @@ namespace ch.iterate.mountainduck.fs
     }
 
     /// <summary>
-    /// The keys the (stand-in) SFTP servers present: one made at random per host name the first
-    /// time it is asked for and kept for the life of the process.
+    /// The keys the (stand-in) SFTP servers present: one per host name, made from the name, so a
+    /// server presents the same key at every start.
     /// </summary>
     public static class ServerKeys
     {
@@ -192,11 +194,7 @@ namespace ch.iterate.mountainduck.fs
                 var key = hostname ?? string.Empty;
                 if (!Fingerprints.TryGetValue(key, out var fingerprint))
                 {
-                    var blob = new byte[256];
-                    using (var random = RandomNumberGenerator.Create())
-                    {
-                        random.GetBytes(blob);
-                    }
+                    var blob = System.Text.Encoding.UTF8.GetBytes(Type + " " + key.ToLowerInvariant());
                     using (var md5 = MD5.Create())
                     {
                         fingerprint = string.Join(":", md5.ComputeHash(blob).Select(b => b.ToString("x2")));

@@ -353,14 +353,17 @@ namespace ch.iterate.mountainduck.registration
     }
 
     /// <summary>
-    /// The trial: its start is kept in "registration.trial.start" (milliseconds since 1970, set at
-    /// the first install and saved) and it lasts "registration.trial.days" days. No trial key is
-    /// made; the callback is told on the controller's main thread how long is left or that the
-    /// trial has expired.
+    /// The trial: its start is kept in the file "Trial" of the support folder (milliseconds since
+    /// 1970, written at the first start) and it lasts 14 days. No preference or setting moves it: a
+    /// start that cannot be read or lies in the future counts as expired. No trial key is made; the
+    /// callback is told on the controller's main thread how long is left or that the trial has
+    /// expired.
     /// </summary>
     public class TrialKeyLicenseService
     {
         private static readonly Logger Log = Logger.getLogger(typeof(TrialKeyLicenseService).FullName);
+
+        private const long TrialMilliseconds = 14 * 86400000L;
 
         private readonly ch.cyberduck.core.Controller controller;
 
@@ -381,22 +384,22 @@ namespace ch.iterate.mountainduck.registration
 
         public void install(Callback callback)
         {
-            var preferences = ch.cyberduck.core.preferences.PreferencesFactory.get();
+            var file = System.IO.Path.Combine(ch.cyberduck.core.preferences.SupportDirectoryFinderFactory.get().find().getAbsolute(), "Trial");
             var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            var start = preferences.getLong("registration.trial.start");
-            if (start <= 0 || start > now)
+            long start;
+            if (!System.IO.File.Exists(file))
             {
                 start = now;
-                preferences.setProperty("registration.trial.start", start);
-                preferences.save();
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+                System.IO.File.WriteAllText(file, start.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 Log.info("Trial started");
             }
-            var days = preferences.getInteger("registration.trial.days");
-            if (days < 0)
+            else if (!long.TryParse(System.IO.File.ReadAllText(file).Trim(), System.Globalization.NumberStyles.None,
+                         System.Globalization.CultureInfo.InvariantCulture, out start) || start > now)
             {
-                days = 14;
+                start = long.MinValue / 2;
             }
-            var left = start + days * 86400000L - now;
+            var left = start + TrialMilliseconds - now;
             Log.info(left > 0 ? $"Trial ends in {TimeSpan.FromMilliseconds(left)}" : "Trial expired");
             Action tell = () =>
             {
@@ -452,9 +455,7 @@ namespace ch.iterate.mountainduck.preferences
 
         public static java.util.Map getBranding()
         {
-            var map = new java.util.HashMap();
-            map.put("registration.trial.days", "14");
-            return map;
+            return new java.util.HashMap();
         }
     }
 }

@@ -266,10 +266,6 @@ namespace ch.cyberduck.core
     /// </summary>
     public class DisabledLoginCallback : LoginCallback
     {
-        public void warn(Host bookmark, string title, string message, string defaultButton, string cancelButton, string preference)
-        {
-        }
-
         public Credentials prompt(Host bookmark, string title, string reason, LoginOptions options) => throw new LoginCanceledException();
 
         public Credentials prompt(Host bookmark, string username, string title, string reason, LoginOptions options) => throw new LoginCanceledException();

@@ -15,8 +15,17 @@ namespace ch.cyberduck.core.sds
     /// </summary>
     public class SDSSession : MemorySession
     {
+        private static readonly System.Collections.Generic.List<RemoteStore> Servers = new System.Collections.Generic.List<RemoteStore>();
+
         public SDSSession(Host host) : base(host)
         {
+            lock (Servers)
+            {
+                if (!Servers.Contains(Store))
+                {
+                    Servers.Add(Store);
+                }
+            }
             lock (Store.Sync)
             {
                 Default("allow_share_password_sms", "true");
@@ -55,6 +64,17 @@ namespace ch.cyberduck.core.sds
             return base.createFeature(type);
         }
 
+        /// <summary>
+        /// True when a room of that path is encrypted on a server a session was opened to.
+        /// </summary>
+        internal static bool Encrypted(string room)
+        {
+            lock (Servers)
+            {
+                return Servers.Any(s => s.Find(room)?.Vault ?? false);
+            }
+        }
+
         internal string Setting(string key)
         {
             lock (Store.Sync)
@@ -65,12 +85,23 @@ namespace ch.cyberduck.core.sds
     }
 
     /// <summary>
-    /// Rooms at the top level hold the files; a room of type vault is encrypted.
+    /// Rooms at the top level hold the files; a room of type vault is encrypted. Made without a
+    /// session, it finds encrypted rooms on the servers sessions were opened to.
     /// </summary>
     public class SDSPathContainerService : PathContainerService
     {
         public SDSPathContainerService()
         {
+        }
+
+        public override Path getContainer(Path file)
+        {
+            var container = base.getContainer(file);
+            if (container != null && !container.isRoot() && SDSSession.Encrypted(container.getAbsolute()))
+            {
+                container.getType().add(AbstractPath.Type.vault);
+            }
+            return container;
         }
     }
 

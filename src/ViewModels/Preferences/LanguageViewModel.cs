@@ -11,6 +11,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Preferences {
         {
             var prefs = App.GetInstance<ch.cyberduck.core.preferences.Preferences>();
             LocalesSource = new JavaList<String>(prefs.applicationLocales());
+            LocalesSource.Insert(0, "default");
             Locales = new DerivedCyberduckCollection<String, LocaleItem>(LocalesSource, key => new LocaleItem(key) );
             SelectedLocale = prefs.getBoolean("application.language.custom") ? prefs.getProperty("application.language") : "default";
         }

@@ -76,7 +76,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Preferences
             this.updateFeed = App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getProperty("update.feed");
 
             var when = App.GetInstance<ch.cyberduck.core.preferences.Preferences>().getLong("update.check.last");
-            this.LastUpdateCheck = when == 0 ? string.Empty : (new DateTime(when, DateTimeKind.Unspecified)).ToString("F");
+            this.LastUpdateCheck = when == 0 ? string.Empty : DateTimeOffset.FromUnixTimeMilliseconds(when).LocalDateTime.ToString("F");
         }
 
         public class UpdateItem

@@ -26,9 +26,10 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
     {
         #region Fields
 
-        private Command<Window> cancelCommand;
+        // Held as object: a stored Command<Window> would keep this view model from loading without WPF.
+        private object cancelCommand;
 
-        private Command<Window> createCommand;
+        private object createCommand;
 
         public static Logger Logger { get; } = Logger.getLogger(typeof(CreateSDSDownloadShareViewModel).AssemblyQualifiedName);
 
@@ -50,13 +51,13 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
             }
         }
 
-        public Command<Window> CancelCommand => cancelCommand ??= new Command<Window>(
+        public Command<Window> CancelCommand => (Command<Window>) (cancelCommand ??= new Command<Window>(
             window =>
             {
                 window.Close();
-            });
+            }));
 
-        public Command<Window> CreateCommand => createCommand ??= new Command<Window>(
+        public Command<Window> CreateCommand => (Command<Window>) (createCommand ??= new Command<Window>(
             async window =>
             {
                 using (Lock())
@@ -83,7 +84,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                         await App.Dispatcher.InvokeAsync(window.Close);
                     }
                 }
-            });
+            }));
 
         public int DownloadLimit
         {
@@ -351,7 +352,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                 if (Model.MailSend)
                 {
                     options.setMailRecipients(
-                        string.Join(";", Model.MailRecipients.Split(new[] { ' ', ';', ',' })));
+                        string.Join(";", Model.MailRecipients.Split(new[] { ' ', ';', ',' }, StringSplitOptions.RemoveEmptyEntries)));
                     options.setMailSubject(Model.MailSubject);
                     options.setMailBody(Model.MailBody);
                 }

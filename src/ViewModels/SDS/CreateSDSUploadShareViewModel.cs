@@ -48,23 +48,24 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS {
             }
         }
 
-        private Command<Window> cancelCommand;
+        // Held as object: a stored Command<Window> would keep this view model from loading without WPF.
+        private object cancelCommand;
         public Command<Window> CancelCommand
         {
             get
             {
-                return cancelCommand ?? (cancelCommand = new Command<Window>((window) => {
+                return (Command<Window>) (cancelCommand ?? (cancelCommand = new Command<Window>((window) => {
                     window.Close();
-                }));
+                })));
             }
         }
 
-        private Command<Window> createCommand;
+        private object createCommand;
         public Command<Window> CreateCommand
         {
             get
             {
-                return createCommand ?? (createCommand = new Command<Window>(async window => {
+                return (Command<Window>) (createCommand ?? (createCommand = new Command<Window>(async window => {
                     using (Lock()) {
                         DescriptiveUrl share = await CreateShareLink(window);
                         if (share != null)
@@ -79,7 +80,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS {
                             await App.Dispatcher.InvokeAsync(window.Close);
                         }
                     }
-                }));
+                })));
             }
         }
 

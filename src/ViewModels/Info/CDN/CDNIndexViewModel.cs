@@ -18,6 +18,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {
                     return;
                 }
                 this.Distribution.setIndexDocument(value);
+                this.CDN.WriteToServer();
             }
         }
 

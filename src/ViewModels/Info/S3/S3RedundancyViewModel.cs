@@ -59,7 +59,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
             return Controller.Files
                              .Select(x => Feature.getClass(x))
                              .Distinct()
-                             .Aggregate((l, r) => Equals(l, r) ? null : l);
+                             .Aggregate((l, r) => Equals(l, r) ? l : null);
         }
     }
 }

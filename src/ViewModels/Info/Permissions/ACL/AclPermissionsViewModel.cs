@@ -62,7 +62,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
             this.UserRoles = new ObservableCollection<AclUserRoleViewModel>();
             this.UserRoles.CollectionChanged += this.UserRoles_CollectionChanged;
             this.JavaUsers = new JavaList<User>(this.Feature.getAvailableAclUsers());
-            this.JavaRoles = new JavaList<Role>(this.Feature.getAvailableAclRoles(new Path[] {this.Path}.ConvertToJavaList()));
+            this.JavaRoles = new JavaList<Role>(null);
             this.Users = new DerivedCyberduckCollection<User, AclUserViewModel>(this.JavaUsers, x => new AclUserViewModel(x));
             this.Roles = new DerivedCyberduckCollection<Role, AclRoleViewModel>(this.JavaRoles, x => new AclRoleViewModel(x));
             this.UserMenuItems = new DerivedCyberduckCollection<AclUserViewModel, MenuItem>(this.Users, x => new MenuItem() {
@@ -114,6 +114,8 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
                 this.AclUrlTooltip = string.Empty;
             }
             this.Notify(nameof(this.AclUrl), nameof(this.AclUrlEnabled), nameof(this.AclUrlTooltip));
+            this.JavaRoles.Source = this.Feature.getAvailableAclRoles(new Path[] {this.Path}.ConvertToJavaList());
+            this.Roles.Reset();
 
             base.OnUpdateFiles();
         }

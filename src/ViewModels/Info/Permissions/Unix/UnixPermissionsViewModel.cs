@@ -43,7 +43,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.Unix {
         }
 
         protected override void LoadPermission() {
-            this.RunWorkerAsync<Permission>(
+            this.RunWorkerAsync<PermissionOverwrite>(
                 new ReadPermissionWorker(this.Controller.Files.Source),
                 cleanup => {
                     using(this.AcquireWorkerLock()) {
