@@ -199,6 +199,25 @@ namespace ch.cyberduck.core.preferences
             p.setDefaults();
             p.load();
             preferences = p;
+            ConfigureLogging(p);
+        }
+
+        /// <summary>
+        /// The root level comes from "logging"; messages go to the log file the Connection
+        /// preferences reveal, "&lt;support folder&gt;/&lt;application name without spaces&gt;.log".
+        /// </summary>
+        private static void ConfigureLogging(Preferences p)
+        {
+            var levels = new[] {org.apache.log4j.Level.ALL, org.apache.log4j.Level.DEBUG, org.apache.log4j.Level.INFO, org.apache.log4j.Level.WARN,
+                org.apache.log4j.Level.ERROR, org.apache.log4j.Level.FATAL, org.apache.log4j.Level.OFF};
+            org.apache.log4j.Logger.getRootLogger().setLevel(Array.Find(levels, l => string.Equals(l.ToString(), p.getProperty("logging"),
+                StringComparison.OrdinalIgnoreCase)) ?? org.apache.log4j.Level.WARN);
+            var folder = SupportDirectoryFinderFactory.get().find().getAbsolute();
+            System.IO.Directory.CreateDirectory(folder);
+            var file = System.IO.Path.Combine(folder, $"{(p.getProperty("application.name") ?? string.Empty).Replace(" ", "")}.log");
+            System.Diagnostics.Trace.Listeners.Remove("log");
+            System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(file, "log"));
+            System.Diagnostics.Trace.AutoFlush = true;
         }
 
         public static Preferences get()

@@ -703,8 +703,6 @@ namespace ch.cyberduck.core
         }
 
         public override object run(Session session) => Workers.Feature<Share>(session).toDownloadUrl(file, options, callback);
-
-        public override object initialize() => DescriptiveUrl.EMPTY;
     }
 
     /// <summary>
@@ -724,7 +722,5 @@ namespace ch.cyberduck.core
         }
 
         public override object run(Session session) => Workers.Feature<Share>(session).toUploadUrl(folder, options, callback);
-
-        public override object initialize() => DescriptiveUrl.EMPTY;
     }
 }
