@@ -110,6 +110,9 @@ namespace ch.iterate.mountainduck.windows.Services
                     if (p.isEnabled())
                     {
                         ProtocolFactory.get().register(p);
+                        var protocols = App.GetInstance<IProtocolsService>();
+                        protocols.Protocols.Source = ProtocolFactory.get().find();
+                        protocols.ViewModels.Reset();
                         var bookmark = new Host(p, p.getDefaultHostname(), p.getDefaultPort());
                         App.GetInstance<IBookmarkService>().Bookmarks.Add(bookmark);
                         var profiles = LocalFactory.get(SupportDirectoryFinderFactory.get().find(), PreferencesFactory.get().getProperty("profiles.folder.name"));
@@ -207,7 +210,7 @@ namespace ch.iterate.mountainduck.windows.Services
                         return false;
                     }
                     var path = host.getDefaultPath();
-                    var parent = path ?? System.IO.Path.VolumeSeparatorChar.ToString();
+                    var parent = path ?? System.IO.Path.DirectorySeparatorChar.ToString();
                     var elements = new System.Collections.Generic.Stack<string>();
                     while (System.IO.Path.GetDirectoryName(parent) != parent)
                     {

@@ -56,7 +56,7 @@ namespace ch.cyberduck.core
             }
             if (input.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
             {
-                return LocalHost(LocalProtocol(factory, defaultProtocol), FileUrlToPath(input.Substring("file:".Length)));
+                return LocalHost(factory.forScheme(Scheme.file) ?? LocalProtocol(factory, defaultProtocol), FileUrlToPath(input.Substring("file:".Length)));
             }
             var protocol = defaultProtocol;
             var remainder = input;
@@ -691,30 +691,48 @@ namespace ch.cyberduck.core
     /// </summary>
     internal static class InstalledProfiles
     {
-        public static Profile Find(string provider)
+        public static Profile Find(string provider) => All().FirstOrDefault(p => p.getProvider() == provider);
+
+        /// <summary>
+        /// Registers the installed profiles that are enabled, as registering the bundled protocols does.
+        /// </summary>
+        public static void RegisterAll(ProtocolFactory factory)
         {
+            foreach (var profile in All().Where(p => p.isEnabled()))
+            {
+                factory.register(profile);
+            }
+        }
+
+        private static List<Profile> All()
+        {
+            var profiles = new List<Profile>();
             try
             {
                 var name = PreferencesFactory.get().getProperty("profiles.folder.name") ?? "Profiles";
                 var folder = LocalFactory.get(SupportDirectoryFinderFactory.get().find(), name);
                 if (!folder.isDirectory())
                 {
-                    return null;
+                    return profiles;
                 }
                 foreach (var file in Directory.GetFiles(folder.getAbsolute()))
                 {
                     var profile = ProfileReaderFactory.get().read(LocalFactory.get(file));
-                    if (profile != null && profile.getProvider() == provider)
+                    if (profile != null)
                     {
-                        return profile;
+                        profiles.Add(profile);
                     }
                 }
+            }
+            catch (InvalidOperationException)
+            {
+                // No preferences yet, so no support folder to read.
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 Logger.getLogger(typeof(InstalledProfiles).FullName).warn($"Failure reading profiles: {e.Message}");
             }
-            return null;
+            return profiles;
         }
     }
 }

@@ -202,6 +202,7 @@ namespace ch.cyberduck.core
                     registered.Add(protocol);
                 }
             }
+            if (protocols.Any(p => p.isBundled())) InstalledProfiles.RegisterAll(this);
         }
 
         /// <summary>
