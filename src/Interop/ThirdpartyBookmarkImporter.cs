@@ -9,7 +9,7 @@ using org.apache.log4j;
 
 namespace ch.iterate.mountainduck.windows.Interop
 {
-    static class ThirdpartyBookmarkImporter
+    public static class ThirdpartyBookmarkImporter
     {
         public static List<ThirdpartyBookmarkCollection> ThirdpartyBookmarks { get; } = new List<ThirdpartyBookmarkCollection>
         {
@@ -34,10 +34,11 @@ namespace ch.iterate.mountainduck.windows.Interop
         /// Loads each installed collection and adds its bookmarks that are not among the
         /// program's bookmarks yet, compared by protocol, server, port and user.
         /// </summary>
-        public static void Import()
+        public static void Import() => Import(ThirdpartyBookmarks, App.GetInstance<IBookmarkService>().Bookmarks);
+
+        public static void Import(IEnumerable<ThirdpartyBookmarkCollection> collections, ICollection<Host> bookmarks)
         {
-            var bookmarks = App.GetInstance<IBookmarkService>().Bookmarks;
-            foreach (var collection in ThirdpartyBookmarks.Where(c => c.isInstalled()))
+            foreach (var collection in collections.Where(c => c.isInstalled()))
             {
                 try
                 {

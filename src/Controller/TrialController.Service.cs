@@ -59,19 +59,27 @@ namespace ch.iterate.mountainduck.windows.Controller
 
         public partial class ShutdownCallback
         {
+            private bool shown;
+
             private void ShowExpiredDialog()
             {
-                var result = App.GetInstance<IDialogService>().Show(
-                    title: Localization.AssemblyProduct,
-                    mainIcon: DialogIcon.Warning,
-                    mainInstruction: RegistrationStrings.YourTrialExpiredPleasePurchaseALicense,
-                    commonButtons: DialogCommonButtons.Close,
-                    customButtons: new[] { RegistrationStrings.Buy });
-                if (result.CustomButtonResult == 0)
+                if (!shown)
                 {
-                    OpenStore();
+                    shown = true;
+                    var result = App.GetInstance<IDialogService>().Show(
+                        title: Localization.AssemblyProduct,
+                        mainIcon: DialogIcon.Warning,
+                        mainInstruction: RegistrationStrings.YourTrialExpiredPleasePurchaseALicense,
+                        commonButtons: DialogCommonButtons.Close,
+                        customButtons: new[] { RegistrationStrings.Buy });
+                    if (result.CustomButtonResult == 0)
+                    {
+                        OpenStore();
+                    }
                 }
                 App.GetInstance<IAppService>().ShutdownApp();
+                // Quitting is refused while a drive is busy: ask again in a minute.
+                trialController.schedule(60 * 1000, this);
             }
         }
 
