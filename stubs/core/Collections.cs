@@ -366,9 +366,15 @@ namespace ch.cyberduck.core
 
         public override void collectionItemChanged(object item)
         {
-            if (item is Host host && contains(host))
+            if (item is Host host && !contains(host))
             {
-                save(host);
+                // A bookmark edited before it was held here (a quick-connect host) joins the folder.
+                add(host);
+                return;
+            }
+            if (item is Host changed)
+            {
+                save(changed);
             }
             base.collectionItemChanged(item);
         }

@@ -353,8 +353,9 @@ namespace ch.iterate.mountainduck.registration
     }
 
     /// <summary>
-    /// The trial: its start is kept in the file "Trial" of the support folder (milliseconds since
-    /// 1970, written at the first start) and it lasts 14 days. No preference or setting moves it: a
+    /// The trial: its start is kept in the file "Trial" of the program's folder in the user's local
+    /// application data (milliseconds since 1970, written at the first start) and it lasts 14 days.
+    /// The folder is not taken from preferences, so no preference or setting moves it: a
     /// start that cannot be read or lies in the future counts as expired. No trial key is made; the
     /// callback is told on the controller's main thread how long is left or that the trial has
     /// expired.
@@ -384,7 +385,8 @@ namespace ch.iterate.mountainduck.registration
 
         public void install(Callback callback)
         {
-            var file = System.IO.Path.Combine(ch.cyberduck.core.preferences.SupportDirectoryFinderFactory.get().find().getAbsolute(), "Trial");
+            var file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+                System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name ?? "zenderix DataBox", "Trial");
             var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             long start;
             if (!System.IO.File.Exists(file))

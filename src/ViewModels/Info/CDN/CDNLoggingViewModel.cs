@@ -45,6 +45,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN
         protected override void OnDistributionChanged(ch.cyberduck.core.cdn.Distribution value)
         {
             JavaContainers.Source = value.getContainers();
+            Buckets.Reset();
             enabled = Distribution.isLogging();
             selectedBucket = !string.IsNullOrWhiteSpace(value.getLoggingContainer())
                 ? value.getLoggingContainer()
