@@ -55,6 +55,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels
         public void Changed()
         {
             App.GetInstance<IDispatch>().Invoke(PropertyChanged, new object[] { this, new PropertyChangedEventArgs(string.Empty) });
+            Drives_DriveChanged(this, null);
         }
 
         private void Drives_DriveChanged(object sender, DriveChangedEventArgs e)

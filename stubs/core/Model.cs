@@ -114,7 +114,7 @@ namespace ch.cyberduck.core
 
         public void setSaved(bool value) => saved = value;
 
-        public bool isAnonymousLogin() => string.IsNullOrEmpty(username) || PreferencesDefaults.AnonymousUser.Equals(username);
+        public bool isAnonymousLogin() => PreferencesDefaults.AnonymousUser.Equals(username);
 
         public bool isPublicKeyAuthentication() => identity != null;
 

@@ -1,5 +1,6 @@
 // Stand-in for the Java runtime's java.util collections, time zones and concurrency types that the
-// program calls. The collections are written over .NET collections and keep insertion order.
+// program calls. The collections are written over .NET collections and keep insertion order; the
+// time zone identifiers are the tz database's, served by NodaTime, as on every system.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -405,13 +406,12 @@ namespace java.util
 
         public static TimeZone getTimeZone(string id)
         {
-            var zone = System.TimeZoneInfo.GetSystemTimeZones().FirstOrDefault(z => z.Id == id);
-            return zone != null ? new SystemTimeZone(zone.Id) : new SystemTimeZone("UTC");
+            return new SystemTimeZone(id != null && NodaTime.DateTimeZoneProviders.Tzdb.Ids.Contains(id) ? id : "UTC");
         }
 
         public static string[] getAvailableIDs()
         {
-            return System.TimeZoneInfo.GetSystemTimeZones().Select(z => z.Id).Concat(new[] {"UTC"}).Distinct().ToArray();
+            return NodaTime.DateTimeZoneProviders.Tzdb.Ids.Concat(new[] {"UTC"}).Distinct().ToArray();
         }
 
         public override bool Equals(object obj) => obj is TimeZone other && other.getID() == getID();
