@@ -64,7 +64,8 @@ namespace ch.iterate.mountainduck.features
                 for (var i = 0; i < paths.Length; i++)
                 {
                     var file = toRemote(home, relatives[i], true);
-                    files.Add(IsDirectory(fs, paths[i], relatives[i], file) ? file : toRemote(home, relatives[i], false));
+                    var remote = IsDirectory(fs, paths[i], relatives[i], file, out var listed) ? file : toRemote(home, relatives[i], false);
+                    files.Add(listed != null ? remote.withAttributes(listed.attributes()) : remote);
                 }
                 return new Selection(fs, files, paths.Select(p => new Local(p)).ToList());
             }
@@ -160,10 +161,12 @@ namespace ch.iterate.mountainduck.features
         /// <summary>
         /// Whether the selected path is a folder: the volume's root, a path ending in a separator,
         /// a folder on disk, else what the listing of its remote parent folder says. Unknown
-        /// paths are taken as files.
+        /// paths are taken as files. The entry found in that listing, with its attributes, is
+        /// handed back.
         /// </summary>
-        private static bool IsDirectory(SessionFilesystem fs, string local, string relative, Path remote)
+        private static bool IsDirectory(SessionFilesystem fs, string local, string relative, Path remote, out Path listed)
         {
+            listed = relative.Length == 0 ? null : Listed(fs, remote);
             if (relative.Length == 0 || local.EndsWith("\\") || local.EndsWith("/") || System.IO.Directory.Exists(local))
             {
                 return true;
@@ -172,6 +175,14 @@ namespace ch.iterate.mountainduck.features
             {
                 return false;
             }
+            return listed?.isDirectory() ?? false;
+        }
+
+        /// <summary>
+        /// The entry of that name in the listing of the remote parent folder, else null.
+        /// </summary>
+        private static Path Listed(SessionFilesystem fs, Path remote)
+        {
             if (fs.getFeature(typeof(ch.cyberduck.core.features.Listing)) is ch.cyberduck.core.features.Listing listing)
             {
                 try
@@ -181,16 +192,16 @@ namespace ch.iterate.mountainduck.features
                     {
                         if (iterator.next() is Path child && child.getName() == remote.getName())
                         {
-                            return child.isDirectory();
+                            return child;
                         }
                     }
                 }
                 catch (ch.cyberduck.core.exception.BackgroundException)
                 {
-                    return false;
+                    return null;
                 }
             }
-            return false;
+            return null;
         }
     }
 }
