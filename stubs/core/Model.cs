@@ -7,10 +7,8 @@ using System.Linq;
 
 namespace ch.cyberduck.core
 {
-    public sealed class Scheme
+    public sealed class Scheme : global::java.lang.Enum<Scheme>
     {
-        private static readonly List<Scheme> All = new List<Scheme>();
-
         public static readonly Scheme ftp = new Scheme("ftp", 21);
         public static readonly Scheme ftps = new Scheme("ftps", 21);
         public static readonly Scheme sftp = new Scheme("sftp", 22);
@@ -22,26 +20,14 @@ namespace ch.cyberduck.core
         public static readonly Scheme irods = new Scheme("irods", 1247);
         public static readonly Scheme file = new Scheme("file", 0);
 
-        private readonly string identifier;
-
-        private Scheme(string identifier, int port)
+        private Scheme(string identifier, int port) : base(identifier)
         {
-            this.identifier = identifier;
             Port = port;
-            All.Add(this);
         }
 
         public int Port { get; }
 
-        public string name() => identifier;
-
         public int getPort() => Port;
-
-        public int ordinal() => All.IndexOf(this);
-
-        public static Scheme[] values() => All.ToArray();
-
-        public static Scheme valueOf(string name) => All.FirstOrDefault(s => s.identifier == name) ?? throw new ArgumentException(name);
 
         /// <summary>
         /// True when the text starts with a known scheme followed by "://".
@@ -53,10 +39,8 @@ namespace ch.cyberduck.core
                 return false;
             }
             var index = text.IndexOf("://", StringComparison.Ordinal);
-            return index > 0 && All.Any(s => s.identifier.Equals(text.Substring(0, index), StringComparison.OrdinalIgnoreCase));
+            return index > 0 && values().Any(s => s.name().Equals(text.Substring(0, index), StringComparison.OrdinalIgnoreCase));
         }
-
-        public override string ToString() => identifier;
     }
 
     public class Credentials

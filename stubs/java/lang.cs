@@ -99,4 +99,36 @@ namespace java.lang
         {
         }
     }
+
+    /// <summary>
+    /// A Java enum: its constants, made once in order as static fields of T, each with its name.
+    /// </summary>
+    public abstract class Enum<T> where T : Enum<T>
+    {
+        private static readonly System.Collections.Generic.List<T> All = new System.Collections.Generic.List<T>();
+
+        private readonly string identifier;
+
+        protected Enum(string identifier)
+        {
+            this.identifier = identifier;
+            All.Add((T) this);
+        }
+
+        public string name() => identifier;
+
+        public int ordinal() => All.IndexOf((T) this);
+
+        public static T[] values()
+        {
+            // A static method of this base does not make the constants of T: make them first.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
+            return All.ToArray();
+        }
+
+        public static T valueOf(string name) =>
+            System.Linq.Enumerable.FirstOrDefault(values(), e => e.identifier == name) ?? throw new System.ArgumentException(name);
+
+        public override string ToString() => identifier;
+    }
 }

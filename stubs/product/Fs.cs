@@ -35,30 +35,14 @@ namespace ch.cyberduck.fs
         /// </summary>
         Filesystem.Options[] getOptions();
 
-        public sealed class Options
+        public sealed class Options : global::java.lang.Enum<Options>
         {
-            private static readonly List<Options> All = new List<Options>();
-
             public static readonly Options @readonly = new Options("readonly");
             public static readonly Options readwrite = new Options("readwrite");
 
-            private readonly string identifier;
-
-            private Options(string identifier)
+            private Options(string identifier) : base(identifier)
             {
-                this.identifier = identifier;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Options[] values() => All.ToArray();
-
-            public static Options valueOf(string name) => All.FirstOrDefault(o => o.identifier == name) ?? throw new ArgumentException(name);
-
-            public override string ToString() => identifier;
         }
     }
 }
@@ -90,33 +74,17 @@ namespace ch.iterate.mountainduck.fs
 
         FilesystemController getController();
 
-        public sealed class State
+        public sealed class State : global::java.lang.Enum<State>
         {
-            private static readonly List<State> All = new List<State>();
-
             public static readonly State closed = new State("closed");
             public static readonly State opening = new State("opening");
             public static readonly State mounted = new State("mounted");
             public static readonly State busy = new State("busy");
             public static readonly State closing = new State("closing");
 
-            private readonly string identifier;
-
-            private State(string identifier)
+            private State(string identifier) : base(identifier)
             {
-                this.identifier = identifier;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static State[] values() => All.ToArray();
-
-            public static State valueOf(string name) => All.FirstOrDefault(s => s.identifier == name) ?? throw new ArgumentException(name);
-
-            public override string ToString() => identifier;
         }
     }
 

@@ -34,28 +34,14 @@ namespace ch.iterate.mountainduck.service
         /// </summary>
         void add(PasteboardService.Type type, string content);
 
-        public sealed class Type
+        public sealed class Type : global::java.lang.Enum<Type>
         {
-            private static readonly List<Type> All = new List<Type>();
-
             public static readonly Type @string = new Type("string");
             public static readonly Type url = new Type("url");
 
-            private readonly string identifier;
-
-            private Type(string identifier)
+            private Type(string identifier) : base(identifier)
             {
-                this.identifier = identifier;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Type[] values() => All.ToArray();
-
-            public override string ToString() => identifier;
         }
     }
 

@@ -204,30 +204,16 @@ namespace ch.cyberduck.core.threading
     {
         FailureDiagnostics.Type determine(BackgroundException failure);
 
-        public sealed class Type
+        public sealed class Type : global::java.lang.Enum<Type>
         {
-            private static readonly System.Collections.Generic.List<Type> All = new System.Collections.Generic.List<Type>();
-
             public static readonly Type application = new Type("application");
             public static readonly Type network = new Type("network");
             public static readonly Type login = new Type("login");
             public static readonly Type cancel = new Type("cancel");
 
-            private readonly string identifier;
-
-            private Type(string identifier)
+            private Type(string identifier) : base(identifier)
             {
-                this.identifier = identifier;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Type[] values() => All.ToArray();
-
-            public override string ToString() => identifier;
         }
     }
 

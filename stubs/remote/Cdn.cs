@@ -97,32 +97,21 @@ namespace ch.cyberduck.core.cdn
         /// <summary>
         /// How the CDN delivers files.
         /// </summary>
-        public sealed class Method
+        public sealed class Method : global::java.lang.Enum<Method>
         {
-            private static readonly List<Method> All = new List<Method>();
-
             public static readonly Method download = new Method("download", "Download (HTTP)", "https");
             public static readonly Method streaming = new Method("streaming", "Streaming (RTMP)", "rtmp");
             public static readonly Method custom = new Method("custom", "Custom Origin Server (HTTP/HTTPS)", "https");
             public static readonly Method website = new Method("website", "Website Configuration (HTTP)", "http");
 
-            private readonly string identifier;
             private readonly string description;
             private readonly string scheme;
 
-            private Method(string identifier, string description, string scheme)
+            private Method(string identifier, string description, string scheme) : base(identifier)
             {
-                this.identifier = identifier;
                 this.description = description;
                 this.scheme = scheme;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Method[] values() => All.ToArray();
 
             /// <summary>
             /// The URL scheme of the distribution's address.

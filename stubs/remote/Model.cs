@@ -47,10 +47,8 @@ namespace ch.cyberduck.core
 
         public override string ToString() => url ?? string.Empty;
 
-        public sealed class Type
+        public sealed class Type : global::java.lang.Enum<Type>
         {
-            private static readonly List<Type> All = new List<Type>();
-
             public static readonly Type http = new Type("http");
             public static readonly Type https = new Type("https");
             public static readonly Type authenticated = new Type("authenticated");
@@ -60,21 +58,9 @@ namespace ch.cyberduck.core
             public static readonly Type cdn = new Type("cdn");
             public static readonly Type cname = new Type("cname");
 
-            private readonly string identifier;
-
-            private Type(string identifier)
+            private Type(string identifier) : base(identifier)
             {
-                this.identifier = identifier;
-                All.Add(this);
             }
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Type[] values() => All.ToArray();
-
-            public override string ToString() => identifier;
         }
     }
 

@@ -81,38 +81,25 @@ namespace ch.cyberduck.core
             return bits;
         }
 
-        public sealed class Strength
+        public sealed class Strength : global::java.lang.Enum<Strength>
         {
-            private static readonly List<Strength> All = new List<Strength>();
-
             public static readonly Strength veryweak = new Strength("veryweak", 0);
             public static readonly Strength weak = new Strength("weak", 1);
             public static readonly Strength fair = new Strength("fair", 2);
             public static readonly Strength strong = new Strength("strong", 3);
             public static readonly Strength verystrong = new Strength("verystrong", 4);
 
-            private readonly string identifier;
             private readonly int score;
 
-            private Strength(string identifier, int score)
+            private Strength(string identifier, int score) : base(identifier)
             {
-                this.identifier = identifier;
                 this.score = score;
-                All.Add(this);
             }
 
             /// <summary>
             /// 0 (very weak) to 4 (very strong).
             /// </summary>
             public int getScore() => score;
-
-            public string name() => identifier;
-
-            public int ordinal() => All.IndexOf(this);
-
-            public static Strength[] values() => All.ToArray();
-
-            public override string ToString() => identifier;
         }
     }
 }
