@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Input;
 using ch.cyberduck.core.local;
 using ch.cyberduck.core.preferences;
 
@@ -8,16 +6,10 @@ namespace ch.iterate.mountainduck.windows.Commands
     /// <summary>
     /// Opens the help pages in the browser.
     /// </summary>
-    public class HelpCommand : ICommand
+    public class HelpCommand : Command
     {
-        public event EventHandler CanExecuteChanged
+        public HelpCommand() : base(() => App.GetInstance<BrowserLauncher>().open(App.GetInstance<Preferences>().getProperty("website.help")))
         {
-            add { }
-            remove { }
         }
-
-        public bool CanExecute(object parameter) => true;
-
-        public void Execute(object parameter) => App.GetInstance<BrowserLauncher>().open(App.GetInstance<Preferences>().getProperty("website.help"));
     }
 }

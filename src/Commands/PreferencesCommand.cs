@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Input;
 using ch.iterate.mountainduck.windows.Views.Preferences;
 
 namespace ch.iterate.mountainduck.windows.Commands
@@ -7,28 +5,7 @@ namespace ch.iterate.mountainduck.windows.Commands
     /// <summary>
     /// Opens the Preferences window, or brings the open one to the front.
     /// </summary>
-    public class PreferencesCommand : ICommand
+    public class PreferencesCommand : SingleWindowCommand<PreferencesWindow>
     {
-        private PreferencesWindow window;
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter) => true;
-
-        public void Execute(object parameter)
-        {
-            if (window != null)
-            {
-                window.Activate();
-                return;
-            }
-            window = new PreferencesWindow();
-            window.Closed += (s, e) => window = null;
-            window.Show();
-        }
     }
 }
