@@ -333,44 +333,18 @@ namespace Ch.Cyberduck.Core.Preferences
             {
                 return;
             }
-            foreach (var line in File.ReadAllLines(file))
+            foreach (var pair in KeyValueFile.Read(new Local(file)))
             {
-                var index = line.IndexOf('=');
-                if (index > 0)
-                {
-                    Values[Unescape(line.Substring(0, index))] = Unescape(line.Substring(index + 1));
-                }
+                Values[pair.Key] = pair.Value;
             }
         }
 
         public override void save()
         {
-            var file = SettingsFile;
-            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
             lock (Values)
             {
-                File.WriteAllLines(file, Values.Where(e => e.Value != null).Select(e => Escape(e.Key) + "=" + Escape(e.Value)));
+                KeyValueFile.Write(new Local(SettingsFile), "preferences", Values.ToList());
             }
-        }
-
-        private static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r");
-
-        private static string Unescape(string s)
-        {
-            var builder = new System.Text.StringBuilder();
-            for (var i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '\\' && i + 1 < s.Length)
-                {
-                    var next = s[++i];
-                    builder.Append(next == 'n' ? '\n' : next == 'r' ? '\r' : next);
-                }
-                else
-                {
-                    builder.Append(s[i]);
-                }
-            }
-            return builder.ToString();
         }
     }
 
