@@ -366,7 +366,7 @@ namespace java.util
             public IEnumerator GetEnumerator() => Values().GetEnumerator();
         }
 
-        private sealed class SimpleEntry : Map.Entry
+        internal sealed class SimpleEntry : Map.Entry
         {
             private readonly object key;
             private readonly object value;

@@ -528,7 +528,7 @@ namespace ch.cyberduck.core
         {
             lock (entries)
             {
-                return new java.util.HashSet(entries.Select(e => (object) new Entry(e.Key, e.Value)).ToList());
+                return new java.util.HashSet(entries.Select(e => (object) new java.util.HashMap.SimpleEntry(e.Key, e.Value)).ToList());
             }
         }
 
@@ -651,22 +651,6 @@ namespace ch.cyberduck.core
         public override int GetHashCode() => Pairs().Aggregate(0, (h, p) => h ^ p.GetHashCode());
 
         public override string ToString() => "[" + string.Join(", ", Pairs()) + "]";
-
-        private sealed class Entry : java.util.Map.Entry
-        {
-            private readonly object key;
-            private readonly object value;
-
-            public Entry(object key, object value)
-            {
-                this.key = key;
-                this.value = value;
-            }
-
-            public object getKey() => key;
-
-            public object getValue() => value;
-        }
 
         /// <summary>
         /// A grantee: its identifier (an account id, email address, group URI or domain), a hint of
