@@ -304,9 +304,9 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
     }
 
     /// <summary>
-    /// What a download share is to be: expiry, password, notifications, limits.
+    /// What both kinds of share request carry: expiry, password, notifications, notes.
     /// </summary>
-    public class CreateDownloadShareRequest
+    public abstract class ShareRequest
     {
         private ObjectExpiration expiration;
         private java.lang.Boolean notifyCreator;
@@ -317,10 +317,7 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
         private string mailBody;
         private java.lang.Boolean sendSms;
         private string smsRecipients;
-        private java.lang.Boolean showCreatorName;
-        private java.lang.Boolean showCreatorUsername;
         private string notes;
-        private java.lang.Integer maxDownloads;
 
         public ObjectExpiration getExpiration() => expiration;
 
@@ -357,6 +354,20 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
         public string getSmsRecipients() => smsRecipients;
 
         public void setSmsRecipients(string value) => smsRecipients = value;
+
+        public string getNotes() => notes;
+
+        public void setNotes(string value) => notes = value;
+    }
+
+    /// <summary>
+    /// What a download share is to be: expiry, password, notifications, limits.
+    /// </summary>
+    public class CreateDownloadShareRequest : ShareRequest
+    {
+        private java.lang.Boolean showCreatorName;
+        private java.lang.Boolean showCreatorUsername;
+        private java.lang.Integer maxDownloads;
 
         public java.lang.Boolean getShowCreatorName() => showCreatorName;
 
@@ -366,10 +377,6 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
 
         public void setShowCreatorUsername(java.lang.Boolean value) => showCreatorUsername = value;
 
-        public string getNotes() => notes;
-
-        public void setNotes(string value) => notes = value;
-
         public java.lang.Integer getMaxDownloads() => maxDownloads;
 
         public void setMaxDownloads(java.lang.Integer value) => maxDownloads = value;
@@ -378,62 +385,16 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
     /// <summary>
     /// What an upload share is to be: name, expiry, password, notifications, file and size limits.
     /// </summary>
-    public class CreateUploadShareRequest
+    public class CreateUploadShareRequest : ShareRequest
     {
         private string name;
-        private ObjectExpiration expiration;
-        private java.lang.Boolean notifyCreator;
-        private string password;
-        private java.lang.Boolean sendMail;
-        private string mailRecipients;
-        private string mailSubject;
-        private string mailBody;
-        private java.lang.Boolean sendSms;
-        private string smsRecipients;
         private java.lang.Integer maxSlots;
         private java.lang.Long maxSize;
-        private string notes;
         private java.lang.Boolean showUploadedFiles;
 
         public string getName() => name;
 
         public void setName(string value) => name = value;
-
-        public ObjectExpiration getExpiration() => expiration;
-
-        public void setExpiration(ObjectExpiration value) => expiration = value;
-
-        public java.lang.Boolean getNotifyCreator() => notifyCreator;
-
-        public void setNotifyCreator(java.lang.Boolean value) => notifyCreator = value;
-
-        public string getPassword() => password;
-
-        public void setPassword(string value) => password = value;
-
-        public java.lang.Boolean getSendMail() => sendMail;
-
-        public void setSendMail(java.lang.Boolean value) => sendMail = value;
-
-        public string getMailRecipients() => mailRecipients;
-
-        public void setMailRecipients(string value) => mailRecipients = value;
-
-        public string getMailSubject() => mailSubject;
-
-        public void setMailSubject(string value) => mailSubject = value;
-
-        public string getMailBody() => mailBody;
-
-        public void setMailBody(string value) => mailBody = value;
-
-        public java.lang.Boolean getSendSms() => sendSms;
-
-        public void setSendSms(java.lang.Boolean value) => sendSms = value;
-
-        public string getSmsRecipients() => smsRecipients;
-
-        public void setSmsRecipients(string value) => smsRecipients = value;
 
         public java.lang.Integer getMaxSlots() => maxSlots;
 
@@ -442,10 +403,6 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
         public java.lang.Long getMaxSize() => maxSize;
 
         public void setMaxSize(java.lang.Long value) => maxSize = value;
-
-        public string getNotes() => notes;
-
-        public void setNotes(string value) => notes = value;
 
         public java.lang.Boolean getShowUploadedFiles() => showUploadedFiles;
 
