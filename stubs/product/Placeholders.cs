@@ -61,10 +61,11 @@ namespace ch.iterate.mountainduck.features
                 }
                 var home = Home(fs);
                 var files = new List<Path>();
+                var listings = new Dictionary<string, java.util.List>();
                 for (var i = 0; i < paths.Length; i++)
                 {
                     var file = toRemote(home, relatives[i], true);
-                    var remote = IsDirectory(fs, paths[i], relatives[i], file, out var listed) ? file : toRemote(home, relatives[i], false);
+                    var remote = IsDirectory(fs, paths[i], relatives[i], file, listings, out var listed) ? file : toRemote(home, relatives[i], false);
                     files.Add(listed != null ? remote.withAttributes(listed.attributes()) : remote);
                 }
                 return new Selection(fs, files, paths.Select(p => new Local(p)).ToList());
@@ -162,11 +163,12 @@ namespace ch.iterate.mountainduck.features
         /// Whether the selected path is a folder: the volume's root, a path ending in a separator,
         /// a folder on disk, else what the listing of its remote parent folder says. Unknown
         /// paths are taken as files. The entry found in that listing, with its attributes, is
-        /// handed back.
+        /// handed back; each folder is listed once for the whole selection.
         /// </summary>
-        private static bool IsDirectory(SessionFilesystem fs, string local, string relative, Path remote, out Path listed)
+        private static bool IsDirectory(SessionFilesystem fs, string local, string relative, Path remote,
+            Dictionary<string, java.util.List> listings, out Path listed)
         {
-            listed = relative.Length == 0 ? null : Listed(fs, remote);
+            listed = relative.Length == 0 ? null : Listed(fs, remote, listings);
             if (relative.Length == 0 || local.EndsWith("\\") || local.EndsWith("/") || System.IO.Directory.Exists(local))
             {
                 return true;
@@ -181,24 +183,27 @@ namespace ch.iterate.mountainduck.features
         /// <summary>
         /// The entry of that name in the listing of the remote parent folder, else null.
         /// </summary>
-        private static Path Listed(SessionFilesystem fs, Path remote)
+        private static Path Listed(SessionFilesystem fs, Path remote, Dictionary<string, java.util.List> listings)
         {
-            if (fs.getFeature(typeof(ch.cyberduck.core.features.Listing)) is ch.cyberduck.core.features.Listing listing)
+            var parent = remote.getParent().getAbsolute();
+            if (!listings.TryGetValue(parent, out var children))
             {
                 try
                 {
-                    var iterator = listing.list(remote.getParent()).iterator();
-                    while (iterator.hasNext())
-                    {
-                        if (iterator.next() is Path child && child.getName() == remote.getName())
-                        {
-                            return child;
-                        }
-                    }
+                    children = (fs.getFeature(typeof(ch.cyberduck.core.features.Listing)) as ch.cyberduck.core.features.Listing)?.list(remote.getParent());
                 }
                 catch (ch.cyberduck.core.exception.BackgroundException)
                 {
-                    return null;
+                    children = null;
+                }
+                listings[parent] = children;
+            }
+            var iterator = children?.iterator();
+            while (iterator?.hasNext() ?? false)
+            {
+                if (iterator.next() is Path child && child.getName() == remote.getName())
+                {
+                    return child;
                 }
             }
             return null;
