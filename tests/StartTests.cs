@@ -26,16 +26,20 @@ namespace Tests
         }
 
         [Fact]
-        public void ImportAddsOnlyTheBookmarksNotYetPresentAtEachStart()
+        public void ImportAddsOnlyTheBookmarksNotYetPresentAndOnlyOnce()
         {
-            TestCore.Prepare();
+            TestCore.Prepare().deleteProperty("bookmark.import.Client");
             var bookmarks = new List<Host> { new Host(new SFTPProtocol(), "example.net", 22, new Credentials("alice", null)) };
 
-            ThirdpartyBookmarkImporter.Import(new[] { new ClientBookmarks() }, bookmarks);
             ThirdpartyBookmarkImporter.Import(new[] { new ClientBookmarks() }, bookmarks);
 
             Assert.Equal(2, bookmarks.Count);
             Assert.Equal("ftp", bookmarks[1].getProtocol().getIdentifier());
+
+            bookmarks.RemoveAt(1);
+            ThirdpartyBookmarkImporter.Import(new[] { new ClientBookmarks() }, bookmarks);
+
+            Assert.Single(bookmarks);
         }
     }
 }

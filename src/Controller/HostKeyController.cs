@@ -25,5 +25,21 @@ namespace ch.iterate.mountainduck.windows.Controller {
 
         public HostKeyController() {
         }
+
+        protected override bool isUnknownKeyAccepted(Host host, string type, string fingerprint) {
+            return Prompt(host, SftpStrings.UnknownFingerprint, type, fingerprint);
+        }
+
+        protected override bool isChangedKeyAccepted(Host host, string type, string fingerprint) {
+            return Prompt(host, SftpStrings.ChangedFingerprint, type, fingerprint);
+        }
+
+        bool Prompt(Host host, string instruction, string type, string fingerprint) {
+            var result = App.GetInstance<IDialogService>().Show(title: BookmarkNameProvider.toString(host),
+                mainIcon: DialogIcon.Warning, mainInstruction: instruction,
+                content: string.Format(SftpStrings.TheFingerprintForTheP2KeySentByTheServerIsP1, fingerprint, type),
+                customButtons: new[] { LocalizableStrings.Allow, LocalizableStrings.Deny });
+            return result.CustomButtonResult == 0;
+        }
     }
 }

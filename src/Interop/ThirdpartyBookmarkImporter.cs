@@ -4,6 +4,7 @@ using System.Linq;
 using ch.cyberduck.core;
 using ch.cyberduck.core.exception;
 using ch.cyberduck.core.importer;
+using ch.cyberduck.core.preferences;
 using ch.iterate.mountainduck.windows.Services.Interfaces;
 using org.apache.log4j;
 
@@ -31,15 +32,21 @@ namespace ch.iterate.mountainduck.windows.Interop
         };
 
         /// <summary>
-        /// Loads each installed collection and adds its bookmarks that are not among the
-        /// program's bookmarks yet, compared by protocol, server, port and user.
+        /// Loads each installed collection not imported before and adds its bookmarks that are not
+        /// among the program's bookmarks yet, compared by protocol, server, port and user.
         /// </summary>
         public static void Import() => Import(ThirdpartyBookmarks, App.GetInstance<IBookmarkService>().Bookmarks);
 
         public static void Import(IEnumerable<ThirdpartyBookmarkCollection> collections, ICollection<Host> bookmarks)
         {
+            var preferences = PreferencesFactory.get();
             foreach (var collection in collections.Where(c => c.isInstalled()))
             {
+                var imported = $"bookmark.import.{collection.getName()}";
+                if (preferences.getBoolean(imported))
+                {
+                    continue;
+                }
                 try
                 {
                     collection.load();
@@ -49,6 +56,7 @@ namespace ch.iterate.mountainduck.windows.Interop
                     Log.warn($"Failure importing bookmarks from {collection.getName()}. {e.Message}");
                     continue;
                 }
+                preferences.setProperty(imported, true);
                 foreach (var host in collection.OfType<Host>().Where(h => !bookmarks.Any(b => IsSame(b, h))).ToList())
                 {
                     bookmarks.Add(host);

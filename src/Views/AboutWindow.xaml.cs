@@ -41,7 +41,7 @@ namespace ch.iterate.mountainduck.windows.Views
 
         private void AcknowledgementsButton_Click(object sender, RoutedEventArgs e)
         {
-            ApplicationLauncherFactory.get().open(LocalFactory.get("Acknowledgments.rtf"));
+            ApplicationLauncherFactory.get().open(LocalFactory.get(System.AppDomain.CurrentDomain.BaseDirectory, "Acknowledgments.rtf"));
         }
 
         private void UpdateButton_Click(object sender, RoutedEventArgs e)

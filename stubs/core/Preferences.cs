@@ -216,7 +216,8 @@ namespace ch.cyberduck.core.preferences
             System.IO.Directory.CreateDirectory(folder);
             var file = System.IO.Path.Combine(folder, $"{(p.getProperty("application.name") ?? string.Empty).Replace(" ", "")}.log");
             System.Diagnostics.Trace.Listeners.Remove("log");
-            System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(file, "log"));
+            var log = new System.IO.FileStream(file, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
+            System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(new System.IO.StreamWriter(log), "log"));
             System.Diagnostics.Trace.AutoFlush = true;
         }
 

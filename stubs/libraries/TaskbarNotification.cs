@@ -1,11 +1,16 @@
-// Stand-in for the Hardcodet WPF tray icon library. The notification area belongs to the Windows
-// shell (a host program), so this element holds the icon, tool tip and context menu, raises the
-// context-menu events when asked to open the menu, and records the last balloon instead of showing it.
+// Stand-in for the Hardcodet WPF tray icon library, over System.Windows.Forms.NotifyIcon: shows the
+// icon and tool tip in the notification area while the program runs, opens the WPF context menu on
+// a right click and shows balloons.
 using System;
+using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using Forms = System.Windows.Forms;
 
 [assembly: XmlnsDefinition("http://www.hardcodet.net/taskbar", "Hardcodet.Wpf.TaskbarNotification")]
 [assembly: XmlnsPrefix("http://www.hardcodet.net/taskbar", "tb")]
@@ -22,40 +27,33 @@ namespace Hardcodet.Wpf.TaskbarNotification
 
     public class TaskbarIcon : FrameworkElement, IDisposable
     {
-        public static readonly DependencyProperty IconProperty = DependencyProperty.Register(
-            nameof(Icon), typeof(ImageSource), typeof(TaskbarIcon), new FrameworkPropertyMetadata(null));
-
         public static readonly DependencyProperty IconSourceProperty = DependencyProperty.Register(
             nameof(IconSource), typeof(ImageSource), typeof(TaskbarIcon),
-            new FrameworkPropertyMetadata(null, (d, e) => ((TaskbarIcon)d).Icon = (ImageSource)e.NewValue));
+            new FrameworkPropertyMetadata(null, (d, e) => ((TaskbarIcon)d).notifyIcon.Icon = ToIcon(e.NewValue as BitmapSource)));
 
         public static readonly DependencyProperty ToolTipTextProperty = DependencyProperty.Register(
-            nameof(ToolTipText), typeof(string), typeof(TaskbarIcon), new FrameworkPropertyMetadata(string.Empty));
+            nameof(ToolTipText), typeof(string), typeof(TaskbarIcon),
+            new FrameworkPropertyMetadata(string.Empty, (d, e) => ((TaskbarIcon)d).notifyIcon.Text = (string)e.NewValue));
 
         public static readonly RoutedEvent PreviewTrayContextMenuOpenEvent = EventManager.RegisterRoutedEvent(
             nameof(PreviewTrayContextMenuOpen), RoutingStrategy.Tunnel, typeof(RoutedEventHandler), typeof(TaskbarIcon));
 
-        public static readonly RoutedEvent TrayContextMenuOpenEvent = EventManager.RegisterRoutedEvent(
-            nameof(TrayContextMenuOpen), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaskbarIcon));
-
-        private readonly object balloonSync = new object();
+        private readonly Forms.NotifyIcon notifyIcon = new Forms.NotifyIcon();
         private volatile bool disposed;
-        private string balloonTitle;
-        private string balloonMessage;
-        private BalloonIcon balloonIcon;
 
-        /// <summary>
-        /// The image shown in the notification area.
-        /// </summary>
-        public ImageSource Icon
+        public TaskbarIcon()
         {
-            get => (ImageSource)GetValue(IconProperty);
-            set => SetValue(IconProperty, value);
+            notifyIcon.MouseUp += (sender, e) =>
+            {
+                if (e.Button == Forms.MouseButtons.Right)
+                {
+                    ShowTrayContextMenu();
+                }
+            };
+            notifyIcon.Visible = true;
+            Dispatcher.ShutdownStarted += (sender, e) => Dispose();
         }
 
-        /// <summary>
-        /// The icon as XAML names it (a resource path); setting it sets <see cref="Icon"/>.
-        /// </summary>
         public ImageSource IconSource
         {
             get => (ImageSource)GetValue(IconSourceProperty);
@@ -68,8 +66,6 @@ namespace Hardcodet.Wpf.TaskbarNotification
             set => SetValue(ToolTipTextProperty, value);
         }
 
-        public bool IsDisposed => disposed;
-
         /// <summary>
         /// Raised before the context menu opens; a handler that sets Handled keeps it closed.
         /// </summary>
@@ -79,27 +75,17 @@ namespace Hardcodet.Wpf.TaskbarNotification
             remove => RemoveHandler(PreviewTrayContextMenuOpenEvent, value);
         }
 
-        public event RoutedEventHandler TrayContextMenuOpen
-        {
-            add => AddHandler(TrayContextMenuOpenEvent, value);
-            remove => RemoveHandler(TrayContextMenuOpenEvent, value);
-        }
-
-        /// <summary>
-        /// What the shell does on a right click on the icon: raises PreviewTrayContextMenuOpen and,
-        /// unless a handler stopped it, opens the context menu. Returns whether the menu opened.
-        /// </summary>
-        public bool ShowTrayContextMenu()
+        public void ShowTrayContextMenu()
         {
             if (disposed || ContextMenu == null)
             {
-                return false;
+                return;
             }
             var preview = new RoutedEventArgs(PreviewTrayContextMenuOpenEvent, this);
             RaiseEvent(preview);
             if (preview.Handled)
             {
-                return false;
+                return;
             }
             var menu = ContextMenu;
             if (menu.DataContext == null)
@@ -108,63 +94,26 @@ namespace Hardcodet.Wpf.TaskbarNotification
             }
             menu.Placement = PlacementMode.MousePoint;
             menu.IsOpen = true;
-            RaiseEvent(new RoutedEventArgs(TrayContextMenuOpenEvent, this));
-            return true;
+            // A menu of a window that is not in the foreground does not close on a click elsewhere.
+            if (PresentationSource.FromVisual(menu) is HwndSource source)
+            {
+                SetForegroundWindow(source.Handle);
+            }
         }
 
-        /// <summary>
-        /// Records the balloon; the shell would show it next to the icon.
-        /// </summary>
         public void ShowBalloonTip(string title, string message, BalloonIcon symbol)
         {
-            if (disposed)
+            Dispatcher.BeginInvoke(new Action(() =>
             {
-                return;
-            }
-            lock (balloonSync)
-            {
-                balloonTitle = title;
-                balloonMessage = message;
-                balloonIcon = symbol;
-            }
-        }
-
-        public string BalloonTipTitle
-        {
-            get
-            {
-                lock (balloonSync)
+                if (!disposed)
                 {
-                    return balloonTitle;
+                    notifyIcon.ShowBalloonTip(10000, title, message, (Forms.ToolTipIcon)symbol);
                 }
-            }
-        }
-
-        public string BalloonTipMessage
-        {
-            get
-            {
-                lock (balloonSync)
-                {
-                    return balloonMessage;
-                }
-            }
-        }
-
-        public BalloonIcon BalloonTipIcon
-        {
-            get
-            {
-                lock (balloonSync)
-                {
-                    return balloonIcon;
-                }
-            }
+            }));
         }
 
         /// <summary>
-        /// Removes the icon. Safe from any thread, including a finalizer: the open menu is closed on
-        /// the element's own thread.
+        /// Removes the icon from the notification area; safe from any thread.
         /// </summary>
         public void Dispose()
         {
@@ -173,25 +122,28 @@ namespace Hardcodet.Wpf.TaskbarNotification
                 return;
             }
             disposed = true;
-            try
+            notifyIcon.Dispose();
+        }
+
+        private static System.Drawing.Icon ToIcon(BitmapSource image)
+        {
+            if (image == null)
             {
-                var dispatcher = Dispatcher;
-                if (dispatcher != null && !dispatcher.HasShutdownStarted)
+                return null;
+            }
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(image));
+            using (var stream = new MemoryStream())
+            {
+                encoder.Save(stream);
+                using (var bitmap = new System.Drawing.Bitmap(stream))
                 {
-                    dispatcher.BeginInvoke(new Action(() =>
-                    {
-                        if (ContextMenu != null)
-                        {
-                            ContextMenu.IsOpen = false;
-                        }
-                    }));
+                    return System.Drawing.Icon.FromHandle(bitmap.GetHicon());
                 }
             }
-            catch (Exception)
-            {
-                // The element's thread is gone; nothing is shown any more.
-            }
-            GC.SuppressFinalize(this);
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr window);
     }
 }

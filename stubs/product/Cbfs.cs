@@ -105,8 +105,8 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
             }
             try
             {
-                var letter = FilesystemMountRegistry.get().getVolumes().hold(getHost());
                 borrow();
+                var letter = FilesystemMountRegistry.get().getVolumes().hold(getHost());
                 lock (sync)
                 {
                     mountpoint = letter;

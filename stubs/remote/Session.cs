@@ -12,10 +12,15 @@ namespace ch.cyberduck.core
     {
         /// <summary>
         /// A new session to the bookmark's server: an SDSSession for that protocol, else a
-        /// MemorySession offering the features of the bookmark's protocol.
+        /// MemorySession offering the features of the bookmark's protocol. A server name that
+        /// can't be one is refused.
         /// </summary>
         public static Session create(Host host)
         {
+            if ((host?.getProtocol()?.isHostnameConfigurable() ?? false) && Uri.CheckHostName(host.getHostname()) == UriHostNameType.Unknown)
+            {
+                throw new exception.ConnectionRefusedException($"{host.getHostname()} is not a valid server name.", null);
+            }
             if (TypeOf(host) == Protocol.Type.dracoon)
             {
                 return new sds.SDSSession(host);
