@@ -421,10 +421,6 @@ namespace ch.iterate.mountainduck.windows
 
         }
 
-        /// <summary>
-        /// Shows the crash report of an unhandled exception; when the user agrees to send it, the
-        /// report is kept in the CrashReporter folder of the support directory.
-        /// </summary>
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             if (!(e.ExceptionObject is Exception exception))

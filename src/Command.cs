@@ -47,7 +47,5 @@ namespace ch.iterate.mountainduck.windows
         public bool CanExecute(object parameter) => canExecute?.Invoke((T) parameter) ?? true;
 
         public void Execute(object parameter) => execute((T) parameter);
-
-        public void RaiseExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

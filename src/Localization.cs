@@ -3,9 +3,6 @@ using ch.iterate.mountainduck.windows.i18n;
 
 namespace ch.iterate.mountainduck.windows
 {
-    /// <summary>
-    /// The product's name and the texts of the licence activation messages.
-    /// </summary>
     public static class Localization
     {
         public static string AssemblyProduct { get; } =

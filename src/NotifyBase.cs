@@ -6,9 +6,6 @@ using ch.cyberduck.core.preferences;
 
 namespace ch.iterate.mountainduck.windows
 {
-    /// <summary>
-    /// Base of the view models: raises PropertyChanged for the properties that change.
-    /// </summary>
     public abstract class NotifyBase : INotifyPropertyChanged, IDisposable
     {
         public event PropertyChangedEventHandler PropertyChanged;

@@ -3,9 +3,6 @@ using System.ComponentModel;
 
 namespace ch.iterate.mountainduck.windows
 {
-    /// <summary>
-    /// Base of the view models that report validation errors.
-    /// </summary>
     public abstract class ValidatableBase : NotifyBase
     {
         public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
@@ -15,8 +12,6 @@ namespace ch.iterate.mountainduck.windows
             ErrorsChanged?.Invoke(this, e);
         }
 
-        public virtual void ValidateAllProperties()
-        {
-        }
+        public abstract void ValidateAllProperties();
     }
 }

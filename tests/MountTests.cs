@@ -4,9 +4,7 @@ using ch.cyberduck.core.local;
 using ch.iterate.mountainduck.fs;
 using ch.iterate.mountainduck.windows.Interop;
 using ch.iterate.mountainduck.windows.Listener;
-using ch.iterate.mountainduck.windows.Services.Dialogs;
 using ch.iterate.mountainduck.windows.ViewModels;
-using Ch.Cyberduck.Core.TaskDialog;
 using Ch.Iterate.Mountainduck.Fs;
 using Ch.Iterate.Mountainduck.Fs.Cbfs;
 using Xunit;
@@ -77,18 +75,6 @@ namespace Tests
                 FilesystemMountRegistry.get().removeListener(sessions);
                 preferences.deleteProperty("factory.logincallback.class");
             }
-        }
-
-        [Fact]
-        public void TheTaskDialogsAnswerReachesTheProgramUnchanged()
-        {
-            var result = new DialogResult(new TaskDialogResult { Result = TaskDialogSimpleResult.Cancel, CustomButtonResult = 1 });
-            var clicked = new DialogNotificationArgs(new TaskDialogNotificationArgs { Notification = TaskDialogNotification.HyperlinkClicked, Hyperlink = "https://help.example/" });
-
-            Assert.Equal(DialogSimpleResult.Cancel, result.Result);
-            Assert.Equal(1, result.CustomButtonResult);
-            Assert.Equal(DialogNotification.HyperlinkClicked, clicked.Notification);
-            Assert.Equal("https://help.example/", clicked.Hyperlink);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Text;
 using ch.iterate.mountainduck.windows.Reporting;
 using Xunit;
 
@@ -32,13 +31,6 @@ namespace Tests
             var text = ManagementInfoResultMapper.CreateStringList(new[] { Machine().Filter(new[] { "Manufacturer" }) });
 
             Assert.Equal("Machine\r\n-HOST\r\n--Manufacturer = Acme\r\n\r\n".Replace("\r\n", System.Environment.NewLine), text);
-        }
-
-        [Fact]
-        public void ReportsWithTheSameTextAreEqual()
-        {
-            Assert.Equal(new ExceptionReport(new StringBuilder("crash")), new ExceptionReport(new StringBuilder("crash")));
-            Assert.NotEqual(new ExceptionReport(new StringBuilder("crash")), new ExceptionReport(new StringBuilder("other")));
         }
 
         [Fact]

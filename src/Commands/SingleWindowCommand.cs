@@ -4,9 +4,6 @@ using System.Windows.Input;
 
 namespace ch.iterate.mountainduck.windows.Commands
 {
-    /// <summary>
-    /// Opens a window of its kind, or brings the open one to the front.
-    /// </summary>
     public abstract class SingleWindowCommand<TWindow> : ICommand where TWindow : Window, new()
     {
         private TWindow window;

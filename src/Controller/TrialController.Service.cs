@@ -8,10 +8,6 @@ using ch.iterate.mountainduck.windows.Services.Interfaces;
 
 namespace ch.iterate.mountainduck.windows.Controller
 {
-    /// <summary>
-    /// The trial runs unless a valid licence for this version is registered; when it expires the
-    /// program tells so and quits.
-    /// </summary>
     public partial class TrialController
     {
         public void register(License license)
@@ -36,9 +32,6 @@ namespace ch.iterate.mountainduck.windows.Controller
 
         public partial class DialogUpgradeLicenseVerifierCallback
         {
-            /// <summary>
-            /// The licence is not valid for this version: offers to upgrade it.
-            /// </summary>
             public void failure(string reason)
             {
                 var preferences = App.GetInstance<ch.cyberduck.core.preferences.Preferences>();

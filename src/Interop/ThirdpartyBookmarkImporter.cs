@@ -31,10 +31,6 @@ namespace ch.iterate.mountainduck.windows.Interop
             new Expandrive5BookmarkCollection()
         };
 
-        /// <summary>
-        /// Loads each installed collection not imported before and adds its bookmarks that are not
-        /// among the program's bookmarks yet, compared by protocol, server, port and user.
-        /// </summary>
         public static void Import() => Import(ThirdpartyBookmarks, App.GetInstance<IBookmarkService>().Bookmarks);
 
         public static void Import(IEnumerable<ThirdpartyBookmarkCollection> collections, ICollection<Host> bookmarks)

@@ -4,10 +4,6 @@ using System.Windows.Data;
 
 namespace ch.iterate.mountainduck.windows.Views
 {
-    /// <summary>
-    /// True when the bound value equals the converter parameter, e.g. to check the menu item of
-    /// the current sort order.
-    /// </summary>
     public class EqualsConverter : IValueConverter
     {
         public static EqualsConverter Instance { get; } = new EqualsConverter();

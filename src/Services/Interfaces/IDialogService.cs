@@ -35,14 +35,8 @@ namespace ch.iterate.mountainduck.windows.Services.Interfaces
             object callbackData = null,
             bool enableCallbackTimer = false);
 
-        /// <summary>
-        /// A message with one button for each text given.
-        /// </summary>
         DialogResult MessageBox(string title, string text, string[] buttons, DialogCallback callback);
 
-        /// <summary>
-        /// Offers a share link with its help text; the link can be opened or copied.
-        /// </summary>
         DialogResult ShowDialog(shares.dialogs.ConfirmationShareDialog dialog, DialogCallback callback);
     }
 }

@@ -19,7 +19,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Preferences {
             Locations = new DerivedCyberduckCollection<Name, KeyValuePair<string, string>>(LocationsSource, x => new KeyValuePair<string, string>(x.getIdentifier(), x.ToString()));
             RedundancySource = new List<string> { "STANDARD", "STANDARD_IA", "REDUCED_REDUNDANCY"};
             Redundancy = new DerivedCyberduckCollection<string, KeyValuePair<string, string>>(RedundancySource, x => new KeyValuePair<string, string>(x, S3Strings.Localize(x)));
-            Algorithms = new Dictionary<string, string> {
+            Encryptions = new Dictionary<string, string> {
                 {Encryption.Algorithm.NONE.ToString(), Encryption.Algorithm.NONE.getDescription()},
                 {S3EncryptionFeature.SSE_AES256.ToString(), S3EncryptionFeature.SSE_AES256.getDescription()},
                 {KMSEncryptionFeature.SSE_KMS_DEFAULT.ToString(), KMSEncryptionFeature.SSE_KMS_DEFAULT.getDescription()}

@@ -26,10 +26,9 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
     {
         #region Fields
 
-        // Held as object: a stored Command<Window> would keep this view model from loading without WPF.
-        private object cancelCommand;
+        private Command<Window> cancelCommand;
 
-        private object createCommand;
+        private Command<Window> createCommand;
 
         public static Logger Logger { get; } = Logger.getLogger(typeof(CreateSDSDownloadShareViewModel).AssemblyQualifiedName);
 
@@ -51,13 +50,13 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
             }
         }
 
-        public Command<Window> CancelCommand => (Command<Window>) (cancelCommand ??= new Command<Window>(
+        public Command<Window> CancelCommand => cancelCommand ??= new Command<Window>(
             window =>
             {
                 window.Close();
-            }));
+            });
 
-        public Command<Window> CreateCommand => (Command<Window>) (createCommand ??= new Command<Window>(
+        public Command<Window> CreateCommand => createCommand ??= new Command<Window>(
             async window =>
             {
                 using (Lock())
@@ -84,7 +83,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                         await App.Dispatcher.InvokeAsync(window.Close);
                     }
                 }
-            }));
+            });
 
         public int DownloadLimit
         {

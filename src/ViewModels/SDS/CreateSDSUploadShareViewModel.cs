@@ -48,24 +48,23 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS {
             }
         }
 
-        // Held as object: a stored Command<Window> would keep this view model from loading without WPF.
-        private object cancelCommand;
+        private Command<Window> cancelCommand;
         public Command<Window> CancelCommand
         {
             get
             {
-                return (Command<Window>) (cancelCommand ?? (cancelCommand = new Command<Window>((window) => {
+                return cancelCommand ?? (cancelCommand = new Command<Window>((window) => {
                     window.Close();
-                })));
+                }));
             }
         }
 
-        private object createCommand;
+        private Command<Window> createCommand;
         public Command<Window> CreateCommand
         {
             get
             {
-                return (Command<Window>) (createCommand ?? (createCommand = new Command<Window>(async window => {
+                return createCommand ?? (createCommand = new Command<Window>(async window => {
                     using (Lock()) {
                         DescriptiveUrl share = await CreateShareLink(window);
                         if (share != null)
@@ -80,7 +79,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS {
                             await App.Dispatcher.InvokeAsync(window.Close);
                         }
                     }
-                })));
+                }));
             }
         }
 

@@ -4,9 +4,6 @@ using ch.cyberduck.core.local;
 
 namespace ch.iterate.mountainduck.windows.Views.Preferences.License
 {
-    /// <summary>
-    /// Shows the licence that was found and offers to buy one.
-    /// </summary>
     public partial class LicenseUserControl
     {
         public string LicenseLabel => LicenseFactory.find().ToString();
