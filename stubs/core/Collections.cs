@@ -23,16 +23,10 @@ namespace ch.cyberduck.core
         void collectionItemChanged(object item);
     }
 
-    /// <summary>
-    /// A list of objects that tells its listeners when items are added, removed or changed and when
-    /// the whole list is loaded. Safe to use from several threads.
-    /// </summary>
     public class Collection : java.util.List, IEnumerable
     {
         private readonly List<object> items = new List<object>();
         private readonly List<CollectionListener> listeners = new List<CollectionListener>();
-
-        protected object Lock => items;
 
         public virtual object get(int index)
         {
@@ -129,9 +123,6 @@ namespace ch.cyberduck.core
             return previous;
         }
 
-        /// <summary>
-        /// Removes every item; listeners are told of each one removed.
-        /// </summary>
         public virtual void clear()
         {
             foreach (var item in toArray())
@@ -163,18 +154,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        public void removeListener(CollectionListener listener)
-        {
-            lock (listeners)
-            {
-                listeners.Remove(listener);
-            }
-        }
-
-        /// <summary>
-        /// Replaces the items without telling listeners of each one; they are told the collection
-        /// was loaded instead.
-        /// </summary>
         protected void replaceAll(IEnumerable<object> replacement)
         {
             lock (items)
@@ -209,9 +188,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// Called when an item of the collection was changed in place; tells the listeners.
-        /// </summary>
         public virtual void collectionItemChanged(object item)
         {
             foreach (var listener in Listeners())
@@ -231,9 +207,6 @@ namespace ch.cyberduck.core
         public override string ToString() => "[" + string.Join(", ", toArray()) + "]";
     }
 
-    /// <summary>
-    /// A collection of bookmarks (Host) that can be loaded from where it is kept.
-    /// </summary>
     public abstract class AbstractHostCollection : Collection
     {
         /// <summary>
@@ -241,9 +214,6 @@ namespace ch.cyberduck.core
         /// </summary>
         public abstract void load();
 
-        /// <summary>
-        /// The bookmark with the identifier given, or null.
-        /// </summary>
         public Host lookup(string uuid) => toArray().OfType<Host>().FirstOrDefault(h => h.getUuid() == uuid);
     }
 
@@ -265,9 +235,6 @@ namespace ch.cyberduck.core
         // collection over the same folder may write a file again; such a file is not deleted here.
         private readonly Dictionary<string, DateTime> written = new Dictionary<string, DateTime>();
 
-        /// <summary>
-        /// The user's bookmarks, in the folder "Bookmarks" of the support directory.
-        /// </summary>
         public static FolderBookmarkCollection favoritesCollection()
         {
             lock (FavoritesLock)
@@ -277,17 +244,12 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <param name="folder">The folder holding one file per bookmark.</param>
-        /// <param name="extension">The extension of the files, without a dot (e.g. "duck", "session").</param>
         public FolderBookmarkCollection(Local folder, string extension)
         {
             this.folder = folder;
             this.extension = string.IsNullOrEmpty(extension) ? "duck" : extension.TrimStart('.');
         }
 
-        /// <summary>
-        /// The file the bookmark is kept in.
-        /// </summary>
         public Local getFile(Host bookmark) => LocalFactory.get(folder, $"{bookmark.getUuid()}.{extension}");
 
         public override void load()
@@ -323,9 +285,6 @@ namespace ch.cyberduck.core
             replaceAll(hosts);
         }
 
-        /// <summary>
-        /// The order in which the files are read: oldest first.
-        /// </summary>
         protected virtual IEnumerable<FileInfo> Order(IEnumerable<FileInfo> files) =>
             files.OrderBy(f => f.CreationTimeUtc).ThenBy(f => f.Name, StringComparer.Ordinal);
 
@@ -446,11 +405,6 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// The bookmarks most recently connected to, in the folder "History" of the support directory.
-    /// Adding a bookmark already held moves it to the front; the oldest are dropped beyond
-    /// the preference "history.size" (20 when unset).
-    /// </summary>
     public class HistoryCollection : FolderBookmarkCollection
     {
         private static readonly object DefaultLock = new object();

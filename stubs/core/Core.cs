@@ -33,13 +33,9 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Keeps the last messages of a progress and hands each on to another listener.
-    /// </summary>
     public class LimitedListProgressListener : ProgressListener
     {
         private readonly ProgressListener proxy;
-        private readonly LinkedList<string> messages = new LinkedList<string>();
 
         public LimitedListProgressListener(ProgressListener proxy)
         {
@@ -48,14 +44,6 @@ namespace ch.cyberduck.core
 
         public virtual void message(string message)
         {
-            lock (messages)
-            {
-                messages.AddLast(message);
-                if (messages.Count > 5)
-                {
-                    messages.RemoveFirst();
-                }
-            }
             proxy?.message(message);
         }
     }
@@ -78,9 +66,6 @@ namespace ch.cyberduck.core
 
     public interface HostKeyCallback
     {
-        /// <summary>
-        /// True when the key the server presents for the host may be trusted.
-        /// </summary>
         bool verify(Host host, string type, string fingerprint);
     }
 
@@ -221,10 +206,6 @@ namespace ch.cyberduck.core.exception
     {
         private readonly string detail;
 
-        public BackgroundException() : this(null, null)
-        {
-        }
-
         public BackgroundException(string message, string detail) : this(message, detail, null)
         {
         }
@@ -232,10 +213,6 @@ namespace ch.cyberduck.core.exception
         public BackgroundException(string message, string detail, Exception cause) : base(message, cause)
         {
             this.detail = detail;
-        }
-
-        public BackgroundException(Exception cause) : this(cause?.Message, null, cause)
-        {
         }
 
         public string getMessage() => Message;
@@ -319,8 +296,6 @@ namespace ch.cyberduck.core.threading
 
         void cancel();
 
-        bool isCanceled();
-
         void finish();
 
         void addListener(BackgroundActionListener listener);
@@ -328,9 +303,6 @@ namespace ch.cyberduck.core.threading
         void removeListener(BackgroundActionListener listener);
     }
 
-    /// <summary>
-    /// Keeps the listeners of an action and tells them when it starts, stops or is canceled.
-    /// </summary>
     public abstract class AbstractBackgroundAction : BackgroundAction
     {
         private readonly List<BackgroundActionListener> listeners = new List<BackgroundActionListener>();

@@ -34,8 +34,6 @@ namespace ch.cyberduck.core
 
         public bool isDirectory() => Directory.Exists(path);
 
-        public bool isFile() => File.Exists(path);
-
         public void mkdir() => Directory.CreateDirectory(path);
 
         public void delete()
@@ -50,9 +48,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// Copies this file to the target, replacing what is there.
-        /// </summary>
         public void copy(Local target)
         {
             var directory = System.IO.Path.GetDirectoryName(target.getAbsolute());

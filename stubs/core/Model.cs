@@ -29,9 +29,6 @@ namespace ch.cyberduck.core
 
         public int getPort() => Port;
 
-        /// <summary>
-        /// True when the text starts with a known scheme followed by "://".
-        /// </summary>
         public static bool isURL(string text)
         {
             if (string.IsNullOrEmpty(text))
@@ -101,18 +98,6 @@ namespace ch.cyberduck.core
         public bool isAnonymousLogin() => PreferencesDefaults.AnonymousUser.Equals(username);
 
         public bool isPublicKeyAuthentication() => identity != null;
-
-        /// <summary>
-        /// True when a user name is set and, unless the login is anonymous, a password or key too.
-        /// </summary>
-        public bool validate()
-        {
-            if (string.IsNullOrEmpty(username))
-            {
-                return false;
-            }
-            return isAnonymousLogin() || !string.IsNullOrEmpty(password) || identity != null;
-        }
 
         public override string ToString() => username ?? string.Empty;
     }
@@ -245,9 +230,6 @@ namespace ch.cyberduck.core
 
         public void setReadonly(java.lang.Boolean value) => @readonly = value;
 
-        /// <summary>
-        /// Orders bookmarks by nickname, then host name, without regard to case.
-        /// </summary>
         public int compareTo(object other)
         {
             if (!(other is Host host))
@@ -268,9 +250,6 @@ namespace ch.cyberduck.core
 {
     public static class BookmarkNameProvider
     {
-        /// <summary>
-        /// The nickname when one is set, else the user and host name with the protocol.
-        /// </summary>
         public static string toString(Host bookmark)
         {
             if (bookmark == null)

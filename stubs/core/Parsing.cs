@@ -29,10 +29,6 @@ namespace ch.cyberduck.core
             {"ssh", "sftp"}
         };
 
-        /// <summary>
-        /// Parses with the registered protocols and, for input without a scheme, the protocol named
-        /// by the preference "connection.protocol.default".
-        /// </summary>
         public static Host parse(string url)
         {
             var factory = ProtocolFactory.get();
@@ -72,10 +68,6 @@ namespace ch.cyberduck.core
         private static bool IsSchemeName(string text) =>
             text.Length > 0 && char.IsLetter(text[0]) && text.All(c => char.IsLetterOrDigit(c) || c == '+' || c == '-' || c == '.');
 
-        /// <summary>
-        /// The registered protocol the scheme names: by provider or identifier, then by the
-        /// aliases of web and shell schemes, then by the scheme the protocol uses.
-        /// </summary>
         private static Protocol Find(ProtocolFactory factory, string scheme)
         {
             var name = scheme.ToLowerInvariant();
@@ -320,9 +312,6 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Tells files from folders by their name: a last segment with an extension is a file.
-    /// </summary>
     public class DefaultPathKindDetector
     {
         public AbstractPath.Type detect(string path)
@@ -434,10 +423,6 @@ namespace ch.cyberduck.core
         public static HostWriter get() => FactoryClass.create<HostWriter>("hostwriter") ?? new PlainHostWriter();
     }
 
-    /// <summary>
-    /// Writes a bookmark as "key=value" lines: protocol, provider, hostname, port, nickname, path,
-    /// username, encoding, timezone, region, comment, volume, readonly, uuid, identity, certificate.
-    /// </summary>
     public class PlainHostWriter : HostWriter
     {
         public void write(Host bookmark, Local file)
@@ -468,10 +453,6 @@ namespace ch.cyberduck.core
         private static KeyValuePair<string, string> Pair(string key, string value) => new KeyValuePair<string, string>(key, value);
     }
 
-    /// <summary>
-    /// Reads a bookmark file written by <see cref="PlainHostWriter"/>, or one the user opens. A
-    /// protocol that is not registered is looked for among the installed connection profiles.
-    /// </summary>
     public class PlainHostReader : HostReader
     {
         private static readonly Logger Log = Logger.getLogger(typeof(PlainHostReader).FullName);
@@ -560,10 +541,6 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// A connection profile: a registered protocol with the vendor's own name, defaults and
-    /// settings. What the profile does not set is taken from the protocol it is based on.
-    /// </summary>
     public class Profile : AbstractProtocol
     {
         private readonly Protocol parent;
@@ -685,17 +662,10 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// The profiles installed in the folder named by "profiles.folder.name" (default "Profiles") of
-    /// the support directory.
-    /// </summary>
     internal static class InstalledProfiles
     {
         public static Profile Find(string provider) => All().FirstOrDefault(p => p.getProvider() == provider);
 
-        /// <summary>
-        /// Registers the installed profiles that are enabled, as registering the bundled protocols does.
-        /// </summary>
         public static void RegisterAll(ProtocolFactory factory)
         {
             foreach (var profile in All().Where(p => p.isEnabled()))

@@ -14,7 +14,6 @@ namespace ch.cyberduck.core
             public static readonly Type file = new Type("file");
             public static readonly Type symboliclink = new Type("symboliclink");
             public static readonly Type volume = new Type("volume");
-            public static readonly Type placeholder = new Type("placeholder");
             public static readonly Type vault = new Type("vault");
 
             private readonly string name;
@@ -23,8 +22,6 @@ namespace ch.cyberduck.core
             {
                 this.name = name;
             }
-
-            public string name_() => name;
 
             public override string ToString() => name;
         }
@@ -78,8 +75,6 @@ namespace ch.cyberduck.core
 
         public bool isSymbolicLink() => type.contains(Type.symboliclink);
 
-        public bool isVolume() => type.contains(Type.volume);
-
         public Path getParent()
         {
             if (isRoot())
@@ -90,9 +85,6 @@ namespace ch.cyberduck.core
             return new Path(index == 0 ? DELIMITER.ToString() : absolute.Substring(0, index), java.util.EnumSet.of(Type.directory));
         }
 
-        /// <summary>
-        /// True when this path lies below the directory given.
-        /// </summary>
         public bool isChild(Path directory)
         {
             if (directory == null || Equals(directory) || directory.isFile())
@@ -146,8 +138,6 @@ namespace ch.cyberduck.core
 
         public io.Checksum getChecksum() => checksum;
 
-        public void setChecksum(io.Checksum value) => checksum = value ?? io.Checksum.NONE;
-
         public long getSize() => size;
 
         public void setSize(long value) => size = value;
@@ -197,14 +187,12 @@ namespace ch.cyberduck.core.io
 {
     public class Checksum
     {
-        public static readonly Checksum NONE = new Checksum(null, null);
+        public static readonly Checksum NONE = new Checksum(null);
 
-        public readonly string algorithm;
         public readonly string hash;
 
-        public Checksum(string algorithm, string hash)
+        public Checksum(string hash)
         {
-            this.algorithm = algorithm;
             this.hash = hash;
         }
 

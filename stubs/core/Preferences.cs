@@ -53,14 +53,6 @@ namespace ch.cyberduck.core.preferences
             return long.TryParse(getProperty(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : -1L;
         }
 
-        public double getDouble(string key)
-        {
-            return double.TryParse(getProperty(key), NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : -1d;
-        }
-
-        /// <summary>
-        /// The value split at white space.
-        /// </summary>
         public java.util.List getList(string key)
         {
             var value = getProperty(key);
@@ -78,8 +70,6 @@ namespace ch.cyberduck.core.preferences
         }
 
         public void setProperty(string key, bool value) => setProperty(key, value ? "true" : "false");
-
-        public void setProperty(string key, int value) => setProperty(key, value.ToString(CultureInfo.InvariantCulture));
 
         public void setProperty(string key, long value) => setProperty(key, value.ToString(CultureInfo.InvariantCulture));
 
@@ -161,17 +151,11 @@ namespace ch.cyberduck.core.preferences
 
         public abstract void save();
 
-        /// <summary>
-        /// The language codes the program offers.
-        /// </summary>
         public virtual java.util.List applicationLocales()
         {
             return new java.util.ArrayList(new[] {"en", "de", "fr", "it", "es", "nl", "ja", "zh_CN"});
         }
 
-        /// <summary>
-        /// The name of the language given by code, in that language.
-        /// </summary>
         public string getDisplayName(string locale)
         {
             try
@@ -190,9 +174,6 @@ namespace ch.cyberduck.core.preferences
     {
         private static Preferences preferences;
 
-        /// <summary>
-        /// Loads the preferences given, then sets the defaults of the core and of the program.
-        /// </summary>
         public static void set(Preferences p)
         {
             p.setFactories();
@@ -249,10 +230,6 @@ namespace ch.cyberduck.core.preferences
 
 namespace ch.cyberduck.core
 {
-    /// <summary>
-    /// Creates the class that the preference "factory.&lt;name&gt;.class" names. A constructor taking
-    /// the arguments given is preferred; else the class is created with no arguments.
-    /// </summary>
     public static class FactoryClass
     {
         public static T create<T>(string name, params object[] arguments) where T : class
@@ -290,17 +267,11 @@ namespace ch.cyberduck.core
             return locale ?? (locale = FactoryClass.create<i18n.Locale>("locale"));
         }
 
-        /// <summary>
-        /// The text of the key in the table given, as the configured locale has it. Without a
-        /// locale the key is its own text.
-        /// </summary>
         public static string localizedString(string key, string table)
         {
             var l = get();
             return l == null ? key : l.localize(key, table);
         }
-
-        public static string localizedString(string key) => localizedString(key, "Localizable");
     }
 }
 
@@ -349,9 +320,6 @@ namespace Ch.Cyberduck.Core.Preferences
         }
     }
 
-    /// <summary>
-    /// The program's folder in the user's roaming application data, named by "application.name".
-    /// </summary>
     public class RoamingSupportDirectoryFinder : SupportDirectoryFinder
     {
         public Local find() => new Local(Folder(PreferencesFactory.get().getProperty("application.name")));
@@ -366,6 +334,5 @@ namespace Ch.Cyberduck.Core.Preferences
 
     public class AssemblyApplicationResourcesFinder
     {
-        public Local find() => new Local(AppDomain.CurrentDomain.BaseDirectory);
     }
 }

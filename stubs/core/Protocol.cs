@@ -181,9 +181,6 @@ namespace ch.cyberduck.core
         public override string ToString() => getIdentifier();
     }
 
-    /// <summary>
-    /// The registry of the protocols the program registers at start, and of installed profiles.
-    /// </summary>
     public class ProtocolFactory
     {
         private static readonly ProtocolFactory Global = new ProtocolFactory();
@@ -205,9 +202,6 @@ namespace ch.cyberduck.core
             if (protocols.Any(p => p.isBundled())) InstalledProfiles.RegisterAll(this);
         }
 
-        /// <summary>
-        /// The registered protocols that are enabled, in the order they were registered.
-        /// </summary>
         public java.util.List find()
         {
             lock (registered)
@@ -216,9 +210,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// The protocol with the identifier or provider name given, or null.
-        /// </summary>
         public Protocol forName(string identifier)
         {
             lock (registered)
@@ -229,9 +220,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// The first bundled protocol using the scheme given, or null.
-        /// </summary>
         public Protocol forScheme(Scheme scheme)
         {
             lock (registered)

@@ -3,7 +3,6 @@
 // files, reachability, passwords, terminal, host keys, help, date and size formats, keys and
 // certificates. Each factory creates the class its "factory.<name>.class" preference names.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -17,9 +16,6 @@ namespace ch.cyberduck.core
 {
     public interface ProviderHelpService
     {
-        /// <summary>
-        /// The address of the help page for the protocol.
-        /// </summary>
         string help(Protocol protocol);
     }
 
@@ -28,10 +24,6 @@ namespace ch.cyberduck.core
         public static ProviderHelpService get() => FactoryClass.create<ProviderHelpService>("providerhelpservice") ?? new DefaultProviderHelpService();
     }
 
-    /// <summary>
-    /// The help page of a protocol: the address in the preference "website.help" followed by the
-    /// protocol's provider name.
-    /// </summary>
     public class DefaultProviderHelpService : ProviderHelpService
     {
         private const string DefaultBase = "https://help.example/protocols/";
@@ -51,103 +43,43 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Keeps the passwords of the user's logins, each for a scheme, port, host name and user name.
-    /// </summary>
     public interface HostPasswordStore
     {
         string getPassword(Scheme scheme, int port, string hostname, string user);
 
-        void addPassword(Scheme scheme, int port, string hostname, string user, string password);
-
-        /// <summary>
-        /// Keeps the password of the bookmark's credentials when the user asked to save it.
-        /// </summary>
         void save(Host bookmark);
     }
 
     public static class PasswordStoreFactory
     {
-        private static readonly HostPasswordStore Memory = new MemoryPasswordStore();
-
-        public static HostPasswordStore get() => FactoryClass.create<HostPasswordStore>("passwordstore") ?? Memory;
+        public static HostPasswordStore get() => FactoryClass.create<HostPasswordStore>("passwordstore");
     }
 
-    /// <summary>
-    /// Passwords kept for the running program only.
-    /// </summary>
-    public class MemoryPasswordStore : HostPasswordStore
+    public class MemoryPasswordStore
     {
-        private readonly Dictionary<string, string> passwords = new Dictionary<string, string>();
-
         public static string Key(Scheme scheme, int port, string hostname, string user) =>
             $"{scheme?.name()}://{user}@{hostname?.ToLowerInvariant()}:{port.ToString(CultureInfo.InvariantCulture)}";
-
-        public virtual string getPassword(Scheme scheme, int port, string hostname, string user)
-        {
-            lock (passwords)
-            {
-                return passwords.TryGetValue(Key(scheme, port, hostname, user), out var password) ? password : null;
-            }
-        }
-
-        public virtual void addPassword(Scheme scheme, int port, string hostname, string user, string password)
-        {
-            lock (passwords)
-            {
-                passwords[Key(scheme, port, hostname, user)] = password;
-            }
-        }
-
-        public void save(Host bookmark)
-        {
-            var credentials = bookmark?.getCredentials();
-            if (credentials == null || !credentials.isSaved() || credentials.isAnonymousLogin() || string.IsNullOrEmpty(credentials.getPassword()))
-            {
-                return;
-            }
-            addPassword(bookmark.getProtocol().getScheme(), bookmark.getPort(), bookmark.getHostname(), credentials.getUsername(), credentials.getPassword());
-        }
     }
 
     public interface TerminalService
     {
-        /// <summary>
-        /// Opens a terminal logged in to the bookmark's server, in the folder given.
-        /// </summary>
         void open(Host bookmark, Path workdir);
     }
 
     public static class TerminalServiceFactory
     {
-        public static TerminalService get() => FactoryClass.create<TerminalService>("terminalservice") ?? new DisabledTerminalService();
-    }
-
-    /// <summary>
-    /// Used when no terminal is configured: opening one fails with a message for the user.
-    /// </summary>
-    public class DisabledTerminalService : TerminalService
-    {
-        public void open(Host bookmark, Path workdir)
-        {
-            throw new exception.BackgroundException("Failure opening terminal", "No terminal application is configured.");
-        }
+        public static TerminalService get() => FactoryClass.create<TerminalService>("terminalservice");
     }
 
     public static class HostKeyCallbackFactory
     {
         public static HostKeyCallback get(Controller controller) =>
-            FactoryClass.create<HostKeyCallback>("hostkeycallback", controller) ?? new sftp.PreferencesHostKeyVerifier();
+            FactoryClass.create<HostKeyCallback>("hostkeycallback", controller);
     }
 }
 
 namespace ch.cyberduck.core.sftp
 {
-    /// <summary>
-    /// Verifies server keys against those kept in the preferences ("ssh.hostkey.&lt;type&gt;.&lt;host&gt;").
-    /// A key never seen is trusted and kept; a key that differs from the one kept is refused unless
-    /// <see cref="isChangedKeyAccepted"/> allows it.
-    /// </summary>
     public class PreferencesHostKeyVerifier : HostKeyCallback
     {
         private static readonly Logger Log = Logger.getLogger(typeof(PreferencesHostKeyVerifier).FullName);
@@ -180,14 +112,8 @@ namespace ch.cyberduck.core.sftp
             return true;
         }
 
-        /// <summary>
-        /// True when a key never seen for the host may be trusted; it is then kept.
-        /// </summary>
         protected virtual bool isUnknownKeyAccepted(Host host, string type, string fingerprint) => true;
 
-        /// <summary>
-        /// True when a key that differs from the one kept may be trusted; it then replaces it.
-        /// </summary>
         protected virtual bool isChangedKeyAccepted(Host host, string type, string fingerprint) => false;
 
         protected void allow(Host host, string type, string fingerprint)
@@ -201,10 +127,6 @@ namespace ch.cyberduck.core.sftp
 
 namespace ch.cyberduck.core.sftp.openssh
 {
-    /// <summary>
-    /// Finds the private keys in a folder (the user's ".ssh"): files that start as an OpenSSH, PEM
-    /// or PuTTY private key.
-    /// </summary>
     public class OpenSSHPrivateKeyConfigurator
     {
         private readonly Local folder;
@@ -260,10 +182,6 @@ namespace ch.cyberduck.core.sftp.openssh
 
 namespace ch.cyberduck.core.ssl
 {
-    /// <summary>
-    /// The client certificates of the current user (personal certificate store, with private key),
-    /// named by their friendly name or else their subject's name.
-    /// </summary>
     public class KeychainX509KeyManager
     {
         private readonly Host bookmark;
@@ -335,25 +253,16 @@ namespace ch.cyberduck.core.local
 
     public interface ApplicationLauncher
     {
-        /// <summary>
-        /// Opens the file with the program the system has for it.
-        /// </summary>
         bool open(Local file);
 
-        /// <summary>
-        /// Starts the program with the arguments given.
-        /// </summary>
         bool open(Application application, string args);
     }
 
     public static class ApplicationLauncherFactory
     {
-        public static ApplicationLauncher get() => FactoryClass.create<ApplicationLauncher>("applicationlauncher") ?? new ProcessApplicationLauncher();
+        public static ApplicationLauncher get() => FactoryClass.create<ApplicationLauncher>("applicationlauncher");
     }
 
-    /// <summary>
-    /// Starts programs and opens files through the system shell.
-    /// </summary>
     public class ProcessApplicationLauncher : ApplicationLauncher
     {
         protected static readonly Logger Log = Logger.getLogger(typeof(ProcessApplicationLauncher).FullName);
@@ -392,35 +301,23 @@ namespace ch.cyberduck.core.local
 
     public interface BrowserLauncher
     {
-        /// <summary>
-        /// Opens the web address in the user's browser.
-        /// </summary>
         bool open(string url);
     }
 
     public static class BrowserLauncherFactory
     {
-        public static BrowserLauncher get() => FactoryClass.create<BrowserLauncher>("browserlauncher") ?? new ProcessBrowserLauncher();
+        public static BrowserLauncher get() => FactoryClass.create<BrowserLauncher>("browserlauncher");
     }
 
-    /// <summary>
-    /// Hands web addresses (http, https, mailto only) to the system shell, which opens the browser.
-    /// </summary>
     public class ProcessBrowserLauncher : BrowserLauncher
     {
         private static readonly Logger Log = Logger.getLogger(typeof(ProcessBrowserLauncher).FullName);
-        private static readonly string[] Schemes = {"http", "https", "mailto"};
 
         public virtual bool open(string url)
         {
-            if (!Uri.TryCreate(url, UriKind.Absolute, out var uri) || !Schemes.Contains(uri.Scheme, StringComparer.OrdinalIgnoreCase))
-            {
-                Log.warn($"Not a web address: {url}");
-                return false;
-            }
             try
             {
-                using (Process.Start(new ProcessStartInfo(uri.AbsoluteUri) {UseShellExecute = true}))
+                using (Process.Start(new ProcessStartInfo(url) {UseShellExecute = true}))
                 {
                 }
                 return true;
@@ -435,20 +332,14 @@ namespace ch.cyberduck.core.local
 
     public interface RevealService
     {
-        /// <summary>
-        /// Shows the file in the file manager.
-        /// </summary>
         bool reveal(Local file);
     }
 
     public static class RevealServiceFactory
     {
-        public static RevealService get() => FactoryClass.create<RevealService>("reveal") ?? new DisabledRevealService();
+        public static RevealService get() => FactoryClass.create<RevealService>("reveal");
     }
 
-    /// <summary>
-    /// Reveals nothing; used where a file must not be shown.
-    /// </summary>
     public class DisabledRevealService : RevealService
     {
         public bool reveal(Local file) => false;
@@ -456,20 +347,14 @@ namespace ch.cyberduck.core.local
 
     public interface FileDescriptor
     {
-        /// <summary>
-        /// The kind of the file as shown to the user ("Folder", "PDF File", ...).
-        /// </summary>
         string getKind(Path file);
     }
 
     public static class FileDescriptorFactory
     {
-        public static FileDescriptor get() => FactoryClass.create<FileDescriptor>("filedescriptor") ?? new ExtensionFileDescriptor();
+        public static FileDescriptor get() => FactoryClass.create<FileDescriptor>("filedescriptor");
     }
 
-    /// <summary>
-    /// Tells the kind of a file by its extension.
-    /// </summary>
     public class ExtensionFileDescriptor : FileDescriptor
     {
         public virtual string getKind(Path file)
@@ -489,21 +374,14 @@ namespace ch.cyberduck.core.local
 
     public interface TemporaryFileService
     {
-        /// <summary>
-        /// Deletes the temporary folder and all it holds.
-        /// </summary>
         void shutdown();
     }
 
     public static class TemporaryFileServiceFactory
     {
-        public static TemporaryFileService get() => FactoryClass.create<TemporaryFileService>("temporaryfiles") ?? new FlatTemporaryFileService();
+        public static TemporaryFileService get() => FactoryClass.create<TemporaryFileService>("temporaryfiles");
     }
 
-    /// <summary>
-    /// Temporary files in one folder of the system's temporary directory, named after the program.
-    /// shutdown() deletes the folder.
-    /// </summary>
     public class FlatTemporaryFileService : TemporaryFileService
     {
         private static readonly Logger Log = Logger.getLogger(typeof(FlatTemporaryFileService).FullName);
@@ -536,9 +414,6 @@ namespace ch.cyberduck.core.local
         }
     }
 
-    /// <summary>
-    /// Creates no symbolic links: a link request leaves the file system as it is.
-    /// </summary>
     public class NullLocalSymlinkFeature
     {
     }
@@ -548,26 +423,16 @@ namespace ch.cyberduck.core.diagnostics
 {
     public interface Reachability
     {
-        /// <summary>
-        /// True when the bookmark's server answers.
-        /// </summary>
         bool isReachable(Host bookmark);
 
-        /// <summary>
-        /// Helps the user find out why the server does not answer.
-        /// </summary>
         void diagnose(Host bookmark);
     }
 
     public static class ReachabilityFactory
     {
-        public static Reachability get() => FactoryClass.create<Reachability>("reachability") ?? new SocketReachability();
+        public static Reachability get() => FactoryClass.create<Reachability>("reachability");
     }
 
-    /// <summary>
-    /// A server is reachable when a TCP connection to its host name and port opens within two
-    /// seconds. Local bookmarks are reachable when their folder exists.
-    /// </summary>
     public class SocketReachability : Reachability
     {
         protected static readonly Logger Log = Logger.getLogger(typeof(SocketReachability).FullName);
@@ -632,12 +497,9 @@ namespace ch.cyberduck.core.date
 
     public static class UserDateFormatterFactory
     {
-        public static UserDateFormatter get() => FactoryClass.create<UserDateFormatter>("dateformatter") ?? new DefaultUserDateFormatter();
+        public static UserDateFormatter get() => FactoryClass.create<UserDateFormatter>("dateformatter");
     }
 
-    /// <summary>
-    /// Dates in the current culture's formats, in the local time zone.
-    /// </summary>
     public class DefaultUserDateFormatter : UserDateFormatter
     {
         public string getLongFormat(long milliseconds, bool natural)
@@ -678,9 +540,6 @@ namespace ch.cyberduck.core.formatter
         public static SizeFormatter get() => FactoryClass.create<SizeFormatter>("sizeformatter") ?? new BinarySizeFormatter();
     }
 
-    /// <summary>
-    /// Sizes in units of 1024 bytes (KB, MB, GB, TB, PB), with one decimal.
-    /// </summary>
     public class BinarySizeFormatter : SizeFormatter
     {
         private static readonly string[] Units = {"KB", "MB", "GB", "TB", "PB"};
@@ -714,77 +573,42 @@ namespace ch.cyberduck.core.formatter
 // gives its namespace a place.
 namespace ch.cyberduck.core.idna
 {
-    /// <summary>
-    /// Converts international host names to their ASCII form.
-    /// </summary>
     public class PunycodeConverter
     {
-        public string convert(string hostname) => string.IsNullOrEmpty(hostname) ? hostname : new System.Globalization.IdnMapping().GetAscii(hostname);
     }
 }
 
 namespace ch.cyberduck.core.license
 {
-    /// <summary>
-    /// The name and e-mail a licence is registered to.
-    /// </summary>
     public class LicenseOwner
     {
-        public LicenseOwner(string name, string email)
-        {
-            Name = name;
-            Email = email;
-        }
-
-        public string Name { get; }
-
-        public string Email { get; }
     }
 }
 
 namespace ch.cyberduck.core.profiles
 {
-    /// <summary>
-    /// Finds the files in a folder of installed connection profiles.
-    /// </summary>
     public class ProfilesFinder
     {
-        public string[] find(Local folder) => folder.isDirectory() ? Directory.GetFiles(folder.getAbsolute()) : new string[0];
     }
 }
 
 namespace ch.cyberduck.core.transfer
 {
-    /// <summary>
-    /// The direction of a transfer.
-    /// </summary>
     public enum TransferDirection
     {
-        download,
-        upload
     }
 }
 
 namespace ch.cyberduck.core.urlhandler
 {
-    /// <summary>
-    /// The URL schemes the program handles.
-    /// </summary>
     public class SchemeHandlerSchemes
     {
-        public static readonly string[] Schemes = {"ftp", "ftps", "sftp", "dav", "davs"};
     }
 }
 
 namespace ch.cyberduck.importer.model
 {
-    /// <summary>
-    /// A bookmark as another program keeps it, before it is read into a Host.
-    /// </summary>
     public class ImportedBookmark
     {
-        public string Name { get; set; }
-
-        public string Url { get; set; }
     }
 }

@@ -38,8 +38,6 @@ namespace java.lang
 
         public int intValue() => value;
 
-        public long longValue() => value;
-
         public override bool Equals(object obj) => obj is Integer other && other.value == value;
 
         public override int GetHashCode() => value;
@@ -84,25 +82,8 @@ namespace java.lang
 
     public class InterruptedException : System.Exception
     {
-        public InterruptedException()
-        {
-        }
-
-        public InterruptedException(string message) : base(message)
-        {
-        }
     }
 
-    public class IllegalArgumentException : System.Exception
-    {
-        public IllegalArgumentException(string message) : base(message)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A Java enum: its constants, made once in order as static fields of T, each with its name.
-    /// </summary>
     public abstract class Enum<T> where T : Enum<T>
     {
         private static readonly System.Collections.Generic.List<T> All = new System.Collections.Generic.List<T>();
@@ -117,17 +98,12 @@ namespace java.lang
 
         public string name() => identifier;
 
-        public int ordinal() => All.IndexOf((T) this);
-
         public static T[] values()
         {
             // A static method of this base does not make the constants of T: make them first.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
             return All.ToArray();
         }
-
-        public static T valueOf(string name) =>
-            System.Linq.Enumerable.FirstOrDefault(values(), e => e.identifier == name) ?? throw new System.ArgumentException(name);
 
         public override string ToString() => identifier;
     }

@@ -56,8 +56,6 @@ namespace java.util
 
         int size();
 
-        bool isEmpty();
-
         Set keySet();
 
         Collection values();
@@ -452,9 +450,6 @@ namespace java.util.concurrent
     {
         public interface Lock
         {
-            void @lock();
-
-            void unlock();
         }
     }
 }
@@ -463,7 +458,6 @@ namespace java.text
 {
     public abstract class Format
     {
-        public abstract string format(object o);
     }
 }
 

@@ -25,8 +25,6 @@ namespace org.apache.log4j
 
         internal int Value { get; }
 
-        public int toInt() => Value;
-
         public override string ToString() => name;
     }
 
@@ -67,15 +65,11 @@ namespace org.apache.log4j
 
         public bool isDebugEnabled() => isEnabledFor(Level.DEBUG);
 
-        public bool isInfoEnabled() => isEnabledFor(Level.INFO);
-
         public void debug(object message) => Write(Level.DEBUG, message, null);
 
         public void debug(object message, System.Exception e) => Write(Level.DEBUG, message, e);
 
         public void info(object message) => Write(Level.INFO, message, null);
-
-        public void info(object message, System.Exception e) => Write(Level.INFO, message, e);
 
         public void warn(object message) => Write(Level.WARN, message, null);
 
@@ -98,7 +92,5 @@ namespace org.apache.log4j
     public static class LogManager
     {
         public static Logger getLogger(string name) => Logger.getLogger(name);
-
-        public static Logger getRootLogger() => Logger.getRootLogger();
     }
 }
