@@ -45,6 +45,7 @@ namespace Tests
                 PreferencesFactory.set(new MemoryPreferences());
             }
             PreferencesFactory.get().setProperty("factory.supportdirectoryfinder.class", typeof(TemporarySupportDirectory).AssemblyQualifiedName);
+            PreferencesFactory.get().setProperty("factory.volumeservice.class", typeof(Ch.Iterate.Mountainduck.Fs.DiskLetterVolumeService).AssemblyQualifiedName);
             return PreferencesFactory.get();
         }
     }

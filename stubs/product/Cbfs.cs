@@ -3,7 +3,6 @@
 // service) and changes the state; no drive appears in the operating system.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using ch.cyberduck.core;
 using ch.cyberduck.core.exception;
 using ch.cyberduck.core.threading;
@@ -14,16 +13,11 @@ using Filesystem = ch.cyberduck.fs.Filesystem;
 
 namespace Ch.Iterate.Mountainduck.Fs.Cbfs
 {
-    /// <summary>
-    /// A volume for a bookmark, backed by one session to its server (made when first borrowed).
-    /// It is itself a session: features are those of the backing session.
-    /// </summary>
     public class CBFSFilesystem : Session, SessionFilesystem
     {
         private static readonly Logger Log = Logger.getLogger(typeof(CBFSFilesystem).FullName);
 
         private readonly FilesystemController controller;
-        private readonly ConnectCallback callback;
         private readonly object sync = new object();
         private readonly Cache cache = new Cache();
         private readonly TransferCounter running = new TransferCounter();
@@ -36,15 +30,9 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
         public CBFSFilesystem(FilesystemController controller, ConnectCallback callback, Host host) : base(host)
         {
             this.controller = controller;
-            this.callback = callback;
         }
 
         public FilesystemController getController() => controller;
-
-        /// <summary>
-        /// How the volume asks the program to mount its bookmark afresh or to unmount it.
-        /// </summary>
-        public ConnectCallback getCallback() => callback;
 
         public SessionFilesystem.State getStatus()
         {
@@ -72,9 +60,6 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
 
         public Cache getCache() => cache;
 
-        /// <summary>
-        /// The session to the bookmark's server; the same one every time.
-        /// </summary>
         public Session borrow()
         {
             lock (sync)
@@ -89,10 +74,6 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
 
         public override object getFeature(Type type) => borrow().getFeature(type);
 
-        /// <summary>
-        /// Takes the drive letter (the bookmark's volume when set, else a free one) and mounts.
-        /// Fails when the volume is not closed or no letter can be had.
-        /// </summary>
         public void mount(params Filesystem.Options[] mountOptions)
         {
             lock (sync)
@@ -127,10 +108,6 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
             }
         }
 
-        /// <summary>
-        /// Cancels what runs on the volume, frees its drive letter and forgets cached listings.
-        /// The mountpoint stays recorded as the last one.
-        /// </summary>
         public void unmount()
         {
             Local letter;
@@ -153,9 +130,6 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
             Log.info($"Unmounted {getHost()} from {letter}");
         }
 
-        /// <summary>
-        /// Runs the action on the calling thread; the volume is busy meanwhile.
-        /// </summary>
         public T background<T>(BackgroundActionWithTokenImpl<T> action)
         {
             lock (sync)
@@ -183,9 +157,6 @@ namespace Ch.Iterate.Mountainduck.Fs.Cbfs
             }
         }
 
-        /// <summary>
-        /// Cancels every action running on the volume.
-        /// </summary>
         public void interrupt()
         {
             BackgroundAction[] current;

@@ -12,15 +12,8 @@ using org.apache.log4j;
 
 namespace ch.cyberduck.fs
 {
-    /// <summary>
-    /// A volume the operating system shows for a remote storage: mounted with options at a
-    /// mountpoint that the filesystem chooses, unmounted again.
-    /// </summary>
     public interface Filesystem
     {
-        /// <summary>
-        /// Mounts the volume; afterwards <see cref="getMountpoint"/> names where it is.
-        /// </summary>
         void mount(params Filesystem.Options[] options);
 
         void unmount();
@@ -30,9 +23,6 @@ namespace ch.cyberduck.fs
         /// </summary>
         Local getMountpoint();
 
-        /// <summary>
-        /// The options of the last mount.
-        /// </summary>
         Filesystem.Options[] getOptions();
 
         public sealed class Options : global::java.lang.Enum<Options>
@@ -57,9 +47,6 @@ namespace ch.iterate.mountainduck.fs
     {
         SessionFilesystem.State getStatus();
 
-        /// <summary>
-        /// The listing cache of the remote files shown on the volume.
-        /// </summary>
         Cache getCache();
 
         /// <summary>
@@ -67,9 +54,6 @@ namespace ch.iterate.mountainduck.fs
         /// </summary>
         T background<T>(BackgroundActionWithTokenImpl<T> action);
 
-        /// <summary>
-        /// Cancels the operations running on the filesystem.
-        /// </summary>
         void interrupt();
 
         FilesystemController getController();
@@ -115,10 +99,6 @@ namespace ch.iterate.mountainduck.fs
         void disconnect(Host bookmark);
     }
 
-    /// <summary>
-    /// The filesystems mounted, one per bookmark (bookmarks are told apart by their UUID), and the
-    /// listeners told when one is mounted or unmounted.
-    /// </summary>
     public class FilesystemMountRegistry
     {
         private static readonly Logger Log = Logger.getLogger(typeof(FilesystemMountRegistry).FullName);
@@ -130,23 +110,14 @@ namespace ch.iterate.mountainduck.fs
 
         public static FilesystemMountRegistry get() => Instance;
 
-        /// <summary>
-        /// Keeps the drive letter service the filesystems take their mountpoints from.
-        /// </summary>
         public FilesystemMountRegistry withVolumes(DiskLetterVolumeService service)
         {
             volumes = service;
             return this;
         }
 
-        /// <summary>
-        /// The drive letter service given, else the one the preferences name.
-        /// </summary>
         public DiskLetterVolumeService getVolumes() => volumes ?? (volumes = (DiskLetterVolumeService) VolumeServiceFactory.get());
 
-        /// <summary>
-        /// The filesystem mounted for the bookmark, or null.
-        /// </summary>
         public SessionFilesystem get(Host bookmark)
         {
             if (bookmark == null)
@@ -167,10 +138,6 @@ namespace ch.iterate.mountainduck.fs
             }
         }
 
-        /// <summary>
-        /// Registers a mounted filesystem and tells the listeners. False when another filesystem
-        /// is registered for the same bookmark.
-        /// </summary>
         public bool add(SessionFilesystem fs)
         {
             lock (filesystems)
@@ -196,9 +163,6 @@ namespace ch.iterate.mountainduck.fs
             return true;
         }
 
-        /// <summary>
-        /// Removes a filesystem and tells the listeners. False when it was not registered.
-        /// </summary>
         public bool remove(SessionFilesystem fs)
         {
             lock (filesystems)

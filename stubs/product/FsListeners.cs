@@ -12,9 +12,6 @@ using org.apache.log4j;
 
 namespace ch.iterate.mountainduck.fs
 {
-    /// <summary>
-    /// Tells the user through the notification service that a bookmark was mounted or unmounted.
-    /// </summary>
     public class NotificationFilesystemMountRegistryListener : FilesystemMountRegistry.Listener
     {
         public void mounted(SessionFilesystem fs) =>
@@ -33,9 +30,6 @@ namespace ch.iterate.mountainduck.fs
         private readonly object sync = new object();
         private FolderBookmarkCollection sessions;
 
-        /// <summary>
-        /// The folder of mounted bookmarks, in the support directory found when first needed.
-        /// </summary>
         public FolderBookmarkCollection getSessions()
         {
             lock (sync)
@@ -75,17 +69,11 @@ namespace ch.iterate.mountainduck.fs
         }
     }
 
-    /// <summary>
-    /// Keeps a timer per mounted volume that runs every "fs.scheduler.interval" milliseconds
-    /// (a minute when unset) while it is mounted; each run logs the volume's state and forgets
-    /// cached listings older than the run before. Stopped on unmount.
-    /// </summary>
     public class SchedulerMountRegistryListener : FilesystemMountRegistry.Listener
     {
         private static readonly Logger Log = Logger.getLogger(typeof(SchedulerMountRegistryListener).FullName);
 
         private readonly Dictionary<SessionFilesystem, Timer> timers = new Dictionary<SessionFilesystem, Timer>();
-        private readonly Dictionary<SessionFilesystem, int> runs = new Dictionary<SessionFilesystem, int>();
 
         public void mounted(SessionFilesystem fs)
         {
@@ -96,7 +84,6 @@ namespace ch.iterate.mountainduck.fs
                 {
                     return;
                 }
-                runs[fs] = 0;
                 timers[fs] = new Timer(_ => Run(fs), null, interval, interval);
             }
         }
@@ -109,30 +96,7 @@ namespace ch.iterate.mountainduck.fs
                 {
                     timer.Dispose();
                     timers.Remove(fs);
-                    runs.Remove(fs);
                 }
-            }
-        }
-
-        /// <summary>
-        /// The volumes with a running timer.
-        /// </summary>
-        public int getScheduled()
-        {
-            lock (timers)
-            {
-                return timers.Count;
-            }
-        }
-
-        /// <summary>
-        /// How often the timer of the volume has run, or -1 when it has none.
-        /// </summary>
-        public int getRuns(SessionFilesystem fs)
-        {
-            lock (timers)
-            {
-                return runs.TryGetValue(fs, out var count) ? count : -1;
             }
         }
 
@@ -140,11 +104,10 @@ namespace ch.iterate.mountainduck.fs
         {
             lock (timers)
             {
-                if (!runs.ContainsKey(fs))
+                if (!timers.ContainsKey(fs))
                 {
                     return;
                 }
-                runs[fs]++;
             }
             if (fs.getStatus() == SessionFilesystem.State.mounted)
             {

@@ -18,13 +18,6 @@ using Filesystem = ch.cyberduck.fs.Filesystem;
 
 namespace ch.iterate.mountainduck.fs
 {
-    /// <summary>
-    /// Mounts a filesystem: makes sure the bookmark has credentials (asking the user when the
-    /// protocol needs a password and none is known), verifies the server's key for SFTP, mounts
-    /// the volume, registers it (the registry tells its listeners), adds the bookmark to the
-    /// history and reveals it when asked.
-    /// Returns true when mounted, false when the bookmark was already mounted.
-    /// </summary>
     public class FilesystemMountWorker : Worker
     {
         private readonly SessionFilesystem fs;
@@ -45,9 +38,6 @@ namespace ch.iterate.mountainduck.fs
             return this;
         }
 
-        /// <summary>
-        /// False when the worker was told not to reveal the volume.
-        /// </summary>
         internal bool isReveal() => !(reveal is DisabledRevealService);
 
         public override object run(Session session)
@@ -94,11 +84,6 @@ namespace ch.iterate.mountainduck.fs
 
         public override string getActivity() => string.Format(LocaleFactory.localizedString("Mounting {0}", "Status"), BookmarkNameProvider.toString(fs.getHost()));
 
-        /// <summary>
-        /// Fills in the password when the protocol needs one and the bookmark has neither a
-        /// password nor a private key: from the password store when it has one, else from the
-        /// user. Canceling the prompt throws <see cref="LoginCanceledException"/>.
-        /// </summary>
         private static void login(Controller controller, Host host)
         {
             var protocol = host.getProtocol();
@@ -146,10 +131,6 @@ namespace ch.iterate.mountainduck.fs
             }
         }
 
-        /// <summary>
-        /// The password the password store keeps for the bookmark, when the preference
-        /// "connection.login.keychain" allows looking for it.
-        /// </summary>
         private static string Keychain(Host host, Credentials credentials)
         {
             if (string.IsNullOrEmpty(credentials.getUsername()) || !PreferencesFactory.get().getBoolean("connection.login.keychain"))
@@ -160,10 +141,6 @@ namespace ch.iterate.mountainduck.fs
             return store?.getPassword(host.getProtocol()?.getScheme(), host.getPort(), host.getHostname(), credentials.getUsername());
         }
 
-        /// <summary>
-        /// Asks whether the key the server presents may be trusted; refused throws
-        /// <see cref="ConnectionCanceledException"/>.
-        /// </summary>
         private static void verify(Controller controller, Host host)
         {
             var fingerprint = ServerKeys.fingerprint(host.getHostname());
@@ -184,9 +161,6 @@ namespace ch.iterate.mountainduck.fs
 
         private static readonly Dictionary<string, string> Fingerprints = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>
-        /// The MD5 fingerprint of the server's key, as colon-separated hexadecimal pairs.
-        /// </summary>
         public static string fingerprint(string hostname)
         {
             lock (Fingerprints)
@@ -206,9 +180,6 @@ namespace ch.iterate.mountainduck.fs
         }
     }
 
-    /// <summary>
-    /// Unmounts a filesystem and removes it from the registry (which tells its listeners).
-    /// </summary>
     public class FilesystemUnmountWorker : Worker
     {
         private readonly SessionFilesystem fs;
@@ -228,11 +199,6 @@ namespace ch.iterate.mountainduck.fs
         public override string getActivity() => string.Format(LocaleFactory.localizedString("Disconnecting {0}", "Status"), BookmarkNameProvider.toString(fs.getHost()));
     }
 
-    /// <summary>
-    /// Runs a mount worker for the controller. A failure goes to the alert callback; when the user
-    /// chooses to try again the program is asked to mount the bookmark afresh, else it is told the
-    /// bookmark is not connected.
-    /// </summary>
     public class FilesystemMountBackgroundAction : AbstractBackgroundAction
     {
         private readonly Controller controller;
@@ -313,10 +279,6 @@ namespace ch.iterate.mountainduck.fs
         }
     }
 
-    /// <summary>
-    /// Runs an unmount worker for the controller; a failure goes to the alert callback, which may
-    /// ask to try again. The callback is told when done.
-    /// </summary>
     public class FilesystemUnmountBackgroundAction : AbstractBackgroundAction
     {
         private readonly Controller controller;
@@ -367,11 +329,6 @@ namespace ch.iterate.mountainduck.fs
         }
     }
 
-    /// <summary>
-    /// Creates an encrypted vault on a mounted volume: the vault's folder (in the region given,
-    /// where the storage has regions) and its master key file, through the session's directory
-    /// and file features, then tells the callback.
-    /// </summary>
     public class FilesystemCreateVaultWorker : Worker
     {
         private readonly SessionFilesystem fs;

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml;
 using ch.cyberduck.core;
 using ch.cyberduck.core.aquaticprime;
 using ch.cyberduck.core.threading;
@@ -13,9 +12,6 @@ using org.apache.log4j;
 
 namespace ch.cyberduck.core.aquaticprime
 {
-    /// <summary>
-    /// Told why a licence was refused.
-    /// </summary>
     public interface LicenseVerifierCallback
     {
         void failure(string reason);
@@ -41,9 +37,6 @@ namespace ch.cyberduck.core.aquaticprime
         public void failure(string reason) => Log.debug($"License refused: {reason}");
     }
 
-    /// <summary>
-    /// Passes only when every verifier passes, in order; stops at the first that refuses.
-    /// </summary>
     public class LicenseVerifierChain : LicenseVerifier
     {
         private readonly LicenseVerifier[] verifiers;
@@ -66,9 +59,6 @@ namespace ch.cyberduck.core.aquaticprime
         }
     }
 
-    /// <summary>
-    /// No licence was found.
-    /// </summary>
     public sealed class NoLicense : License
     {
         public bool verify(LicenseVerifierCallback callback)
@@ -83,98 +73,37 @@ namespace ch.cyberduck.core.aquaticprime
     }
 
     /// <summary>
-    /// A licence key file: a property list of string entries with a "Signature". The stand-in holds
-    /// no public key of the vendor, so no signature can be confirmed and the key is refused.
+    /// A licence key file. The stand-in holds no public key of the vendor, so no signature can be
+    /// confirmed and the key is refused.
     /// </summary>
     public class LicenseFile : License
     {
         private readonly Local file;
-        private readonly Dictionary<string, string> entries = new Dictionary<string, string>();
-        private readonly string error;
 
         public LicenseFile(Local file)
         {
             this.file = file;
-            try
-            {
-                var document = new XmlDocument {XmlResolver = null};
-                using (var reader = XmlReader.Create(file.getAbsolute(), new XmlReaderSettings {DtdProcessing = DtdProcessing.Ignore, XmlResolver = null}))
-                {
-                    document.Load(reader);
-                }
-                var dict = document.SelectSingleNode("/plist/dict");
-                string key = null;
-                foreach (XmlNode node in dict?.SelectNodes("*") ?? document.CreateDocumentFragment().ChildNodes)
-                {
-                    if (node.Name == "key")
-                    {
-                        key = node.InnerText;
-                    }
-                    else if (key != null)
-                    {
-                        entries[key] = node.InnerText.Trim();
-                        key = null;
-                    }
-                }
-            }
-            catch (Exception e) when (e is IOException || e is XmlException || e is UnauthorizedAccessException)
-            {
-                error = e.Message;
-            }
         }
-
-        public Local getFile() => file;
-
-        public string getValue(string property) => entries.TryGetValue(property, out var value) ? value : null;
 
         public bool verify(LicenseVerifierCallback callback)
         {
-            string reason;
-            if (error != null)
-            {
-                reason = $"{LocaleFactory.localizedString("Failure reading license key", "License")}. {error}";
-            }
-            else if (string.IsNullOrEmpty(getValue("Signature")))
-            {
-                reason = LocaleFactory.localizedString("License key is not signed", "License");
-            }
-            else
-            {
-                reason = LocaleFactory.localizedString("License key signature cannot be verified", "License");
-            }
-            callback?.failure(reason);
+            callback?.failure(LocaleFactory.localizedString("License key signature cannot be verified", "License"));
             return false;
         }
 
         public bool isValid() => false;
 
-        public override string ToString()
-        {
-            var name = getValue("Name") ?? getValue("Email");
-            return name == null
-                ? $"{LocaleFactory.localizedString("Invalid license key", "License")} ({file.getName()})"
-                : $"{LocaleFactory.localizedString("Invalid license key", "License")} ({name})";
-        }
+        public override string ToString() => $"{LocaleFactory.localizedString("Invalid license key", "License")} ({file.getName()})";
     }
 
-    /// <summary>
-    /// Finds licence key files. The kind of factory is named by "factory.licensefactory.class";
-    /// without one no key files are looked for.
-    /// </summary>
     public abstract class LicenseFactory
     {
-        /// <summary>
-        /// The licence files installed for the user.
-        /// </summary>
         protected abstract IEnumerable<Local> list();
 
         protected virtual License open(Local file) => new LicenseFile(file);
 
         public static License find() => find(new DisabledLicenseVerifierCallback());
 
-        /// <summary>
-        /// The first installed licence that passes; a licence that is not registered otherwise.
-        /// </summary>
         public static License find(LicenseVerifierCallback callback)
         {
             var factory = Factory();
@@ -189,25 +118,14 @@ namespace ch.cyberduck.core.aquaticprime
             return new NoLicense();
         }
 
-        /// <summary>
-        /// The licence in the key file given.
-        /// </summary>
         public static License get(Local file) => Factory().open(file);
 
-        private static LicenseFactory Factory() => FactoryClass.create<LicenseFactory>("licensefactory") ?? new DisabledLicenseFactory();
-
-        private sealed class DisabledLicenseFactory : LicenseFactory
-        {
-            protected override IEnumerable<Local> list() => Enumerable.Empty<Local>();
-        }
+        private static LicenseFactory Factory() => FactoryClass.create<LicenseFactory>("licensefactory");
     }
 }
 
 namespace ch.iterate.mountainduck.registration
 {
-    /// <summary>
-    /// Licence key files copied into the support folder, those whose extension ends in "license".
-    /// </summary>
     public class MountainduckLicenseFactory : LicenseFactory
     {
         protected override IEnumerable<Local> list()
@@ -271,22 +189,13 @@ namespace ch.iterate.mountainduck.registration
 
     public interface ShutdownTimer
     {
-        /// <summary>
-        /// Calls the callback once the delay (milliseconds) has passed; replaces a pending one.
-        /// </summary>
-        void schedule(long delay, AbstractShutdownTimer.Callback callback);
-
-        /// <summary>
-        /// Drops the pending shutdown, if any.
-        /// </summary>
-        void cancel();
     }
 
     /// <summary>
     /// Schedules a shutdown after a delay on a System.Timers.Timer; delays longer than a timer can
     /// hold are waited out in steps.
     /// </summary>
-    public abstract class AbstractShutdownTimer : ShutdownTimer
+    public abstract class AbstractShutdownTimer
     {
         private static readonly Logger Log = Logger.getLogger(typeof(AbstractShutdownTimer).FullName);
 
@@ -440,9 +349,6 @@ namespace ch.iterate.mountainduck.registration
 
 namespace ch.iterate.mountainduck.preferences
 {
-    /// <summary>
-    /// Defaults the product core sets for its volumes and for the program's branding.
-    /// </summary>
     public static class FilesystemDefaults
     {
         public static java.util.Map get()

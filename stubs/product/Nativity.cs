@@ -4,8 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using ch.cyberduck.core;
 using ch.cyberduck.core.exception;
 using ch.cyberduck.core.preferences;
@@ -28,28 +26,17 @@ namespace ch.iterate.mountainduck.nativity
     {
     }
 
-    /// <summary>
-    /// The context menu on mounted volumes. Each command maps the selected local paths to the
-    /// mounted filesystem and its remote paths and hands them to the service the preferences name.
-    /// </summary>
     public class ContextMenuService : NativityService
     {
         private static readonly Logger Log = Logger.getLogger(typeof(ContextMenuService).FullName);
 
-        private const int Remembered = 20;
-
         private readonly Controller controller;
-        private readonly LinkedList<IList<ContextMenuItem>> menus = new LinkedList<IList<ContextMenuItem>>();
 
         public ContextMenuService(Controller controller)
         {
             this.controller = controller;
         }
 
-        /// <summary>
-        /// The menu for the selection: one item named after the program with the commands that
-        /// apply. Empty when the paths do not all lie on the same mounted volume.
-        /// </summary>
         public IList<ContextMenuItem> getContextMenuItems(string[] paths)
         {
             var items = new List<ContextMenuItem>();
@@ -80,63 +67,25 @@ namespace ch.iterate.mountainduck.nativity
                 }
                 items.Add(root);
             }
-            lock (menus)
-            {
-                menus.AddLast(items);
-                while (menus.Count > Remembered)
-                {
-                    menus.RemoveFirst();
-                }
-            }
             return items;
         }
 
-        /// <summary>
-        /// The menus built so far, oldest first (the last twenty).
-        /// </summary>
-        public IList<IList<ContextMenuItem>> getMenus()
-        {
-            lock (menus)
-            {
-                return menus.ToList();
-            }
-        }
-
-        /// <summary>
-        /// Opens the info window for the selected files.
-        /// </summary>
         public bool info(string[] paths) => Run(paths, s =>
             InfoServiceFactory.get().open(controller, s.Filesystem, new java.util.ArrayList(s.Files)));
 
-        /// <summary>
-        /// Puts the URLs of the selected files on the clipboard, one a line.
-        /// </summary>
         public bool copyUrl(string[] paths) => Run(paths, s =>
             PasteboardServiceFactory.get().add(PasteboardService.Type.url,
                 string.Join(Environment.NewLine, s.Files.Select(f => LocalPathMapper.toUrl(s.Filesystem.getHost(), f)))));
 
-        /// <summary>
-        /// Creates a download share link for the one selected file.
-        /// </summary>
         public bool shareDownload(string[] paths) => Run(paths, s =>
             ShareProviderServiceFactory.get().download(controller, s.Filesystem, s.Files[0]));
 
-        /// <summary>
-        /// Creates an upload share for the one selected folder (for a file, its folder).
-        /// </summary>
         public bool shareUpload(string[] paths) => Run(paths, s =>
             ShareProviderServiceFactory.get().upload(controller, s.Filesystem, Folder(s.Files[0])));
 
-        /// <summary>
-        /// Creates a vault in the one selected folder (for a file, its folder); Explorer is
-        /// refreshed once it is created.
-        /// </summary>
         public bool createVault(string[] paths) => Run(paths, s =>
             VaultServiceFactory.get().create(controller, s.Filesystem, Folder(s.Files[0]), new ReloadVaultCallback(s.Filesystem, s.Locals[0])));
 
-        /// <summary>
-        /// Has Explorer show the current contents of the selected files' folders.
-        /// </summary>
         public bool reload(string[] paths) => Run(paths, s =>
         {
             var service = ReloadServiceFactory.get();
@@ -192,9 +141,6 @@ namespace ch.iterate.mountainduck.nativity
             public void onSelection(string[] paths) => command(paths);
         }
 
-        /// <summary>
-        /// Refreshes the folder in Explorer once the vault in it is created.
-        /// </summary>
         private sealed class ReloadVaultCallback : VaultService.Callback
         {
             private readonly SessionFilesystem filesystem;
@@ -218,25 +164,15 @@ namespace ch.iterate.mountainduck.nativity
         private static readonly object Sync = new object();
         private static NativityControl instance;
 
-        /// <summary>
-        /// The one shell-extension control, of the class the preference
-        /// "factory.nativitycontrol.class" names.
-        /// </summary>
         public static NativityControl get()
         {
             lock (Sync)
             {
-                return instance ?? (instance = FactoryClass.create<NativityControl>("nativitycontrol")
-                                               ?? new com.liferay.nativity.control.win.WindowsNativityControlImpl());
+                return instance ?? (instance = FactoryClass.create<NativityControl>("nativitycontrol"));
             }
         }
     }
 
-    /// <summary>
-    /// Keeps the shell extension's menus on the mounted volumes: on every mount and unmount it
-    /// sets the mountpoints as the folders with menus, the service as the menu callback, and asks
-    /// Explorer to redraw the volume.
-    /// </summary>
     public class NativityFilesystemMountListener : FilesystemMountRegistry.Listener
     {
         private readonly NativityService service;

@@ -2,7 +2,6 @@
 // the program plugs in, its factory, and an alert callback that posts failures as notifications.
 using ch.cyberduck.core.exception;
 using ch.cyberduck.core.threading;
-using org.apache.log4j;
 
 namespace ch.cyberduck.core.notification
 {
@@ -17,41 +16,18 @@ namespace ch.cyberduck.core.notification
         void notifyWithImage(string title, string description, string image);
     }
 
-    /// <summary>
-    /// Writes each notification to the log; used when no service is configured.
-    /// </summary>
-    public class LoggingNotificationService : NotificationService
-    {
-        private static readonly Logger Log = Logger.getLogger(typeof(LoggingNotificationService).FullName);
-
-        public void setup()
-        {
-        }
-
-        public void unregister()
-        {
-        }
-
-        public void notify(string title, string description) => Log.info($"{title}: {description}");
-
-        public void notifyWithImage(string title, string description, string image) => notify(title, description);
-    }
-
     public static class NotificationServiceFactory
     {
         private static readonly object Sync = new object();
         private static NotificationService service;
 
-        /// <summary>
-        /// The class named by "factory.notification.class"; one instance is kept and set up once.
-        /// </summary>
         public static NotificationService get()
         {
             lock (Sync)
             {
                 if (service == null)
                 {
-                    var created = FactoryClass.create<NotificationService>("notification") ?? new LoggingNotificationService();
+                    var created = FactoryClass.create<NotificationService>("notification");
                     created.setup();
                     service = created;
                 }
@@ -60,10 +36,6 @@ namespace ch.cyberduck.core.notification
         }
     }
 
-    /// <summary>
-    /// Posts the failure as a notification titled with the bookmark's name and never asks to
-    /// try again.
-    /// </summary>
     public class NotificationAlertCallback : AlertCallback
     {
         public bool alert(Host host, BackgroundException failure, java.lang.StringBuilder transcript)

@@ -12,10 +12,6 @@ using Ch.Iterate.Mountainduck.Fs;
 
 namespace ch.iterate.mountainduck.features
 {
-    /// <summary>
-    /// Maps paths Explorer names on a mounted volume to the filesystem mounted there and the
-    /// remote paths below the bookmark's home folder.
-    /// </summary>
     public static class LocalPathMapper
     {
         /// <summary>
@@ -37,9 +33,6 @@ namespace ch.iterate.mountainduck.features
             public IList<Local> Locals { get; }
         }
 
-        /// <summary>
-        /// The selection when every path lies on the same mounted volume, else null.
-        /// </summary>
         public static Selection resolve(string[] paths)
         {
             if (paths == null || paths.Length == 0 || paths.Any(string.IsNullOrEmpty))
@@ -115,9 +108,6 @@ namespace ch.iterate.mountainduck.features
             return string.Join("/", rest.Split(new[] {'\\', '/'}, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        /// <summary>
-        /// The remote path of the relative path below the home folder.
-        /// </summary>
         public static Path toRemote(Path home, string relative, bool directory)
         {
             var path = home;
@@ -130,9 +120,6 @@ namespace ch.iterate.mountainduck.features
             return path;
         }
 
-        /// <summary>
-        /// The URL of the remote file on the bookmark's server.
-        /// </summary>
         public static string toUrl(Host host, Path file)
         {
             var scheme = host.getProtocol()?.getScheme();
@@ -141,10 +128,6 @@ namespace ch.iterate.mountainduck.features
             return $"{scheme?.name() ?? "file"}://{host.getHostname()}{port}{(encoded.StartsWith("/") ? encoded : "/" + encoded)}";
         }
 
-        /// <summary>
-        /// The folder the volume's root shows: the home folder of the session, else the
-        /// bookmark's default path, else the root.
-        /// </summary>
         public static Path Home(SessionFilesystem fs)
         {
             if (fs.getFeature(typeof(ch.cyberduck.core.features.Home)) is ch.cyberduck.core.features.Home home)
@@ -180,9 +163,6 @@ namespace ch.iterate.mountainduck.features
             return listed?.isDirectory() ?? false;
         }
 
-        /// <summary>
-        /// The entry of that name in the listing of the remote parent folder, else null.
-        /// </summary>
         private static Path Listed(SessionFilesystem fs, Path remote, Dictionary<string, java.util.List> listings)
         {
             var parent = remote.getParent().getAbsolute();
@@ -213,9 +193,6 @@ namespace ch.iterate.mountainduck.features
 
 namespace ch.iterate.mountainduck.notification
 {
-    /// <summary>
-    /// The title and text of the notification that a bookmark was mounted or unmounted.
-    /// </summary>
     public static class FilesystemNotification
     {
         public static string title(Host bookmark) => BookmarkNameProvider.toString(bookmark);
@@ -239,14 +216,8 @@ namespace ch.iterate.mountainduck.transfer
     {
         private int running;
 
-        /// <summary>
-        /// Counts one more operation; true when it is the first.
-        /// </summary>
         public bool increment() => Interlocked.Increment(ref running) == 1;
 
-        /// <summary>
-        /// Counts one operation less; true when none is left.
-        /// </summary>
         public bool decrement() => Interlocked.Decrement(ref running) == 0;
 
         public int count() => Volatile.Read(ref running);

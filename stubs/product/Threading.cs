@@ -6,17 +6,11 @@ using System.Net;
 using System.Net.Sockets;
 using ch.cyberduck.core.exception;
 using ch.cyberduck.core.pool;
-using ch.cyberduck.core.threading;
 using ch.cyberduck.core.worker;
 using org.apache.log4j;
 
 namespace ch.cyberduck.core.threading
 {
-    /// <summary>
-    /// Runs a worker on a session borrowed from the pool and keeps its result. When the worker
-    /// fails with a BackgroundException the alert callback is asked whether to try again, and the
-    /// worker runs again as long as it says yes.
-    /// </summary>
     public class WorkerBackgroundAction : AbstractBackgroundAction
     {
         private static readonly Logger Log = Logger.getLogger(typeof(WorkerBackgroundAction).FullName);
@@ -110,9 +104,6 @@ namespace ch.cyberduck.core.threading
         }
     }
 
-    /// <summary>
-    /// Cancellation state handed to a token action; canceling the action cancels the token.
-    /// </summary>
     public class CancellationToken
     {
         private volatile bool canceled;
@@ -122,10 +113,6 @@ namespace ch.cyberduck.core.threading
         public bool isCanceled() => canceled;
     }
 
-    /// <summary>
-    /// A background action around a .NET delegate, run on a volume through its background(...)
-    /// call. call() runs the delegate unless the action is canceled and converts its result.
-    /// </summary>
     public class BackgroundActionWithTokenImpl<T> : AbstractBackgroundAction
     {
         private readonly Func<object> action;
@@ -143,11 +130,6 @@ namespace ch.cyberduck.core.threading
             }
         }
 
-        public CancellationToken getToken() => token;
-
-        /// <summary>
-        /// Runs the delegate; the default of T when the action was canceled before it started.
-        /// </summary>
         public T call()
         {
             if (isCanceled() || token.isCanceled())
@@ -193,11 +175,8 @@ namespace ch.cyberduck.core.threading
 
     public static class AlertCallbackFactory
     {
-        /// <summary>
-        /// The class named by "factory.alertcallback.class", created with the controller.
-        /// </summary>
         public static AlertCallback get(Controller controller) =>
-            FactoryClass.create<AlertCallback>("alertcallback", controller) ?? new DisabledAlertCallback();
+            FactoryClass.create<AlertCallback>("alertcallback", controller);
     }
 
     public interface FailureDiagnostics
@@ -217,10 +196,6 @@ namespace ch.cyberduck.core.threading
         }
     }
 
-    /// <summary>
-    /// Sorts a failure by its chain of causes: canceled by the user, refused login, a connection
-    /// or socket failure (network), else a failure of the application.
-    /// </summary>
     public class DefaultFailureDiagnostics : FailureDiagnostics
     {
         public FailureDiagnostics.Type determine(BackgroundException failure)
@@ -247,33 +222,15 @@ namespace ch.cyberduck.core.threading
 
 namespace ch.cyberduck.core
 {
-    /// <summary>
-    /// Refuses every prompt: the login is canceled.
-    /// </summary>
-    public class DisabledLoginCallback : LoginCallback
-    {
-        public Credentials prompt(Host bookmark, string title, string reason, LoginOptions options) => throw new LoginCanceledException();
-
-        public Credentials prompt(Host bookmark, string username, string title, string reason, LoginOptions options) => throw new LoginCanceledException();
-
-        public Local select(Local identity) => throw new LoginCanceledException();
-    }
-
     public static class LoginCallbackFactory
     {
-        /// <summary>
-        /// The class named by "factory.logincallback.class", created with the controller.
-        /// </summary>
         public static LoginCallback get(Controller controller) =>
-            FactoryClass.create<LoginCallback>("logincallback", controller) ?? new DisabledLoginCallback();
+            FactoryClass.create<LoginCallback>("logincallback", controller);
     }
 
     public static class PasswordCallbackFactory
     {
-        /// <summary>
-        /// The class named by "factory.passwordcallback.class", created with the controller.
-        /// </summary>
         public static PasswordCallback get(Controller controller) =>
-            FactoryClass.create<PasswordCallback>("passwordcallback", controller) ?? new DisabledPasswordCallback();
+            FactoryClass.create<PasswordCallback>("passwordcallback", controller);
     }
 }

@@ -26,41 +26,15 @@ namespace ch.cyberduck.core.updater
 
     public interface PeriodicUpdateChecker : UpdateChecker
     {
-        /// <summary>
-        /// Checks again every "update.check.interval" seconds.
-        /// </summary>
         void register();
 
         void unregister();
     }
 
-    /// <summary>
-    /// Never checks; used when no updater is configured.
-    /// </summary>
-    public class DisabledPeriodicUpdateChecker : PeriodicUpdateChecker
-    {
-        public bool hasUpdatePrivileges() => false;
-
-        public void check(bool background)
-        {
-        }
-
-        public void register()
-        {
-        }
-
-        public void unregister()
-        {
-        }
-    }
-
     public static class PeriodicUpdateCheckerFactory
     {
-        /// <summary>
-        /// The class named by "factory.updater.class", created with the controller.
-        /// </summary>
         public static PeriodicUpdateChecker get(Controller controller) =>
-            FactoryClass.create<PeriodicUpdateChecker>("updater", controller) ?? new DisabledPeriodicUpdateChecker();
+            FactoryClass.create<PeriodicUpdateChecker>("updater", controller);
     }
 }
 
@@ -89,25 +63,21 @@ namespace Ch.Cyberduck.Core.Sparkle
     {
         private static readonly Logger Log = Logger.getLogger(typeof(WinSparklePeriodicUpdateChecker).FullName);
 
-        private static WinSparkle.win_sparkle_can_shutdown_callback_t canShutdown;
-        private static WinSparkle.win_sparkle_shutdown_request_callback_t shutdownRequest;
-
-        private readonly ch.cyberduck.core.Controller controller;
         private readonly object sync = new object();
         private System.Timers.Timer timer;
 
         public WinSparklePeriodicUpdateChecker(ch.cyberduck.core.Controller controller)
         {
-            this.controller = controller;
         }
 
-        public static void SetCanShutdownCallback(WinSparkle.win_sparkle_can_shutdown_callback_t callback) => canShutdown = callback;
+        public static void SetCanShutdownCallback(WinSparkle.win_sparkle_can_shutdown_callback_t callback)
+        {
+        }
 
-        public static void SetShutdownRequestCallback(WinSparkle.win_sparkle_shutdown_request_callback_t callback) => shutdownRequest = callback;
+        public static void SetShutdownRequestCallback(WinSparkle.win_sparkle_shutdown_request_callback_t callback)
+        {
+        }
 
-        /// <summary>
-        /// An administrator, or a user who may write to the program's folder.
-        /// </summary>
         public bool hasUpdatePrivileges()
         {
             using (var identity = WindowsIdentity.GetCurrent())

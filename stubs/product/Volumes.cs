@@ -22,10 +22,6 @@ namespace Ch.Iterate.Mountainduck.Fs
         private const char First = 'D';
         private const char Last = 'Z';
 
-        /// <summary>
-        /// The letters not used by the system, each to its description ("X:"); a letter a mounted
-        /// bookmark holds is described with the bookmark's name.
-        /// </summary>
         public virtual IDictionary<char, string> Mappings()
         {
             var system = SystemLetters();
@@ -47,11 +43,6 @@ namespace Ch.Iterate.Mountainduck.Fs
             return mappings;
         }
 
-        /// <summary>
-        /// Takes a drive letter for the bookmark: the letter of its volume when one is set, else the
-        /// last free letter. Returns the mountpoint "X:\". Fails when the letter is taken by the
-        /// system or another bookmark, or when no letter is free.
-        /// </summary>
         public virtual Local hold(Host bookmark)
         {
             var system = SystemLetters();
@@ -89,9 +80,6 @@ namespace Ch.Iterate.Mountainduck.Fs
             throw new BackgroundException("No drive letter available", "Every drive letter from D: to Z: is in use.");
         }
 
-        /// <summary>
-        /// Frees the letter of the mountpoint.
-        /// </summary>
         public virtual void release(Local mountpoint)
         {
             var letter = Letter(mountpoint);
@@ -104,9 +92,6 @@ namespace Ch.Iterate.Mountainduck.Fs
             }
         }
 
-        /// <summary>
-        /// The drive letter of a mountpoint such as "X:\", or null.
-        /// </summary>
         public static char? Letter(Local mountpoint)
         {
             if (mountpoint == null)
@@ -154,15 +139,11 @@ namespace Ch.Iterate.Mountainduck.Fs
         private static readonly object Sync = new object();
         private static object instance;
 
-        /// <summary>
-        /// The one drive letter service, of the class the preference "factory.volumeservice.class"
-        /// names, else the default.
-        /// </summary>
         public static object get()
         {
             lock (Sync)
             {
-                return instance ?? (instance = FactoryClass.create<object>("volumeservice") ?? new DiskLetterVolumeService());
+                return instance ?? (instance = FactoryClass.create<object>("volumeservice"));
             }
         }
     }

@@ -23,9 +23,6 @@ namespace Ch.Cyberduck.Core
     {
         public static bool IsNotBlank(string value) => !string.IsNullOrWhiteSpace(value);
 
-        /// <summary>
-        /// The text, or an empty one for null.
-        /// </summary>
         public static string SafeString(string value) => value ?? string.Empty;
 
         public static java.util.List ConvertToJavaList<T>(this IEnumerable<T> source)
@@ -220,10 +217,6 @@ namespace Ch.Cyberduck.Core.Urlhandler
 
 namespace Ch.Cyberduck.Core.Diagnostics
 {
-    /// <summary>
-    /// Reachability by a TCP connection to the server (see SocketReachability); diagnosis opens the
-    /// Windows network diagnostics.
-    /// </summary>
     public class TcpReachability : SocketReachability
     {
         public override void diagnose(Host bookmark)

@@ -18,22 +18,12 @@ namespace ch.cyberduck.core.importer
     {
         private static readonly Logger Log = Logger.getLogger(typeof(ThirdpartyBookmarkCollection).FullName);
 
-        /// <summary>
-        /// The name of the client the bookmarks come from.
-        /// </summary>
         public abstract string getName();
 
-        /// <summary>
-        /// The file the client keeps its bookmarks in.
-        /// </summary>
         public abstract Local getFile();
 
         public virtual bool isInstalled() => getFile()?.exists() ?? false;
 
-        /// <summary>
-        /// Reads the client's bookmarks, replacing what the collection holds. A file that cannot be
-        /// read gives no bookmarks.
-        /// </summary>
         public override void load()
         {
             var hosts = new List<Host>();
@@ -52,9 +42,6 @@ namespace ch.cyberduck.core.importer
             replaceAll(hosts.Cast<object>());
         }
 
-        /// <summary>
-        /// Adds the bookmarks found in the file. Reads nothing unless the format is known.
-        /// </summary>
         protected virtual void parse(Local file, List<Host> hosts)
         {
         }
@@ -67,10 +54,6 @@ namespace ch.cyberduck.core.importer
 
         protected static Local File(params string[] segments) => LocalFactory.get(System.IO.Path.Combine(segments));
 
-        /// <summary>
-        /// A bookmark for the registered protocol named, or null when it is not registered or no
-        /// host name is given.
-        /// </summary>
         protected static Host Bookmark(string protocolName, string hostname, int? port, string username, string path, string nickname)
         {
             var protocol = ProtocolFactory.get().forName(protocolName);
@@ -91,9 +74,6 @@ namespace ch.cyberduck.core.importer
             return host;
         }
 
-        /// <summary>
-        /// The sections of an ini file and their "key=value" entries.
-        /// </summary>
         protected static Dictionary<string, Dictionary<string, string>> ReadIni(Local file)
         {
             var sections = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);

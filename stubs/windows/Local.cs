@@ -26,10 +26,6 @@ namespace Ch.Cyberduck.Core.Local
     {
     }
 
-    /// <summary>
-    /// Shows a file selected in its folder in Explorer ("explorer.exe /select,path"); a drive or
-    /// other root folder is opened instead.
-    /// </summary>
     public class ExplorerRevealService : RevealService
     {
         private static readonly org.apache.log4j.Logger Log = org.apache.log4j.Logger.getLogger(typeof(ExplorerRevealService).FullName);
@@ -72,10 +68,6 @@ namespace Ch.Cyberduck.Core.Local
     {
     }
 
-    /// <summary>
-    /// The kind of a file as Windows names its type (the registry's name for the extension's
-    /// file type), else as its extension tells.
-    /// </summary>
     public class Win32FileDescriptor : ExtensionFileDescriptor
     {
         public override string getKind(Path file)
@@ -119,10 +111,6 @@ namespace Ch.Cyberduck.Core.Local
         }
     }
 
-    /// <summary>
-    /// Opens files with their registered program, folders in Explorer, and offers the "Open with"
-    /// dialog for a file type no program is registered for.
-    /// </summary>
     public class WindowsApplicationLauncher : ProcessApplicationLauncher
     {
         public override bool open(ch.cyberduck.core.Local file)
