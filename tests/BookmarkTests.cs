@@ -20,6 +20,13 @@ namespace Tests
             public override void save()
             {
             }
+
+            protected override void setDefaults()
+            {
+                base.setDefaults();
+                setDefault("factory.supportdirectoryfinder.class", typeof(TemporarySupportDirectory).AssemblyQualifiedName);
+                setDefault("factory.volumeservice.class", typeof(Ch.Iterate.Mountainduck.Fs.DiskLetterVolumeService).AssemblyQualifiedName);
+            }
         }
 
         public class TemporarySupportDirectory : SupportDirectoryFinder
@@ -44,8 +51,6 @@ namespace Tests
             {
                 PreferencesFactory.set(new MemoryPreferences());
             }
-            PreferencesFactory.get().setProperty("factory.supportdirectoryfinder.class", typeof(TemporarySupportDirectory).AssemblyQualifiedName);
-            PreferencesFactory.get().setProperty("factory.volumeservice.class", typeof(Ch.Iterate.Mountainduck.Fs.DiskLetterVolumeService).AssemblyQualifiedName);
             return PreferencesFactory.get();
         }
     }

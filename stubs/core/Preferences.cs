@@ -219,12 +219,7 @@ namespace ch.cyberduck.core.preferences
 
     public static class SupportDirectoryFinderFactory
     {
-        public static SupportDirectoryFinder get() => FactoryClass.create<SupportDirectoryFinder>("supportdirectoryfinder") ?? new TemporarySupportDirectoryFinder();
-
-        private sealed class TemporarySupportDirectoryFinder : SupportDirectoryFinder
-        {
-            public Local find() => new Local(System.IO.Path.GetTempPath());
-        }
+        public static SupportDirectoryFinder get() => FactoryClass.create<SupportDirectoryFinder>("supportdirectoryfinder");
     }
 }
 
