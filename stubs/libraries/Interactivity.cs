@@ -11,9 +11,6 @@ using System.Windows.Markup;
 
 namespace System.Windows.Interactivity
 {
-    /// <summary>
-    /// A behaviour attached to one element at a time.
-    /// </summary>
     public abstract class Behavior : DependencyObject
     {
         private readonly Type associatedType;
@@ -25,8 +22,6 @@ namespace System.Windows.Interactivity
         }
 
         protected DependencyObject AssociatedObject => associatedObject;
-
-        protected Type AssociatedType => associatedType;
 
         public void Attach(DependencyObject dependencyObject)
         {
@@ -69,9 +64,6 @@ namespace System.Windows.Interactivity
         }
     }
 
-    /// <summary>
-    /// A behaviour for elements of type <typeparamref name="T"/>.
-    /// </summary>
     public abstract class Behavior<T> : Behavior
         where T : DependencyObject
     {
@@ -109,15 +101,6 @@ namespace System.Windows.Interactivity
             {
                 behavior.Attach(dependencyObject);
             }
-        }
-
-        public void Detach()
-        {
-            foreach (var behavior in this)
-            {
-                behavior.Detach();
-            }
-            AssociatedObject = null;
         }
 
         protected override void InsertItem(int index, Behavior item)

@@ -1,16 +1,13 @@
 // Stand-in for the NamedPipeWrapper library: a message server and client over System.IO.Pipes.
 // Each message is a [Serializable] object written with BinaryFormatter behind a four-byte length.
-// The file needs only the base class library, so it also builds and runs under Mono.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
-using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Text;
 using System.Threading;
 
 namespace NamedPipeWrapper
@@ -32,8 +29,6 @@ namespace NamedPipeWrapper
         where TRead : class
         where TWrite : class
     {
-        private const int MaxMessageLength = 64 * 1024 * 1024;
-
         private readonly PipeStream stream;
         private readonly BlockingCollection<TWrite> outgoing = new BlockingCollection<TWrite>();
         private readonly object sync = new object();
@@ -54,17 +49,6 @@ namespace NamedPipeWrapper
         public int Id { get; }
 
         public string Name { get; }
-
-        public bool IsConnected
-        {
-            get
-            {
-                lock (sync)
-                {
-                    return !streamClosed && stream.IsConnected;
-                }
-            }
-        }
 
         internal event ConnectionMessageEventHandler<TRead, TWrite> ReceiveMessage;
 
@@ -176,7 +160,7 @@ namespace NamedPipeWrapper
 
         private void ReadLoop()
         {
-            var formatter = CreateFormatter();
+            var formatter = new BinaryFormatter();
             try
             {
                 var header = new byte[4];
@@ -187,11 +171,6 @@ namespace NamedPipeWrapper
                         break;
                     }
                     var length = ReadLength(header);
-                    if (length < 0 || length > MaxMessageLength)
-                    {
-                        Trace.TraceError($"Pipe {Name}: bad message length {length}");
-                        break;
-                    }
                     var payload = new byte[length];
                     if (!ReadFully(payload, length))
                     {
@@ -305,15 +284,10 @@ namespace NamedPipeWrapper
         {
             using (var buffer = new MemoryStream())
             {
-                CreateFormatter().Serialize(buffer, message);
+                new BinaryFormatter().Serialize(buffer, message);
                 return buffer.ToArray();
             }
         }
-
-        private static BinaryFormatter CreateFormatter() => new BinaryFormatter
-        {
-            Binder = new KnownAssembliesBinder(typeof(TRead).Assembly, typeof(TWrite).Assembly)
-        };
 
         private static void WriteLength(byte[] frame, int length)
         {
@@ -325,38 +299,6 @@ namespace NamedPipeWrapper
 
         private static int ReadLength(byte[] header) =>
             (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
-
-        /// <summary>
-        /// Lets only types of the message assemblies and the base library be read back, so a stranger
-        /// on the pipe cannot have arbitrary types created.
-        /// </summary>
-        private sealed class KnownAssembliesBinder : SerializationBinder
-        {
-            private readonly Assembly[] assemblies;
-
-            public KnownAssembliesBinder(params Assembly[] assemblies)
-            {
-                var known = new List<Assembly>(assemblies) { typeof(object).Assembly };
-                this.assemblies = known.ToArray();
-            }
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                var simpleName = new AssemblyName(assemblyName).Name;
-                foreach (var assembly in assemblies)
-                {
-                    if (string.Equals(assembly.GetName().Name, simpleName, StringComparison.OrdinalIgnoreCase))
-                    {
-                        var type = assembly.GetType(typeName, false);
-                        if (type != null)
-                        {
-                            return type;
-                        }
-                    }
-                }
-                throw new SerializationException($"Type {typeName} from {assemblyName} is not accepted on this pipe");
-            }
-        }
     }
 
     /// <summary>
@@ -401,9 +343,6 @@ namespace NamedPipeWrapper
             }
         }
 
-        /// <summary>
-        /// Stops listening and closes every open connection.
-        /// </summary>
         public void Stop()
         {
             Thread waiting;
@@ -420,7 +359,7 @@ namespace NamedPipeWrapper
             // A listener blocked in WaitForConnection is woken by connecting to it.
             try
             {
-                using (var wake = new NamedPipeClientStream(".", PipeNames.ForPlatform(pipeName), PipeDirection.InOut))
+                using (var wake = new NamedPipeClientStream(".", pipeName, PipeDirection.InOut))
                 {
                     wake.Connect(500);
                 }
@@ -451,7 +390,7 @@ namespace NamedPipeWrapper
                 NamedPipeServerStream stream = null;
                 try
                 {
-                    stream = new NamedPipeServerStream(PipeNames.ForPlatform(pipeName), PipeDirection.InOut,
+                    stream = new NamedPipeServerStream(pipeName, PipeDirection.InOut,
                         NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                     stream.WaitForConnection();
                 }
@@ -516,9 +455,7 @@ namespace NamedPipeWrapper
         private readonly string pipeName;
         private readonly object sync = new object();
         private readonly ManualResetEventSlim connectedOrStopped = new ManualResetEventSlim(false);
-        private NamedPipeConnection<T, T> connection;
         private bool started;
-        private volatile bool stopped;
 
         public NamedPipeClient(string pipeName)
         {
@@ -526,16 +463,13 @@ namespace NamedPipeWrapper
             AutoReconnect = true;
         }
 
-        /// <summary>
-        /// Whether to connect again after the server closed the connection.
-        /// </summary>
         public bool AutoReconnect { get; set; }
 
         public event ConnectionMessageEventHandler<T, T> ServerMessage;
 
         /// <summary>
         /// Starts connecting in the background. With <paramref name="waitForConnection"/> the call
-        /// returns once connected (or stopped, or after ten seconds without a server); without it, it
+        /// returns once connected (or after ten seconds without a server); without it, it
         /// returns at once and the connection is made as soon as the server listens, which lets a
         /// process start its client before its own server.
         /// </summary>
@@ -548,28 +482,12 @@ namespace NamedPipeWrapper
                     return;
                 }
                 started = true;
-                stopped = false;
-                connectedOrStopped.Reset();
             }
             StartConnecting();
             if (waitForConnection)
             {
                 connectedOrStopped.Wait(WaitForConnectionTimeout);
             }
-        }
-
-        public void Stop()
-        {
-            NamedPipeConnection<T, T> open;
-            lock (sync)
-            {
-                stopped = true;
-                started = false;
-                open = connection;
-                connection = null;
-            }
-            connectedOrStopped.Set();
-            open?.Close();
         }
 
         private void StartConnecting()
@@ -584,9 +502,9 @@ namespace NamedPipeWrapper
         private void ConnectLoop()
         {
             var id = 0;
-            while (!stopped)
+            while (true)
             {
-                var stream = new NamedPipeClientStream(".", PipeNames.ForPlatform(pipeName), PipeDirection.InOut, PipeOptions.Asynchronous);
+                var stream = new NamedPipeClientStream(".", pipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
                 try
                 {
                     // A short try and a pause, so that waiting for a server that is not there yet
@@ -602,15 +520,6 @@ namespace NamedPipeWrapper
                 var opened = new NamedPipeConnection<T, T>(++id, "Server", stream);
                 opened.ReceiveMessage += OnMessage;
                 opened.Disconnected += OnDisconnected;
-                lock (sync)
-                {
-                    if (stopped)
-                    {
-                        opened.Close();
-                        return;
-                    }
-                    connection = opened;
-                }
                 opened.Open();
                 connectedOrStopped.Set();
                 return;
@@ -624,56 +533,10 @@ namespace NamedPipeWrapper
 
         private void OnDisconnected(NamedPipeConnection<T, T> closed)
         {
-            lock (sync)
+            if (AutoReconnect)
             {
-                if (connection == closed)
-                {
-                    connection = null;
-                }
-                if (stopped || !AutoReconnect)
-                {
-                    return;
-                }
+                StartConnecting();
             }
-            StartConnecting();
-        }
-    }
-
-    /// <summary>
-    /// Pipe names as the platform takes them: Windows takes any name without a backslash; elsewhere
-    /// a pipe is a socket file, so the name must be a plain, short file name.
-    /// </summary>
-    internal static class PipeNames
-    {
-        public static string ForPlatform(string pipeName)
-        {
-            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-            {
-                return pipeName.Replace('\\', '/');
-            }
-            var invalid = Path.GetInvalidFileNameChars();
-            var builder = new StringBuilder(pipeName.Length);
-            foreach (var c in pipeName)
-            {
-                builder.Append(c < 32 || c > 126 || Array.IndexOf(invalid, c) >= 0 || c == ' ' || c == '/' || c == '\\' ? '_' : c);
-            }
-            var name = builder.ToString();
-            if (name.Length > 60)
-            {
-                name = name.Substring(0, 40) + "_" + Fnv1a(pipeName).ToString("x16");
-            }
-            return name;
-        }
-
-        private static ulong Fnv1a(string value)
-        {
-            var hash = 14695981039346656037UL;
-            foreach (var b in Encoding.UTF8.GetBytes(value))
-            {
-                hash ^= b;
-                hash *= 1099511628211UL;
-            }
-            return hash;
         }
     }
 }

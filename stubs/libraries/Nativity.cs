@@ -1,6 +1,6 @@
 // Stand-in for the Explorer shell-extension control library (com.liferay.nativity): the shell
-// extension is a host program, so this control connects at once and records the folders, context
-// menus and refresh requests it is given in memory.
+// extension is a host program, so this control connects at once and keeps the folders and context
+// menu callback it is given in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,20 +9,12 @@ using com.liferay.nativity.modules.contextmenu.model;
 
 namespace com.liferay.nativity.control
 {
-    /// <summary>
-    /// The link between the program and the Explorer shell extension.
-    /// </summary>
     public interface NativityControl
     {
         bool connect();
 
         bool disconnect();
 
-        bool isConnected();
-
-        /// <summary>
-        /// Asks Explorer to redraw the given files and folders.
-        /// </summary>
         void refreshFiles(string[] paths);
 
         /// <summary>
@@ -30,9 +22,6 @@ namespace com.liferay.nativity.control
         /// </summary>
         void setFilterFolders(string[] folders);
 
-        /// <summary>
-        /// The callback Explorer asks for the context menu of a selection of paths.
-        /// </summary>
         void setContextMenuControlCallback(ContextMenuControlCallback callback);
     }
 }
@@ -47,7 +36,6 @@ namespace com.liferay.nativity.control.win
     public class WindowsNativityControlImpl : NativityControl
     {
         private readonly object sync = new object();
-        private readonly List<string[]> refreshed = new List<string[]>();
         private string[] filterFolders = new string[0];
         private ContextMenuControlCallback contextMenuCallback;
         private bool connected;
@@ -75,24 +63,8 @@ namespace com.liferay.nativity.control.win
             }
         }
 
-        public bool isConnected()
-        {
-            lock (sync)
-            {
-                return connected;
-            }
-        }
-
         public void refreshFiles(string[] paths)
         {
-            if (paths == null)
-            {
-                return;
-            }
-            lock (sync)
-            {
-                refreshed.Add((string[])paths.Clone());
-            }
         }
 
         public void setFilterFolders(string[] folders)
@@ -108,25 +80,6 @@ namespace com.liferay.nativity.control.win
             lock (sync)
             {
                 contextMenuCallback = callback;
-            }
-        }
-
-        /// <summary>
-        /// Every refresh request so far, oldest first.
-        /// </summary>
-        public IList<string[]> getRefreshedFiles()
-        {
-            lock (sync)
-            {
-                return refreshed.Select(p => (string[])p.Clone()).ToList();
-            }
-        }
-
-        public string[] getFilterFolders()
-        {
-            lock (sync)
-            {
-                return (string[])filterFolders.Clone();
             }
         }
 
@@ -203,9 +156,6 @@ namespace com.liferay.nativity.control.win
 
 namespace com.liferay.nativity.modules.contextmenu
 {
-    /// <summary>
-    /// Answers the shell extension's question which menu items to show for a selection.
-    /// </summary>
     public interface ContextMenuControlCallback
     {
         IList<ContextMenuItem> getContextMenuItems(string[] paths);
@@ -214,17 +164,11 @@ namespace com.liferay.nativity.modules.contextmenu
 
 namespace com.liferay.nativity.modules.contextmenu.model
 {
-    /// <summary>
-    /// What a menu item does when the user chooses it.
-    /// </summary>
     public interface ContextMenuAction
     {
         void onSelection(string[] paths);
     }
 
-    /// <summary>
-    /// A context-menu entry: a title, an optional action and optional child items (a submenu).
-    /// </summary>
     public class ContextMenuItem
     {
         private readonly string title;

@@ -43,9 +43,6 @@ namespace Ch.Cyberduck.Core
 
 namespace Ch.Cyberduck.Core.Resources
 {
-    /// <summary>
-    /// The icon cache; the program only picks icon sizes from it.
-    /// </summary>
     public class IconCache
     {
         public enum IconSize
@@ -59,9 +56,6 @@ namespace Ch.Cyberduck.Core.Resources
 
 namespace Ch.Cyberduck.Core.Vault
 {
-    /// <summary>
-    /// Placeholder: the program imports this namespace without using a type from it.
-    /// </summary>
     public static class VaultIntegration
     {
     }
@@ -69,9 +63,6 @@ namespace Ch.Cyberduck.Core.Vault
 
 namespace IKVM.Runtime
 {
-    /// <summary>
-    /// Placeholder: the program imports this namespace without using a type from it.
-    /// </summary>
     public static class ByteCodeHelper
     {
     }
