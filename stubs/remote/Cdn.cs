@@ -1,21 +1,12 @@
 // Stand-in for the storage library's content delivery (CDN) contracts (ch.cyberduck.core.cdn,
 // .cdn.features, .cloudfront): a distribution of a container and how a session configures it.
-using System.Collections.Generic;
-using System.Linq;
-
 namespace ch.cyberduck.core.cdn
 {
-    /// <summary>
-    /// The CDN distribution of one container for one delivery method, as read from or written to
-    /// the session.
-    /// </summary>
     public class Distribution
     {
         private readonly Method method;
         private readonly string origin;
         private bool enabled;
-        private string id;
-        private string url;
         private string status;
         private string[] cnames = new string[0];
         private bool logging;
@@ -34,25 +25,9 @@ namespace ch.cyberduck.core.cdn
 
         public Method getMethod() => method;
 
-        /// <summary>
-        /// The host name the CDN fetches the container's files from.
-        /// </summary>
-        public string getOrigin() => origin;
-
         public bool isEnabled() => enabled;
 
         public void setEnabled(bool value) => enabled = value;
-
-        public string getId() => id;
-
-        public void setId(string value) => id = value;
-
-        /// <summary>
-        /// The URL of the distribution, or null while there is none.
-        /// </summary>
-        public string getUrl() => url;
-
-        public void setUrl(string value) => url = value;
 
         public string getStatus() => status ?? string.Empty;
 
@@ -94,9 +69,6 @@ namespace ch.cyberduck.core.cdn
 
         public override string ToString() => $"{method} distribution of {origin} ({(enabled ? "enabled" : "disabled")})";
 
-        /// <summary>
-        /// How the CDN delivers files.
-        /// </summary>
         public sealed class Method : global::java.lang.Enum<Method>
         {
             public static readonly Method download = new Method("download", "Download (HTTP)", "https");
@@ -113,24 +85,14 @@ namespace ch.cyberduck.core.cdn
                 this.scheme = scheme;
             }
 
-            /// <summary>
-            /// The URL scheme of the distribution's address.
-            /// </summary>
             public string getScheme() => scheme;
 
             public override string ToString() => description;
         }
     }
 
-    /// <summary>
-    /// The CDN of a storage: its distributions per container and method, and the features each
-    /// method offers (index document, purge, analytics, identity).
-    /// </summary>
     public interface DistributionConfiguration : UrlProvider
     {
-        /// <summary>
-        /// The provider's name for the method given.
-        /// </summary>
         string getName(Distribution.Method method);
 
         /// <summary>
@@ -151,9 +113,6 @@ namespace ch.cyberduck.core.cdn
 
 namespace ch.cyberduck.core.cdn.features
 {
-    /// <summary>
-    /// A distribution may serve an index document for the container's root.
-    /// </summary>
     public interface Index
     {
         /// <summary>
@@ -162,9 +121,6 @@ namespace ch.cyberduck.core.cdn.features
         java.util.List getIndexes(Path container);
     }
 
-    /// <summary>
-    /// Files may be removed from the CDN's edge caches.
-    /// </summary>
     public interface Purge
     {
         void invalidate(Path container, Distribution.Method method, java.util.List files, LoginCallback prompt);

@@ -1,9 +1,6 @@
 // Stand-in for the storage library's feature contracts (ch.cyberduck.core.features, .analytics,
 // .identity): what a session may offer through getFeature(typeof(X)). Implemented in memory by
 // the sessions of SessionFactory (Session.cs).
-using System.Collections.Generic;
-using System.Linq;
-
 namespace ch.cyberduck.core.features
 {
     /// <summary>
@@ -30,9 +27,6 @@ namespace ch.cyberduck.core.features
         Path touch(Path file);
     }
 
-    /// <summary>
-    /// Lists a folder and finds the attributes of a file.
-    /// </summary>
     public interface Listing
     {
         /// <summary>

@@ -5,8 +5,6 @@ namespace ch.cyberduck.core.features
     {
         Location.Name getLocation(Path file);
 
-        java.util.Set getLocations();
-
         public class Name
         {
             private readonly string identifier;

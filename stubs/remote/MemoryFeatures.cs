@@ -1,7 +1,6 @@
 // Stand-in for the storage library's protocol features: each keeps its values in the session's
 // in-memory server state (RemoteStore), per path or per container, so a value written is read back.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
@@ -58,9 +57,6 @@ namespace ch.cyberduck.core
         {
         }
 
-        /// <summary>
-        /// The bookmark's default path, else the root.
-        /// </summary>
         public Path find()
         {
             var path = Host.getDefaultPath();
@@ -191,7 +187,7 @@ namespace ch.cyberduck.core
                 var node = Node(file);
                 if (node.Acl == null)
                 {
-                    node.Acl = new Acl(new Acl.UserAndRole(new Acl.User(Store.Owner, Google ? "Google Account Email Address" : "Canonical User ID", false), new Acl.Role(OwnerRole)));
+                    node.Acl = new Acl(new Acl.UserAndRole(new Acl.User(Store.Owner, Google ? "Google Account Email Address" : "Canonical User ID"), new Acl.Role(OwnerRole)));
                 }
                 return node.Acl.copy();
             }
@@ -210,18 +206,18 @@ namespace ch.cyberduck.core
             var users = Google
                 ? new[]
                 {
-                    new Acl.User(null, "Google Account Email Address", true),
-                    new Acl.User(null, "Google Group Email Address", true),
-                    new Acl.User(null, "Google Apps Domain", true),
-                    new Acl.User("allUsers", "All Users", false),
-                    new Acl.User("allAuthenticatedUsers", "All Authenticated Users", false)
+                    new Acl.User(null, "Google Account Email Address"),
+                    new Acl.User(null, "Google Group Email Address"),
+                    new Acl.User(null, "Google Apps Domain"),
+                    new Acl.User("allUsers", "All Users"),
+                    new Acl.User("allAuthenticatedUsers", "All Authenticated Users")
                 }
                 : new[]
                 {
-                    new Acl.User(null, "Canonical User ID", true),
-                    new Acl.User(null, "Email Address", true),
-                    new Acl.User("http://acs.amazonaws.com/groups/global/AllUsers", "All Users", false),
-                    new Acl.User("http://acs.amazonaws.com/groups/global/AuthenticatedUsers", "All Authenticated Users", false)
+                    new Acl.User(null, "Canonical User ID"),
+                    new Acl.User(null, "Email Address"),
+                    new Acl.User("http://acs.amazonaws.com/groups/global/AllUsers", "All Users"),
+                    new Acl.User("http://acs.amazonaws.com/groups/global/AuthenticatedUsers", "All Authenticated Users")
                 };
             return new java.util.ArrayList(users);
         }
@@ -245,19 +241,8 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Metadata of files; a file first asked for carries the content type of its extension.
-    /// </summary>
     internal sealed class MemoryHeaders : MemoryFeature, Headers
     {
-        private static readonly Dictionary<string, string> ContentTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-        {
-            {"txt", "text/plain"}, {"html", "text/html"}, {"htm", "text/html"}, {"css", "text/css"}, {"js", "application/javascript"},
-            {"json", "application/json"}, {"xml", "application/xml"}, {"pdf", "application/pdf"}, {"zip", "application/zip"},
-            {"png", "image/png"}, {"jpg", "image/jpeg"}, {"jpeg", "image/jpeg"}, {"gif", "image/gif"}, {"svg", "image/svg+xml"},
-            {"mp3", "audio/mpeg"}, {"mp4", "video/mp4"}, {"csv", "text/csv"}
-        };
-
         public MemoryHeaders(MemorySession session) : base(session)
         {
         }
@@ -272,7 +257,7 @@ namespace ch.cyberduck.core
                     node.Metadata = new java.util.HashMap();
                     if (!node.Directory)
                     {
-                        node.Metadata.put("Content-Type", ContentTypes.TryGetValue(file.getExtension(), out var type) ? type : "application/octet-stream");
+                        node.Metadata.put("Content-Type", "application/octet-stream");
                     }
                 }
                 return new java.util.HashMap(node.Metadata);
@@ -294,9 +279,6 @@ namespace ch.cyberduck.core
         {
         }
 
-        /// <summary>
-        /// The region the container was made in, else the bookmark's region, else the default one.
-        /// </summary>
         public Location.Name getLocation(Path file)
         {
             lock (Store.Sync)
@@ -306,8 +288,6 @@ namespace ch.cyberduck.core
                 return new Location.Name(region);
             }
         }
-
-        public java.util.Set getLocations() => Host.getProtocol()?.getRegions() ?? new java.util.HashSet();
     }
 
     internal sealed class MemoryEncryption : MemoryFeature, Encryption
@@ -415,9 +395,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// Logs into the container named, or into the container itself when none is named.
-        /// </summary>
         public void setConfiguration(Path container, logging.LoggingConfiguration configuration)
         {
             var bucket = Container(container);
@@ -615,8 +592,6 @@ namespace ch.cyberduck.core
             {
                 var state = Store.Container(bucket).Distribution(method ?? Distribution.Method.download);
                 var distribution = new Distribution(method ?? Distribution.Method.download, Origin(bucket), state.Enabled);
-                distribution.setId(state.Id);
-                distribution.setUrl(state.Enabled ? Address(method, state) : null);
                 distribution.setStatus(state.Enabled ? "Deployed" : state.Id == null ? "Not deployed" : "Disabled");
                 distribution.setCNAMEs(state.Cnames.ToArray());
                 distribution.setLogging(state.Logging);
@@ -781,9 +756,6 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Users of the account made for other services, each with a new random access key.
-    /// </summary>
     internal sealed class MemoryIdentityConfiguration : MemoryFeature, IdentityConfiguration
     {
         public MemoryIdentityConfiguration(MemorySession session) : base(session)
@@ -827,7 +799,7 @@ namespace ch.cyberduck.core
 
     /// <summary>
     /// Shares as plain links: a signed URL valid for a week on bucket storages, else a link with
-    /// a random token on the server; upload shares only for folders.
+    /// a random token; upload shares only for folders.
     /// </summary>
     internal class MemoryShare : MemoryFeature, Share
     {
@@ -841,13 +813,9 @@ namespace ch.cyberduck.core
             var t = Session.ProtocolType;
             if (t == Protocol.Type.s3 || t == Protocol.Type.googlestorage)
             {
-                var signed = new MemoryUrlProvider(Session).Signed(file, TimeSpan.FromDays(7));
-                Record(new ShareRecord {Path = file.getAbsolute(), Url = signed.getUrl(), Expires = DateTimeOffset.UtcNow.AddDays(7)});
-                return signed;
+                return new MemoryUrlProvider(Session).Signed(file, TimeSpan.FromDays(7));
             }
-            var record = Record(new ShareRecord {Path = file.getAbsolute()});
-            record.Url = $"https://{Hostname()}/s/{record.Token}";
-            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.http, $"Share link to {file.getName()}");
+            return new DescriptiveUrl($"https://{Hostname()}/s/{RandomToken(12)}", DescriptiveUrl.Type.http, $"Share link to {file.getName()}");
         }
 
         public virtual DescriptiveUrl toUploadUrl(Path folder, object options, PasswordCallback callback)
@@ -856,19 +824,7 @@ namespace ch.cyberduck.core
             {
                 throw new BackgroundException("Cannot create upload share", $"{folder.getName()} is not a folder");
             }
-            var record = Record(new ShareRecord {Path = folder.getAbsolute(), Upload = true});
-            record.Url = $"https://{Hostname()}/upload/{record.Token}";
-            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.http, $"Upload into {folder.getName()}");
-        }
-
-        protected ShareRecord Record(ShareRecord record)
-        {
-            lock (Store.Sync)
-            {
-                record.Token = record.Token ?? RandomToken(12);
-                Store.Shares.Add(record);
-                return record;
-            }
+            return new DescriptiveUrl($"https://{Hostname()}/upload/{RandomToken(12)}", DescriptiveUrl.Type.http, $"Upload into {folder.getName()}");
         }
 
         protected string Hostname() => string.IsNullOrWhiteSpace(Host.getHostname()) ? "localhost" : Host.getHostname().Trim();

@@ -5,13 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 
 namespace ch.cyberduck.core
 {
-    /// <summary>
-    /// A URL with the kind of URL it is and a line of help shown beside it.
-    /// </summary>
     public class DescriptiveUrl
     {
         public static readonly DescriptiveUrl EMPTY = new DescriptiveUrl(null, Type.http, null);
@@ -50,7 +46,6 @@ namespace ch.cyberduck.core
         public sealed class Type : global::java.lang.Enum<Type>
         {
             public static readonly Type http = new Type("http");
-            public static readonly Type https = new Type("https");
             public static readonly Type authenticated = new Type("authenticated");
             public static readonly Type signed = new Type("signed");
             public static readonly Type provider = new Type("provider");
@@ -64,14 +59,8 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// The URLs of one file, at most one of each kind asked for by <see cref="find"/>.
-    /// </summary>
     public class DescriptiveUrlBag : java.util.HashSet
     {
-        /// <summary>
-        /// The first URL of the kind given, or <see cref="DescriptiveUrl.EMPTY"/>.
-        /// </summary>
         public DescriptiveUrl find(DescriptiveUrl.Type type)
         {
             foreach (var item in items.ToList())
@@ -90,9 +79,6 @@ namespace ch.cyberduck.core
         DescriptiveUrlBag toUrl(Path file);
     }
 
-    /// <summary>
-    /// The web site of a bookmark's server: http on its host name.
-    /// </summary>
     public class WebUrlProvider
     {
         private readonly Host host;
@@ -125,9 +111,6 @@ namespace ch.cyberduck.core
 
         public virtual bool isContainer(Path file) => file != null && !file.isRoot() && file.getAbsolute().LastIndexOf(AbstractPath.DELIMITER) == 0;
 
-        /// <summary>
-        /// The container of the file; the root for the root itself.
-        /// </summary>
         public virtual Path getContainer(Path file)
         {
             if (file == null || file.isRoot())
@@ -167,69 +150,14 @@ namespace ch.cyberduck.core
         }
     }
 
-    /// <summary>
-    /// Listings of remote folders kept to show them again without asking the server.
-    /// </summary>
     public class Cache
     {
-        private readonly Dictionary<string, java.util.List> listings = new Dictionary<string, java.util.List>();
-
-        public bool isCached(Path directory)
-        {
-            lock (listings)
-            {
-                return directory != null && listings.ContainsKey(directory.getAbsolute());
-            }
-        }
-
-        /// <summary>
-        /// The listing kept for the folder, or null.
-        /// </summary>
-        public java.util.List get(Path directory)
-        {
-            lock (listings)
-            {
-                return directory != null && listings.TryGetValue(directory.getAbsolute(), out var children) ? children : null;
-            }
-        }
-
-        public void put(Path directory, java.util.List children)
-        {
-            lock (listings)
-            {
-                listings[directory.getAbsolute()] = children;
-            }
-        }
-
-        /// <summary>
-        /// Forgets the listing of the folder, so the next listing asks the server.
-        /// </summary>
         public void invalidate(Path directory)
         {
-            if (directory == null)
-            {
-                return;
-            }
-            lock (listings)
-            {
-                listings.Remove(directory.getAbsolute());
-            }
         }
 
         public void clear()
         {
-            lock (listings)
-            {
-                listings.Clear();
-            }
-        }
-
-        public int size()
-        {
-            lock (listings)
-            {
-                return listings.Count;
-            }
         }
     }
 
@@ -240,14 +168,6 @@ namespace ch.cyberduck.core
     {
         private readonly bool enabled;
         private readonly bool multifactor;
-
-        public VersioningConfiguration() : this(false, false)
-        {
-        }
-
-        public VersioningConfiguration(bool enabled) : this(enabled, false)
-        {
-        }
 
         public VersioningConfiguration(bool enabled, bool multifactor)
         {
@@ -326,9 +246,6 @@ namespace ch.cyberduck.core
         /// </summary>
         public string getMode() => new string(new[] {user.toDigit(), group.toDigit(), other.toDigit()});
 
-        /// <summary>
-        /// The permission given with the bits this change sets or clears applied.
-        /// </summary>
         public Permission resolve(Permission original)
         {
             var mode = original?.getMode() ?? 0;
@@ -400,9 +317,6 @@ namespace ch.cyberduck.core
             addAll(grants);
         }
 
-        /// <summary>
-        /// Grants each user its role.
-        /// </summary>
         public void addAll(params UserAndRole[] grants)
         {
             if (grants == null)
@@ -432,14 +346,8 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// Every grant as a user and role pair, users in the order they were added.
-        /// </summary>
         public java.util.List asList() => new java.util.ArrayList(Pairs());
 
-        /// <summary>
-        /// A copy whose users, roles and sets are new objects.
-        /// </summary>
         public Acl copy()
         {
             var copy = new Acl();
@@ -468,8 +376,6 @@ namespace ch.cyberduck.core
         }
 
         private int IndexOfUser(object user) => entries.FindIndex(e => Equals(e.Key, user));
-
-        // java.util.Map, keyed by user
 
         public object get(object key)
         {
@@ -577,8 +483,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        // java.util.List, one user and role pair per grant
-
         int java.util.Collection.size() => Pairs().Count;
 
         bool java.util.Collection.isEmpty() => Pairs().Count == 0;
@@ -653,27 +557,19 @@ namespace ch.cyberduck.core
         public override string ToString() => "[" + string.Join(", ", Pairs()) + "]";
 
         /// <summary>
-        /// A grantee: its identifier (an account id, email address, group URI or domain), a hint of
-        /// what to enter for it, and whether the identifier may be changed.
+        /// A grantee: its identifier (an account id, email address, group URI or domain) and a hint
+        /// of what to enter for it.
         /// </summary>
         public class User
         {
             private string identifier;
             private readonly string placeholder;
-            private readonly bool editable;
 
-            public User(string identifier) : this(identifier, null, true)
-            {
-            }
-
-            public User(string identifier, string placeholder, bool editable)
+            public User(string identifier, string placeholder)
             {
                 this.identifier = identifier;
                 this.placeholder = placeholder;
-                this.editable = editable;
             }
-
-            public string getIdentifier() => identifier;
 
             public void setIdentifier(string value) => identifier = value;
 
@@ -681,9 +577,7 @@ namespace ch.cyberduck.core
 
             public string getPlaceholder() => placeholder ?? string.Empty;
 
-            public bool isEditable() => editable;
-
-            internal User copy() => new User(identifier, placeholder, editable);
+            internal User copy() => new User(identifier, placeholder);
 
             public override bool Equals(object obj) => obj is User other && other.identifier == identifier && other.placeholder == placeholder;
 
@@ -765,10 +659,6 @@ namespace ch.cyberduck.core.lifecycle
         private readonly string storageClass;
         private readonly java.lang.Integer expiration;
 
-        public LifecycleConfiguration() : this(null, null, null)
-        {
-        }
-
         public LifecycleConfiguration(java.lang.Integer transition, string storageClass, java.lang.Integer expiration)
         {
             this.transition = transition;
@@ -777,8 +667,6 @@ namespace ch.cyberduck.core.lifecycle
         }
 
         public java.lang.Integer getTransition() => transition;
-
-        public string getStorageClass() => storageClass;
 
         public java.lang.Integer getExpiration() => expiration;
 
@@ -802,14 +690,6 @@ namespace ch.cyberduck.core.logging
         private readonly bool enabled;
         private readonly string loggingTarget;
         private java.util.List containers = new java.util.ArrayList();
-
-        public LoggingConfiguration() : this(false, null)
-        {
-        }
-
-        public LoggingConfiguration(bool enabled) : this(enabled, null)
-        {
-        }
 
         public LoggingConfiguration(bool enabled, string loggingTarget)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the storage library's secure data space session (ch.cyberduck.core.sds) and the
-// request models of its REST client (ch.cyberduck.core.sds.io.swagger.client[.model]). The server
+// request models of its REST client (ch.cyberduck.core.sds.io.swagger.client.model). The server
 // is kept in memory like every stand-in session; shares are made from the requests given.
 using System;
 using System.Globalization;
@@ -107,8 +107,8 @@ namespace ch.cyberduck.core.sds
 
     /// <summary>
     /// Shares made from CreateDownloadShareRequest / CreateUploadShareRequest: checked against the
-    /// server's rules (future expiry, password for encrypted rooms and of the minimum length), kept
-    /// with the server, and returned as their public link.
+    /// server's rules (future expiry, password for encrypted rooms and of the minimum length) and
+    /// returned as their public link.
     /// </summary>
     internal sealed class SDSShare : MemoryShare
     {
@@ -134,10 +134,8 @@ namespace ch.cyberduck.core.sds
                 }
             }
             var record = Share(file, false, request.getExpiration(), request.getPassword(), encrypted,
-                request.getMaxDownloads()?.intValue(), null, null, request.getNotes(), request.getMailRecipients(), request.getSmsRecipients(),
-                request.getSendSms()?.booleanValue() ?? false);
-            record.Url = $"https://{Hostname()}/public/download-shares/{record.Token}";
-            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.signed, Help(record));
+                request.getMaxDownloads()?.intValue(), request.getMailRecipients(), request.getSendSms()?.booleanValue() ?? false);
+            return new DescriptiveUrl($"https://{Hostname()}/public/download-shares/{record.Token}", DescriptiveUrl.Type.signed, Help(record));
         }
 
         public override DescriptiveUrl toUploadUrl(Path folder, object options, PasswordCallback callback)
@@ -148,10 +146,8 @@ namespace ch.cyberduck.core.sds
             }
             var request = options as CreateUploadShareRequest ?? new CreateUploadShareRequest();
             var record = Share(folder, true, request.getExpiration(), request.getPassword(), false,
-                request.getMaxSlots()?.intValue(), request.getMaxSize()?.longValue(), request.getName(), request.getNotes(),
-                request.getMailRecipients(), request.getSmsRecipients(), request.getSendSms()?.booleanValue() ?? false);
-            record.Url = $"https://{Hostname()}/public/upload-shares/{record.Token}";
-            return new DescriptiveUrl(record.Url, DescriptiveUrl.Type.signed, Help(record));
+                request.getMaxSlots()?.intValue(), request.getMailRecipients(), request.getSendSms()?.booleanValue() ?? false);
+            return new DescriptiveUrl($"https://{Hostname()}/public/upload-shares/{record.Token}", DescriptiveUrl.Type.signed, Help(record));
         }
 
         private bool Encrypted(Path file)
@@ -165,7 +161,7 @@ namespace ch.cyberduck.core.sds
         }
 
         private ShareRecord Share(Path file, bool upload, ObjectExpiration expiration, string password, bool passwordRequired,
-            int? maxUses, long? maxSize, string name, string notes, string mailRecipients, string smsRecipients, bool sendSms)
+            int? maxUses, string mailRecipients, bool sendSms)
         {
             Node(file);
             DateTimeOffset? expires = null;
@@ -195,19 +191,15 @@ namespace ch.cyberduck.core.sds
             {
                 throw new BackgroundException("Invalid limit", "The limit must be at least 1");
             }
-            return Record(new ShareRecord
+            return new ShareRecord
             {
-                Path = file.getAbsolute(),
+                Token = RandomToken(12),
                 Upload = upload,
-                Name = name,
                 Password = password,
                 Expires = expires,
                 MaxUses = maxUses,
-                MaxSize = maxSize,
-                Notes = notes,
-                MailRecipients = Split(mailRecipients),
-                SmsRecipients = Split(smsRecipients)
-            });
+                MailRecipients = Split(mailRecipients)
+            };
         }
 
         private static string[] Split(string recipients) =>
@@ -234,35 +226,12 @@ namespace ch.cyberduck.core.sds
     }
 }
 
-namespace ch.cyberduck.core.sds.io.swagger.client
-{
-    /// <summary>
-    /// A failure the server's REST interface answered with: its HTTP status and message.
-    /// (The program imports this namespace without using a type from it.)
-    /// </summary>
-    public class ApiException : Exception
-    {
-        private readonly int code;
-
-        public ApiException(int code, string message) : base(message)
-        {
-            this.code = code;
-        }
-
-        public int getCode() => code;
-    }
-}
-
 namespace ch.cyberduck.core.sds.io.swagger.client.model
 {
     public class KeyValueEntry
     {
         private string key;
         private string value;
-
-        public KeyValueEntry()
-        {
-        }
 
         public KeyValueEntry(string key, string value)
         {
@@ -272,11 +241,7 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
 
         public string getKey() => key;
 
-        public void setKey(string value) => key = value;
-
         public string getValue() => value;
-
-        public void setValue(string v) => value = v;
 
         public override string ToString() => $"{key}={value}";
     }
@@ -304,108 +269,91 @@ namespace ch.cyberduck.core.sds.io.swagger.client.model
     }
 
     /// <summary>
-    /// What both kinds of share request carry: expiry, password, notifications, notes.
+    /// Settings the stand-in server neither checks nor shows are dropped.
     /// </summary>
     public abstract class ShareRequest
     {
         private ObjectExpiration expiration;
-        private java.lang.Boolean notifyCreator;
         private string password;
-        private java.lang.Boolean sendMail;
         private string mailRecipients;
-        private string mailSubject;
-        private string mailBody;
         private java.lang.Boolean sendSms;
-        private string smsRecipients;
-        private string notes;
 
         public ObjectExpiration getExpiration() => expiration;
 
         public void setExpiration(ObjectExpiration value) => expiration = value;
 
-        public java.lang.Boolean getNotifyCreator() => notifyCreator;
-
-        public void setNotifyCreator(java.lang.Boolean value) => notifyCreator = value;
+        public void setNotifyCreator(java.lang.Boolean value)
+        {
+        }
 
         public string getPassword() => password;
 
         public void setPassword(string value) => password = value;
 
-        public java.lang.Boolean getSendMail() => sendMail;
-
-        public void setSendMail(java.lang.Boolean value) => sendMail = value;
+        public void setSendMail(java.lang.Boolean value)
+        {
+        }
 
         public string getMailRecipients() => mailRecipients;
 
         public void setMailRecipients(string value) => mailRecipients = value;
 
-        public string getMailSubject() => mailSubject;
+        public void setMailSubject(string value)
+        {
+        }
 
-        public void setMailSubject(string value) => mailSubject = value;
-
-        public string getMailBody() => mailBody;
-
-        public void setMailBody(string value) => mailBody = value;
+        public void setMailBody(string value)
+        {
+        }
 
         public java.lang.Boolean getSendSms() => sendSms;
 
         public void setSendSms(java.lang.Boolean value) => sendSms = value;
 
-        public string getSmsRecipients() => smsRecipients;
+        public void setSmsRecipients(string value)
+        {
+        }
 
-        public void setSmsRecipients(string value) => smsRecipients = value;
-
-        public string getNotes() => notes;
-
-        public void setNotes(string value) => notes = value;
+        public void setNotes(string value)
+        {
+        }
     }
 
-    /// <summary>
-    /// What a download share is to be: expiry, password, notifications, limits.
-    /// </summary>
     public class CreateDownloadShareRequest : ShareRequest
     {
-        private java.lang.Boolean showCreatorName;
-        private java.lang.Boolean showCreatorUsername;
         private java.lang.Integer maxDownloads;
 
-        public java.lang.Boolean getShowCreatorName() => showCreatorName;
+        public void setShowCreatorName(java.lang.Boolean value)
+        {
+        }
 
-        public void setShowCreatorName(java.lang.Boolean value) => showCreatorName = value;
-
-        public java.lang.Boolean getShowCreatorUsername() => showCreatorUsername;
-
-        public void setShowCreatorUsername(java.lang.Boolean value) => showCreatorUsername = value;
+        public void setShowCreatorUsername(java.lang.Boolean value)
+        {
+        }
 
         public java.lang.Integer getMaxDownloads() => maxDownloads;
 
         public void setMaxDownloads(java.lang.Integer value) => maxDownloads = value;
     }
 
-    /// <summary>
-    /// What an upload share is to be: name, expiry, password, notifications, file and size limits.
-    /// </summary>
     public class CreateUploadShareRequest : ShareRequest
     {
-        private string name;
         private java.lang.Integer maxSlots;
-        private java.lang.Long maxSize;
-        private java.lang.Boolean showUploadedFiles;
 
-        public string getName() => name;
-
-        public void setName(string value) => name = value;
+        public void setName(string value)
+        {
+        }
 
         public java.lang.Integer getMaxSlots() => maxSlots;
 
         public void setMaxSlots(java.lang.Integer value) => maxSlots = value;
 
-        public java.lang.Long getMaxSize() => maxSize;
+        public void setMaxSize(java.lang.Long value)
+        {
+        }
 
-        public void setMaxSize(java.lang.Long value) => maxSize = value;
-
-        public java.lang.Boolean getShowUploadedFiles() => showUploadedFiles;
-
-        public void setShowUploadedFiles(java.lang.Boolean value) => showUploadedFiles = value;
+        public void setShowUploadedFiles(java.lang.Boolean value)
+        {
+        }
     }
 }

@@ -81,9 +81,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// The feature of the type given for this session's protocol, or null.
-        /// </summary>
         protected virtual object createFeature(Type type)
         {
             var t = ProtocolType;
@@ -173,7 +170,7 @@ namespace ch.cyberduck.core
     /// <summary>
     /// What the server of a bookmark holds: the files and folders known (each with its
     /// permission, ACL, metadata, encryption and storage class), per container the bucket
-    /// settings and CDN distributions, users made for other services and the shares made.
+    /// settings and CDN distributions, and users made for other services.
     /// </summary>
     internal sealed class RemoteStore
     {
@@ -193,8 +190,6 @@ namespace ch.cyberduck.core
         public object Sync { get; } = new object();
 
         public Dictionary<string, Credentials> Identities { get; } = new Dictionary<string, Credentials>();
-
-        public List<ShareRecord> Shares { get; } = new List<ShareRecord>();
 
         public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
 
@@ -272,18 +267,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// Every node at or below the folder, the folder first.
-        /// </summary>
-        public List<Node> Tree(string directory)
-        {
-            var prefix = directory == "/" ? "/" : directory + "/";
-            lock (Sync)
-            {
-                return nodes.Values.Where(n => n.Absolute == directory || n.Absolute.StartsWith(prefix, StringComparison.Ordinal)).ToList();
-            }
-        }
-
         public ContainerState Container(Path container)
         {
             lock (Sync)
@@ -298,9 +281,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        /// <summary>
-        /// The node as a path whose attributes are the node's.
-        /// </summary>
         public Path ToPath(Node node)
         {
             lock (Sync)
@@ -426,20 +406,11 @@ namespace ch.cyberduck.core
         public string InvalidationStatus { get; set; }
     }
 
-    /// <summary>
-    /// A share made: who may download the file or upload into the folder, until when, how often.
-    /// </summary>
     internal sealed class ShareRecord
     {
         public string Token { get; set; }
 
-        public string Path { get; set; }
-
         public bool Upload { get; set; }
-
-        public string Url { get; set; }
-
-        public string Name { get; set; }
 
         public string Password { get; set; }
 
@@ -447,14 +418,6 @@ namespace ch.cyberduck.core
 
         public int? MaxUses { get; set; }
 
-        public long? MaxSize { get; set; }
-
-        public string Notes { get; set; }
-
         public string[] MailRecipients { get; set; } = new string[0];
-
-        public string[] SmsRecipients { get; set; } = new string[0];
-
-        public DateTimeOffset Created { get; set; } = DateTimeOffset.UtcNow;
     }
 }

@@ -1,8 +1,6 @@
 // Stand-in for the storage library's encrypted vaults (ch.cyberduck.core.vault, .cryptomator): a
 // vault names its folder and master key file; its cryptography is not rebuilt. The product core
 // creates the folder and key file through the session's Directory and Touch features.
-using System.Security.Cryptography;
-
 namespace ch.cyberduck.core.vault
 {
     /// <summary>
@@ -10,9 +8,6 @@ namespace ch.cyberduck.core.vault
     /// </summary>
     public interface Vault
     {
-        /// <summary>
-        /// The vault's folder.
-        /// </summary>
         Path getHome();
 
         /// <summary>
@@ -41,9 +36,6 @@ namespace ch.cyberduck.core.vault
         public static readonly byte[] DEFAULT_PEPPER = new byte[0];
     }
 
-    /// <summary>
-    /// The passphrase of a vault.
-    /// </summary>
     public class VaultCredentials : Credentials
     {
         public VaultCredentials()
@@ -65,20 +57,16 @@ namespace ch.cyberduck.core.cryptomator
     {
         private readonly Path home;
         private readonly string masterkey;
-        private readonly byte[] pepper;
 
         public CryptoVault(Path home, string masterkey, byte[] pepper)
         {
             this.home = home;
             this.masterkey = string.IsNullOrEmpty(masterkey) ? "masterkey.cryptomator" : masterkey;
-            this.pepper = pepper ?? new byte[0];
         }
 
         public Path getHome() => home;
 
         public string getMasterkey() => masterkey;
-
-        public byte[] getPepper() => (byte[]) pepper.Clone();
 
         public override string ToString() => $"Vault in {home}";
     }
@@ -86,11 +74,7 @@ namespace ch.cyberduck.core.cryptomator
 
 namespace ch.cyberduck.core.cryptomator.random
 {
-    /// <summary>
-    /// Provides the random number generator vault keys are made with.
-    /// </summary>
     public class FastSecureRandomProvider
     {
-        public RandomNumberGenerator provide() => RandomNumberGenerator.Create();
     }
 }

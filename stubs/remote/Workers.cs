@@ -673,9 +673,6 @@ namespace ch.cyberduck.core.worker
             update(total);
         }
 
-        /// <summary>
-        /// Told the total counted so far.
-        /// </summary>
         protected virtual void update(long size)
         {
         }
