@@ -412,8 +412,6 @@ namespace ch.cyberduck.core
             }
         }
 
-        public bool isEmpty() => size() == 0;
-
         public java.util.Set keySet()
         {
             lock (entries)
