@@ -55,12 +55,6 @@ namespace ch.cyberduck.core
         public static HostPasswordStore get() => FactoryClass.create<HostPasswordStore>("passwordstore");
     }
 
-    public class MemoryPasswordStore
-    {
-        public static string Key(Scheme scheme, int port, string hostname, string user) =>
-            $"{scheme?.name()}://{user}@{hostname?.ToLowerInvariant()}:{port.ToString(CultureInfo.InvariantCulture)}";
-    }
-
     public interface TerminalService
     {
         void open(Host bookmark, Path workdir);

@@ -49,13 +49,16 @@ namespace Ch.Cyberduck.Core
         private static readonly object FileLock = new object();
         private static readonly byte[] Entropy = Encoding.UTF8.GetBytes("DataBox saved passwords");
 
+        private static string Key(Scheme scheme, int port, string hostname, string user) =>
+            $"{scheme?.name()}://{user}@{hostname?.ToLowerInvariant()}:{port.ToString(CultureInfo.InvariantCulture)}";
+
         protected virtual string StoreFile => System.IO.Path.Combine(SupportDirectoryFinderFactory.get().find().getAbsolute(), "credentials.dat");
 
         public string getPassword(Scheme scheme, int port, string hostname, string user)
         {
             lock (FileLock)
             {
-                return Load().TryGetValue(MemoryPasswordStore.Key(scheme, port, hostname, user), out var password) ? password : null;
+                return Load().TryGetValue(Key(scheme, port, hostname, user), out var password) ? password : null;
             }
         }
 
@@ -64,7 +67,7 @@ namespace Ch.Cyberduck.Core
             lock (FileLock)
             {
                 var passwords = Load();
-                passwords[MemoryPasswordStore.Key(scheme, port, hostname, user)] = password;
+                passwords[Key(scheme, port, hostname, user)] = password;
                 Store(passwords);
             }
         }
