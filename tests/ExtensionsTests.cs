@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using ch.iterate.mountainduck.windows.Extensions;
 using Xunit;
 
@@ -36,6 +38,29 @@ namespace Tests
 
             Assert.Equal("text", text.As<string>());
             Assert.Throws<System.InvalidCastException>(() => text.As<System.Uri>());
+        }
+
+        [Fact]
+        public void ASlimEventLockLetsOneCallerInAtATime()
+        {
+            var gate = new ManualResetEventSlim(true);
+            var inside = 0;
+            var overlapped = false;
+            var callers = Enumerable.Range(0, 4).Select(_ => new Thread(() =>
+            {
+                for (var i = 0; i < 200000; i++)
+                {
+                    using (gate.Lock())
+                    {
+                        overlapped |= Interlocked.Increment(ref inside) > 1;
+                        Interlocked.Decrement(ref inside);
+                    }
+                }
+            })).ToList();
+            callers.ForEach(t => t.Start());
+            callers.ForEach(t => t.Join());
+
+            Assert.False(overlapped);
         }
     }
 }

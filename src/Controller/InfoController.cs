@@ -164,7 +164,7 @@ namespace ch.iterate.mountainduck.windows.Controller
                     CDN = null;
                 }
 
-                var protocolType = Filesystem.getHost().getProtocol().getType();
+                var protocolType = Filesystem?.getHost().getProtocol().getType();
                 if (protocolType == Protocol.Type.s3 ||
                     protocolType == Protocol.Type.googlestorage)
                 {
@@ -291,6 +291,7 @@ namespace ch.iterate.mountainduck.windows.Controller
 
             if (Filesystem == null)
             {
+                lck.Dispose();
                 throw new ObjectDisposedException(nameof(Filesystem));
             }
 
@@ -318,10 +319,12 @@ namespace ch.iterate.mountainduck.windows.Controller
             Permissions?.Dispose();
             Metadata?.Dispose();
             S3Settings?.Dispose();
+            CDN?.Dispose();
             general = null;
             permissions = null;
             metadata = null;
             s3Settings = null;
+            cdn = null;
             host = null;
             filesystem = null;
         }

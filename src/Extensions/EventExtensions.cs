@@ -73,10 +73,14 @@ namespace ch.iterate.mountainduck.windows.Extensions
         {
             public ManualResetEventWaitHandleDisposable(ManualResetEventSlim handle, Action constructed, Action disposed) : base(handle, constructed, disposed)
             {
-                // Reset closes the gate so later callers block until Dispose sets it again. This
-                // lock never runs the actions it is given.
-                Handle.Wait();
-                Handle.Reset();
+                // Reset closes the gate so later callers block until Dispose sets it again. Waiting
+                // and resetting under the monitor lets one caller through each Set. This lock never
+                // runs the actions it is given.
+                lock (Handle)
+                {
+                    Handle.Wait();
+                    Handle.Reset();
+                }
             }
 
             public override void Dispose()

@@ -27,7 +27,7 @@ namespace ch.iterate.mountainduck.windows.Interop
         public bool IsSynchronized => true;
 
         public object SyncRoot => null;
-        private int currentIndex;
+        private int currentIndex = -1;
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
         public event PropertyChangedEventHandler PropertyChanged;
@@ -50,8 +50,9 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         public void collectionItemAdded(object obj)
         {
+            currentIndex = -1;
             App.GetInstance<IDispatch>().Invoke(CollectionChanged, this,
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, obj, currentIndex));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, obj, Source?.indexOf(obj) ?? -1));
         }
 
         public void collectionItemChanged(object obj)
@@ -61,8 +62,13 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         public void collectionItemRemoved(object obj)
         {
-            App.GetInstance<IDispatch>().Invoke(CollectionChanged, this,
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, obj, currentIndex));
+            // Only this wrapper's Remove and RemoveAt know where the item stood; an item the core
+            // removes by itself resets the view.
+            var index = currentIndex;
+            currentIndex = -1;
+            App.GetInstance<IDispatch>().Invoke(CollectionChanged, this, index < 0
+                ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset)
+                : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, obj, index));
         }
 
         public void collectionLoaded()
@@ -125,8 +131,14 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         #region Overrides of SourceBridge
 
+        protected override void OnSourceChanging(TCollection value)
+        {
+            value?.removeListener(this);
+        }
+
         protected override void OnSourceChanged(TCollection value)
         {
+            value?.addListener(this);
             Reset();
         }
 

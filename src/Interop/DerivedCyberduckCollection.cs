@@ -82,8 +82,20 @@ namespace ch.iterate.mountainduck.windows.Interop
 
         #region Overrides of SourceBridge
 
+        protected override void OnSourceChanging(IEnumerable<TSource> value)
+        {
+            if (value is INotifyCollectionChanged notification)
+            {
+                notification.CollectionChanged -= Source_CollectionChanged;
+            }
+        }
+
         protected override void OnSourceChanged(IEnumerable<TSource> value)
         {
+            if (value is INotifyCollectionChanged notification)
+            {
+                notification.CollectionChanged += Source_CollectionChanged;
+            }
             Reset();
         }
         #endregion

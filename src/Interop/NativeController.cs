@@ -12,7 +12,10 @@ namespace ch.iterate.mountainduck.windows.Interop
 
             try
             {
-                Application.Current.Dispatcher.Invoke(runnable.run);
+                if (wait)
+                    Application.Current.Dispatcher.Invoke(runnable.run);
+                else
+                    Application.Current.Dispatcher.BeginInvoke(new System.Action(runnable.run));
             }
             catch (System.ObjectDisposedException)
             {

@@ -9,6 +9,7 @@ namespace ch.iterate.mountainduck.windows.Interop
             get => source;
             set
             {
+                OnSourceChanging(source);
                 source = value;
                 OnSourceChanged(value);
             }
@@ -17,6 +18,10 @@ namespace ch.iterate.mountainduck.windows.Interop
         public SourceBridge(T source)
         {
             this.source = source;
+        }
+
+        protected virtual void OnSourceChanging(T value)
+        {
         }
 
         protected virtual void OnSourceChanged(T value)

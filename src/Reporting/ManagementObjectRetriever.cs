@@ -14,17 +14,20 @@ namespace ch.iterate.mountainduck.windows.Reporting
         {
             // Selects every property of every instance of the queried class, for example "SELECT *
             // FROM Win32_OperatingSystem".
-            var objectSearcher = new ManagementObjectSearcher(string.Format("SELECT * FROM {0}", sysInfoQuery.QueryText));
-
-            var managementInfoResult = new ManagementInfoResult(sysInfoQuery.Name);
-            
-            foreach (var managementObject in objectSearcher.Get())
+            using (var objectSearcher = new ManagementObjectSearcher(string.Format("SELECT * FROM {0}", sysInfoQuery.QueryText)))
+            using (var managementObjects = objectSearcher.Get())
             {
-                managementInfoResult.AddNode(managementObject.GetPropertyValue(sysInfoQuery.DisplayField).ToString().Trim());
+                var managementInfoResult = new ManagementInfoResult(sysInfoQuery.Name);
 
-                managementInfoResult.AddChildren(GetChildren(sysInfoQuery, managementObject));
+                foreach (var managementObject in managementObjects)
+                {
+                    managementInfoResult.AddNode(managementObject.GetPropertyValue(sysInfoQuery.DisplayField).ToString().Trim());
+
+                    managementInfoResult.AddChildren(GetChildren(sysInfoQuery, managementObject));
+                    managementObject.Dispose();
+                }
+                return managementInfoResult;
             }
-            return managementInfoResult;
         }
 
         private static IEnumerable<ManagementInfoResult> GetChildren(ManagementQuery query, ManagementBaseObject managementObject)

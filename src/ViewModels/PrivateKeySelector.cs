@@ -44,7 +44,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels
                 if (!RaiseSetIfChanged(ref selectedPrivateKeyItem, value))
                     return;
 
-                if (value.Local == null && value.IsNew)
+                if (value?.Local == null && value?.IsNew == true)
                 {
                     App.Dispatcher.InvokeAsync(() => SelectedPrivateKeyIndex = 0);
                     App.Dispatcher.InvokeAsync(() => SelectPrivateKeyFileCommand.Execute(null));

@@ -41,6 +41,7 @@ namespace ch.iterate.mountainduck.windows.Views
         /// </summary>
         protected override void OnClosed(EventArgs e)
         {
+            base.OnClosed(e);
             App.Container.Release(DataContext);
         }
 

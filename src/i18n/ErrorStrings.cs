@@ -33,7 +33,7 @@ namespace ch.iterate.mountainduck.windows.i18n
                 }
                 catch
                 {
-                    return "Cannot create file {0}";
+                    return "Cannot create {0}";
                 }
             }
         }

@@ -154,6 +154,14 @@ namespace ch.cyberduck.core
             }
         }
 
+        public void removeListener(CollectionListener listener)
+        {
+            lock (listeners)
+            {
+                listeners.Remove(listener);
+            }
+        }
+
         protected void replaceAll(IEnumerable<object> replacement)
         {
             lock (items)

@@ -181,6 +181,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
         private void Permissions_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             this.LoadPermissions();
+            this.NotifyAll();
         }
 
         private long sizeRead;

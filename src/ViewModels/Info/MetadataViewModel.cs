@@ -95,7 +95,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
             {
                 Header = "Expires",
                 Command = this.AddMetadata,
-                CommandParameter = new MetadataTemplate("Expires", DateTime.Now.AddSeconds(Preferences.getInteger("s3.cache.seconds")).ToString(CultureInfo.GetCultureInfo("en-US")))
+                CommandParameter = new MetadataTemplate("Expires", DateTime.UtcNow.AddSeconds(Preferences.getInteger("s3.cache.seconds")).ToString("r", CultureInfo.GetCultureInfo("en-US")))
             });
 
             this.MetadataMenuItems.Add(new MenuItem
@@ -124,11 +124,10 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
 
         protected override void OnUpdateFiles()
         {
-            var lockTaken = false;
-            this.updater.Enter(ref lockTaken);
-
             RunWorkerAsync<java.util.Map>(new ch.cyberduck.core.worker.ReadMetadataWorker(Controller.Files.Source), cleanup =>
             {
+                var lockTaken = false;
+                this.updater.Enter(ref lockTaken);
                 this.Metadata.Clear();
                 this.JavaMetadata.Source = cleanup;
 

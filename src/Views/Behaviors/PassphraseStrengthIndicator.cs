@@ -63,7 +63,9 @@ namespace ch.iterate.mountainduck.windows.Views.Behaviors
         }
 
         void AssociatedObjectPasswordChanged(object sender, RoutedEventArgs e) {
-            UpdateAdorner();
+            // A password set before Loaded is scored there, once the adorner exists.
+            if (adorner != null)
+                UpdateAdorner();
         }
 
         /// <summary>

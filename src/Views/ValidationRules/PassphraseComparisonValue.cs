@@ -14,7 +14,7 @@ namespace ch.iterate.mountainduck.windows.Views.ValidationRules {
             @"Passphrase",
             typeof(string),
             typeof(PassphraseComparisonValue),
-            new PropertyMetadata(string.Empty));
+            new PropertyMetadata(string.Empty, OnValueChanged));
 
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             var comparisonValue = (PassphraseComparisonValue)d;

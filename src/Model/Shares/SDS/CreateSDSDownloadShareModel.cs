@@ -42,30 +42,34 @@ namespace ch.iterate.mountainduck.windows.Model.Shares.SDS
             Password = PasswordRequired;
 
             var session = (SDSSession)filesystem.borrow();
-
-            foreach (var keyValue in new JavaList<KeyValueEntry>(session.configuration()))
+            try
             {
-                switch (keyValue.getKey())
+                foreach (var keyValue in new JavaList<KeyValueEntry>(session.configuration()))
                 {
-                    case "allow_share_password_sms":
-                        SMSEnabled = bool.Parse(keyValue.getValue()) && !isVault;
-                        break;
-                    case "default_downloadshare_expiration_period":
-                        double dateOffset = double.Parse(keyValue.getValue());
-                        if (0 == dateOffset)
-                        {
-                            Expires = false;
+                    switch (keyValue.getKey())
+                    {
+                        case "allow_share_password_sms":
+                            SMSEnabled = bool.Parse(keyValue.getValue()) && !isVault;
                             break;
-                        }
+                        case "default_downloadshare_expiration_period":
+                            double dateOffset = double.Parse(keyValue.getValue());
+                            if (0 == dateOffset)
+                            {
+                                Expires = false;
+                                break;
+                            }
 
-                        ExpiryDate = DateTime.Today + TimeSpan.FromDays(dateOffset);
-                        break;
-                    default:
-                        break;
+                            ExpiryDate = DateTime.Today + TimeSpan.FromDays(dateOffset);
+                            break;
+                        default:
+                            break;
+                    }
                 }
             }
-
-            filesystem.release(session);
+            finally
+            {
+                filesystem.release(session);
+            }
         }
     }
 }

@@ -67,7 +67,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {
             this.AnalyticsFeature = this.CDN.Feature.Feature<AnalyticsProvider>(this.CDN.Method.DistributionMethod);
             this.IdentityFeature = this.CDN.Feature.Feature<IdentityConfiguration>(this.CDN.Method.DistributionMethod);
             using(this.AcquireWorkerLock()) {
-                this.Credentials = this.IdentityFeature.getCredentials(this.AnalyticsFeature.getName());
+                this.Credentials = this.Enabled ? this.IdentityFeature.getCredentials(this.AnalyticsFeature.getName()) : null;
             }
         }
 

@@ -31,6 +31,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {
         }
 
         protected override void OnDistributionChanged(ch.cyberduck.core.cdn.Distribution value) {
+            base.OnDistributionChanged(value);
             this.JavaPaths.Source = value.getRootDocuments();
             this.Documents.Reset();
             using(this.AcquireWorkerLock()) {

@@ -45,6 +45,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN {
         }
 
         protected override void OnDistributionChanged(ch.cyberduck.core.cdn.Distribution value) {
+            base.OnDistributionChanged(value);
             this.Status = value.getInvalidationStatus();
             this.Tooltip = String.Join(Environment.NewLine, this.Controller.Files.Select(x => x.getAbsolute()));
         }

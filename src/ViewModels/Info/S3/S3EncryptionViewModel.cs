@@ -58,7 +58,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
                         var keys = new JavaSet<Encryption.Algorithm>(Feature.getKeys(
                                        App.GetInstance<PathContainerService>().getContainer(file), App.GetInstance<LoginCallback>()));
 
-                        if (!keys.Contains(setAlgorithm))
+                        if (!keys.Contains(setAlgorithm) && !Algorithms.Any(x => Equals(x.Key, setAlgorithm)))
                         {
                             await App.Dispatcher.InvokeAsync(() =>
                             {

@@ -78,13 +78,13 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
         }
 
         protected override void LoadPermission() {
-            bool taken = false;
-            this.updater.Enter(ref taken);
             this.JavaUsers.Source = this.Feature.getAvailableAclUsers();
             this.Users.Reset();
             this.RunWorkerAsync<Acl>(
                 new ReadAclWorker(this.Controller.Files.Source),
                 cleanup => {
+                    bool taken = false;
+                    this.updater.Enter(ref taken);
                     this.UserRoles.Clear();
                     this.Permissions = new Acl();
                     var acl = new JavaList<UserAndRole>(cleanup);

@@ -48,7 +48,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.Unix {
                 cleanup => {
                     using(this.AcquireWorkerLock()) {
                         this.Permissions = cleanup;
-                        this.Ordinal = this.Permissions.getMode();
+                        this.RaiseSetIfChanged(ref this.ordinal, this.Permissions.getMode(), nameof(this.Ordinal));
                         this.UserPermissions.UpdatePermissions();
                         this.GroupPermissions.UpdatePermissions();
                         this.OtherPermissions.UpdatePermissions();
