@@ -12,7 +12,7 @@ namespace ch.iterate.mountainduck.windows.Interop
     public class CyberduckCollection<TCollection, T> : SourceBridge<TCollection>, IList<T>, INotifyCollectionChanged, INotifyPropertyChanged, global::ch.cyberduck.core.CollectionListener
         where TCollection : global::ch.cyberduck.core.Collection
     {
-        public new T this[int index]
+        public T this[int index]
         {
             get => (T) (Source?.get(index) ?? default(T));
             set => Source?.set(index, value);

@@ -8,7 +8,7 @@ namespace ch.iterate.mountainduck.windows.Interop
     {
         public object this[int index]
         {
-            get => Source?.get(index) ?? null;
+            get => Source?.get(index);
             set => Source?.set(index, value);
         }
 

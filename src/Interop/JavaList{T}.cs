@@ -7,7 +7,7 @@ namespace ch.iterate.mountainduck.windows.Interop
 {
     public class JavaList<T> : SourceBridge<global::java.util.List>, IList<T> 
     {
-        public new T this[int index]
+        public T this[int index]
         {
             get => (T) (Source?.get(index) ?? default(T));
             set => Source?.set(index, value);

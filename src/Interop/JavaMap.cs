@@ -6,7 +6,7 @@ namespace ch.iterate.mountainduck.windows.Interop
 {
     public class JavaMap<TKey, TValue> : SourceBridge<global::java.util.Map>, IDictionary<TKey, TValue> 
     {
-        public new TValue this[TKey key]
+        public TValue this[TKey key]
         {
             get => (TValue) (Source?.get(key) ?? default(TValue));
             set => Source?.put(key, value);
