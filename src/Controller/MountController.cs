@@ -88,7 +88,7 @@ namespace ch.iterate.mountainduck.windows.Controller {
         }
 
         public void Mount(Host host, bool reveal) {
-            SessionFilesystem fs = (SessionFilesystem) new CBFSFilesystem(new FilesystemController(App.GetInstance<Controller>()), this, host);
+            SessionFilesystem fs = new CBFSFilesystem(new FilesystemController(App.GetInstance<Controller>()), this, host);
             Mount(fs, reveal);
         }
 
@@ -201,12 +201,12 @@ namespace ch.iterate.mountainduck.windows.Controller {
 
         private void Mount(SessionFilesystem fs, bool reveal) {
             try {
-                var app = App.GetInstance<Controller>();
-                bool mounted = fs.getHost().getReadonly()?.booleanValue() ?? false;
+                var controller = App.GetInstance<Controller>();
+                bool readOnly = fs.getHost().getReadonly()?.booleanValue() ?? false;
                 FilesystemMountWorker worker =
-                    (FilesystemMountWorker)new FilesystemMountWorker(fs, reveal ? RevealServiceFactory.get() : (RevealService) new DisabledRevealService(), new DialogLimitedListProgressListener(app))
-                        .withOptions(mounted ? ch.cyberduck.fs.Filesystem.Options.@readonly : ch.cyberduck.fs.Filesystem.Options.readwrite);
-                app.background(new FilesystemMountBackgroundAction(app, this, fs, worker));
+                    new FilesystemMountWorker(fs, reveal ? RevealServiceFactory.get() : (RevealService) new DisabledRevealService(), new DialogLimitedListProgressListener(controller))
+                        .withOptions(readOnly ? ch.cyberduck.fs.Filesystem.Options.@readonly : ch.cyberduck.fs.Filesystem.Options.readwrite);
+                controller.background(new FilesystemMountBackgroundAction(controller, this, fs, worker));
             }
             catch (BackgroundException e) {
                 App.GetInstance<AlertCallback>().alert(fs.getHost(), e, new java.lang.StringBuilder());
