@@ -60,14 +60,11 @@ namespace ch.iterate.mountainduck.windows.Controller {
 
         private void RunDialog<TWorker>(string title, TWorker worker, ch.cyberduck.core.Controller controller, SessionFilesystem filesystem)
             where TWorker : Worker {
-            var worker2 = (Worker)worker;
-
-            NativeWorkerBackgroundAction<DescriptiveUrl> action = new NativeWorkerBackgroundAction<DescriptiveUrl>(controller, filesystem, worker2,
+            NativeWorkerBackgroundAction<DescriptiveUrl> action = new NativeWorkerBackgroundAction<DescriptiveUrl>(controller, filesystem, worker,
                 (url) => {
                     App.GetInstance<IDialogService>().ShowDialog(new shares.dialogs.ConfirmationShareDialog(title, url, url.getHelp()),
                         delegate (IDialogService s, DialogNotificationArgs a, object d) {
-                            DialogNotification c = a.Notification;
-                            if (c == DialogNotification.HyperlinkClicked) {
+                            if (a.Notification == DialogNotification.HyperlinkClicked) {
                                 return BrowserLauncherFactory.get().open(url.getUrl());
                             }
                             return false;

@@ -42,8 +42,7 @@ namespace ch.iterate.mountainduck.windows.Interop
                 if (Filter?.Invoke(item) ?? true)
                     if (predicate(item))
                     {
-                        var result = Map.ContainsKey(item) ? Map[item] : Map[item] = Factory(item);
-                        return result;
+                        return Map.ContainsKey(item) ? Map[item] : Map[item] = Factory(item);
                     }
             }
 
@@ -118,7 +117,7 @@ namespace ch.iterate.mountainduck.windows.Interop
                 case NotifyCollectionChangedAction.Remove:
                     foreach (TSource oldItem in e.OldItems)
                     {
-                        if (Map.TryGetValue(oldItem, out var oldValue))
+                        if (Map.TryGetValue(oldItem, out _))
                         {
                             Map.Remove(oldItem);
                         }

@@ -136,8 +136,7 @@ namespace ch.iterate.mountainduck.windows.Services
             }
             if (message is PropertyMessage)
             {
-                var m = (PropertyMessage) message;
-                var property = m.Property;
+                var property = ((PropertyMessage) message).Property;
                 if (message is QueryPropertyMessage)
                 {
                     dispatch.InvokeAsync(() => dialog.MessageBox(Localization.MountainDuckApp, $"{property} = {App.GetInstance<Preferences>().getProperty(property)}", new string[] { Localization.OK }, dialogCallback));
@@ -153,8 +152,7 @@ namespace ch.iterate.mountainduck.windows.Services
             }
             if (message is QuickConnectMessage)
             {
-                var q = (QuickConnectMessage) message;
-                Host bookmark = HostParser.parse(q.Uri);
+                Host bookmark = HostParser.parse(((QuickConnectMessage) message).Uri);
                 if (!Reveal(bookmark))
                 {
                     dispatch.InvokeAsync(() => App.GetInstance<IBookmarkService>().EditBookmark(bookmark));
