@@ -134,7 +134,7 @@ namespace ch.iterate.mountainduck.windows.Controller
             }
         }
 
-        public bool IsTimezoneEnabled => !((bool?) SelectedProtocol?.Protocol?.isUTCTimezone()) ?? false;
+        public bool IsTimezoneEnabled => !(SelectedProtocol?.Protocol?.isUTCTimezone()) ?? false;
 
         public List<DriveViewModel> DriveLetters { get; } = new List<DriveViewModel>();
 
