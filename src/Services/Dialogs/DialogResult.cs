@@ -20,13 +20,13 @@ namespace ch.iterate.mountainduck.windows.Services.Dialogs
         }
 
         public DialogResult(DialogSimpleResult result, int? commandButtonResult, int? radioButtonResult, int? customButtonResult,
-            bool? verifificationChecked)
+            bool? verificationChecked)
         {
             Result = result;
             CommandButtonResult = commandButtonResult;
             RadioButtonResult = radioButtonResult;
             CustomButtonResult = customButtonResult;
-            VerificationChecked = verifificationChecked;
+            VerificationChecked = verificationChecked;
         }
     }
 }
