@@ -78,9 +78,9 @@ namespace ch.iterate.mountainduck.windows.Controller
         {
             if (App.GetInstance<IDialogService>().Show(parent == null ? System.IntPtr.Zero : new System.Windows.Interop.WindowInteropHelper(parent).Handle, true, LocalizableStrings.DeleteBookmark, DialogIcon.None, host.getNickname(), LocalizableStrings.DoYouWantToDeleteTheSelectedBookmark, null, false, DialogCommonButtons.Cancel, null, null, null, new string[] { LocalizableStrings.Delete }, false, false, DialogIcon.None, null, false, null, false, null, null, false).Result != DialogSimpleResult.Cancel)
             {
-                foreach (IBookmarkVolumeService wp in App.Container.TransientTracking.Tracked.OfType<IBookmarkVolumeService>().Where(w => w.NativeHost == host).ToArray())
+                foreach (IBookmarkVolumeService editor in App.Container.TransientTracking.Tracked.OfType<IBookmarkVolumeService>().Where(w => w.NativeHost == host).ToArray())
                 {
-                    App.Container.Release(wp);
+                    App.Container.Release(editor);
                 }
                 Bookmarks.Remove(host);
             }

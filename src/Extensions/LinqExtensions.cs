@@ -24,13 +24,13 @@ namespace ch.iterate.mountainduck.windows.Extensions
         /// </summary>
         public static bool HasMoreThan(this IEnumerable source, int max)
         {
-            int num = 0;
+            int count = 0;
             IEnumerator enumerator = source.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
                 {
-                    if (++num > max)
+                    if (++count > max)
                     {
                         return true;
                     }

@@ -20,9 +20,9 @@ namespace ch.iterate.mountainduck.windows.Reporting
                     stringBuilder.AppendLine("-" + description);
                     // Child lines are written inside the display-string loop, so they follow each
                     // display string.
-                    foreach (var strings in result.ChildResults)
+                    foreach (var child in result.ChildResults)
                     {
-                        foreach (var keyValue in strings.Nodes)
+                        foreach (var keyValue in child.Nodes)
                         {
                             stringBuilder.AppendLine("--" + keyValue);
                         }

@@ -33,8 +33,8 @@ namespace ch.iterate.mountainduck.windows.Validation
 			Errors.Clear();
 			Errors.AddRange(result.Errors);
 
-			foreach (var error in previous.Concat(Errors).Select(x => x.PropertyName).Distinct())
-				RaiseErrorsChanged(error);
+			foreach (var propertyName in previous.Concat(Errors).Select(x => x.PropertyName).Distinct())
+				RaiseErrorsChanged(propertyName);
 
 			return result;
 		}
