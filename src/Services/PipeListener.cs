@@ -195,10 +195,10 @@ namespace ch.iterate.mountainduck.windows.Services
                 .Select(x => x.Host).FirstOrDefault();
             if (bookmark != null)
             {
-                var mounted = App.GetInstance<IMountService>();
-                if (!mounted.IsMounted(bookmark))
+                var mountService = App.GetInstance<IMountService>();
+                if (!mountService.IsMounted(bookmark))
                 {
-                    mounted.Mount(bookmark);
+                    mountService.Mount(bookmark);
                 }
                 else
                 {

@@ -34,12 +34,12 @@ namespace ch.iterate.mountainduck.windows.Services
         {
             get
             {
-                var autoEvent = this.asyncOperation.WaitOne(0);
-                if (autoEvent)
+                var signaled = this.asyncOperation.WaitOne(0);
+                if (signaled)
                 {
                     this.asyncOperation.Set();
                 }
-                return autoEvent;
+                return signaled;
             }
         }
 

@@ -31,7 +31,7 @@ namespace ch.iterate.mountainduck.windows.Interop.Callbacks
 
             if (Application.Current.Dispatcher.Thread != Thread.CurrentThread)
                 return Application.Current.Dispatcher.Invoke(() => recurse(directory, value));
-            var options = App.GetInstance<IDialogService>()
+            var result = App.GetInstance<IDialogService>()
                 .Show(parentHelper.Owner, true, InfoStrings.ApplyChangesRecursively,
                     DialogIcon.Warning,
                     InfoStrings.ApplyChangesRecursively,
@@ -47,8 +47,8 @@ namespace ch.iterate.mountainduck.windows.Interop.Callbacks
                     footerText: null, 
                     verificationText: LocalizableStrings.Always,
                     verificationByDefault: true);
-            var executed = options.CommandButtonResult == 0;
-            if (options.VerificationChecked == true)
+            var executed = result.CommandButtonResult == 0;
+            if (result.VerificationChecked == true)
             {
                 suppressed = true;
                 option = executed;
