@@ -22,7 +22,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Preferences
             {
                 return checkForUpdateCommand ?? (checkForUpdateCommand = new Command(() =>
                 {
-                    ((UpdateChecker)App.GetInstance<PeriodicUpdateChecker>()).check(false);
+                    App.GetInstance<PeriodicUpdateChecker>().check(false);
                 }));
             }
         }

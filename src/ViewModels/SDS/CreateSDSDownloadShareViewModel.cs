@@ -1,6 +1,5 @@
 using ch.cyberduck.core;
 using ch.cyberduck.core.exception;
-using ch.cyberduck.core.pool;
 using ch.cyberduck.core.sds;
 using ch.cyberduck.core.sds.io.swagger.client.model;
 using ch.cyberduck.core.threading;
@@ -375,7 +374,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                                           var controller = App.GetInstance<ch.cyberduck.core.Controller>();
                                           var action = new NativeWorkerBackgroundAction<DescriptiveUrl>(
                                               controller,
-                                              (SessionPool)Model.Filesystem,
+                                              Model.Filesystem,
                                               new DownloadShareWorker(
                                                   Model.Path,
                                                   options,
