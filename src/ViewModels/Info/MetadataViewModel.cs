@@ -124,12 +124,12 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info
 
         protected override void OnUpdateFiles()
         {
-            RunWorkerAsync<java.util.Map>(new ch.cyberduck.core.worker.ReadMetadataWorker(Controller.Files.Source), cleanup =>
+            RunWorkerAsync<java.util.Map>(new ch.cyberduck.core.worker.ReadMetadataWorker(Controller.Files.Source), result =>
             {
                 var lockTaken = false;
                 this.updater.Enter(ref lockTaken);
                 this.Metadata.Clear();
-                this.JavaMetadata.Source = cleanup;
+                this.JavaMetadata.Source = result;
 
                 foreach (var item in this.JavaMetadata)
                 {

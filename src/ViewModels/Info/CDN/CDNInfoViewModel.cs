@@ -61,7 +61,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.CDN
         {
             RunWorkerAsync<Distribution>(new ReadDistributionWorker(Controller.Files.Source, App.GetInstance<LoginCallback>(),
                           Method.DistributionMethod),
-                          cleanup => Distribution = cleanup).FireAndForget(App.Logger);
+                          result => Distribution = result).FireAndForget(App.Logger);
         }
 
         public void WriteToServer()

@@ -82,12 +82,12 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
             this.Users.Reset();
             this.RunWorkerAsync<Acl>(
                 new ReadAclWorker(this.Controller.Files.Source),
-                cleanup => {
+                result => {
                     bool taken = false;
                     this.updater.Enter(ref taken);
                     this.UserRoles.Clear();
                     this.Permissions = new Acl();
-                    var acl = new JavaList<UserAndRole>(cleanup);
+                    var acl = new JavaList<UserAndRole>(result);
                     foreach(var entry in acl) {
                         this.Permissions.addAll(new[] { entry });
                         this.UserRoles.Add(new AclUserRoleViewModel(this, entry));

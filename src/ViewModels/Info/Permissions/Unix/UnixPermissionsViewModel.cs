@@ -45,9 +45,9 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.Unix {
         protected override void LoadPermission() {
             this.RunWorkerAsync<PermissionOverwrite>(
                 new ReadPermissionWorker(this.Controller.Files.Source),
-                cleanup => {
+                result => {
                     using(this.AcquireWorkerLock()) {
-                        this.Permissions = cleanup;
+                        this.Permissions = result;
                         this.RaiseSetIfChanged(ref this.ordinal, this.Permissions.getMode(), nameof(this.Ordinal));
                         this.UserPermissions.UpdatePermissions();
                         this.GroupPermissions.UpdatePermissions();
