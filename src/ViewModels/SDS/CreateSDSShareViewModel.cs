@@ -78,7 +78,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                 Window = window;
             }
 
-            public bool alert(ch.cyberduck.core.Host gost,
+            public bool alert(ch.cyberduck.core.Host host,
                               ch.cyberduck.core.exception.BackgroundException backgroundException,
                               java.lang.StringBuilder transcript)
             {
@@ -87,7 +87,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.SDS
                    .Invoke(() =>
                            {
                                result = App.GetInstance<Services.Interfaces.IAlertService>()
-                                           .Alert(gost, backgroundException, transcript, new WindowInteropHelper(Window).Handle);
+                                           .Alert(host, backgroundException, transcript, new WindowInteropHelper(Window).Handle);
                            });
                 return result;
             }

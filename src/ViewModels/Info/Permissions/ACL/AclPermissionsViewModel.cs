@@ -16,7 +16,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
     public sealed class AclPermissionsViewModel : PermissionsViewModel<AclPermission, Acl> {
         private Command<AclUserViewModel> addUserRoleCommand;
         private Command removeSelectedUserRoleCommand;
-        private AclUserRoleViewModel selectedUser;
+        private AclUserRoleViewModel selectedUserRole;
 
         private SpinLock updater;
 
@@ -44,10 +44,10 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
 
         public AclUserRoleViewModel SelectedUserRole {
             get {
-                return this.selectedUser;
+                return this.selectedUserRole;
             }
             set {
-                this.RaiseSetIfChanged(ref this.selectedUser, value);
+                this.RaiseSetIfChanged(ref this.selectedUserRole, value);
             }
         }
 
@@ -124,8 +124,8 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.ACL {
 
         protected override void OnWriteToServer() {
             var recursiveCallback = new Interop.Callbacks.DialogRecursiveCallback(this.Controller.Window);
-            var prompt = new DisabledProgressListener();
-            this.RunWorkerAsync(new WriteAclWorker(this.Controller.Files.Source, this.Permissions, recursiveCallback, prompt), this.LoadPermission).FireAndForget(this.App.Logger);
+            var listener = new DisabledProgressListener();
+            this.RunWorkerAsync(new WriteAclWorker(this.Controller.Files.Source, this.Permissions, recursiveCallback, listener), this.LoadPermission).FireAndForget(this.App.Logger);
         }
 
         private void UserRoles_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {

@@ -59,8 +59,8 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.Permissions.Unix {
 
         protected override void OnWriteToServer() {
             var recursiveCallback = new Interop.Callbacks.DialogRecursiveCallback(this.Controller.Window);
-            var prompt = new DisabledProgressListener();
-            this.RunWorkerAsync(new WritePermissionWorker(this.Controller.Files.Source, this.Permissions, recursiveCallback, prompt), this.LoadPermission).FireAndForget(this.App.Logger);
+            var listener = new DisabledProgressListener();
+            this.RunWorkerAsync(new WritePermissionWorker(this.Controller.Files.Source, this.Permissions, recursiveCallback, listener), this.LoadPermission).FireAndForget(this.App.Logger);
         }
     }
 }
