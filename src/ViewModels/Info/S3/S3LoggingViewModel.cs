@@ -21,7 +21,7 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
         {
         }
 
-        public ObservableCollection<PathViewModel> Childs { get; } = new ObservableCollection<PathViewModel>();
+        public ObservableCollection<PathViewModel> Children { get; } = new ObservableCollection<PathViewModel>();
 
         public LoggingConfiguration Configuration
         {
@@ -81,11 +81,11 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
 
                     await App.Dispatcher.InvokeAsync(() =>
                     {
-                        Childs.Clear();
+                        Children.Clear();
 
                         foreach (var path in new JavaList<Path>(Configuration.getContainers()))
                         {
-                            Childs.Add(new PathViewModel(path));
+                            Children.Add(new PathViewModel(path));
                         }
                     });
 
@@ -101,14 +101,14 @@ namespace ch.iterate.mountainduck.windows.ViewModels.Info.S3
             SelectedChild =
                 (Configuration == null)
                 ? GetInitialViewModel()
-                    : (Childs.SingleOrDefault(c => c.Source.getName().Equals(Configuration.getLoggingTarget()))
+                    : (Children.SingleOrDefault(c => c.Source.getName().Equals(Configuration.getLoggingTarget()))
                     ?? GetInitialViewModel());
         }
 
         [CanBeNull]
         private PathViewModel GetInitialViewModel()
         {
-            return Childs.FirstOrDefault(c => Path?.isChild(c.Source) ?? false);
+            return Children.FirstOrDefault(c => Path?.isChild(c.Source) ?? false);
         }
     }
 }
