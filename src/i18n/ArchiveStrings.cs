@@ -191,8 +191,7 @@ namespace ch.iterate.mountainduck.windows.i18n
 		
 		public static string Localize(string key, params string[] values) {
 			string pattern = Localize(key);
-			object[] args = values;
-			return string.Format(pattern, args);
+			return string.Format(pattern, values);
 		}
 	}
 }

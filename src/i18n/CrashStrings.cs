@@ -90,9 +90,7 @@ namespace ch.iterate.mountainduck.windows.i18n
         {
             var localized = Localize(key);
 
-            object[] result = values;
-
-            return string.Format(localized, result);
+            return string.Format(localized, values);
         }
     }
 }
