@@ -61,12 +61,12 @@ namespace ch.iterate.mountainduck.windows.Views.Adorner
         }
 
         protected override Size ArrangeOverride(Size finalSize) {
-            Size finalSize1 = base.ArrangeOverride(finalSize);
+            Size arrangedSize = base.ArrangeOverride(finalSize);
             // The strip's top is placed at the element's height, just below its bounds. For
             // example, a box 200 wide and 24 tall gets the rectangle from (0,24), 200 wide and 5
             // tall.
-            adornerPanel.Arrange(new Rect(0.0, finalSize1.Height, finalSize1.Width, 5.0));
-            return finalSize1;
+            adornerPanel.Arrange(new Rect(0.0, arrangedSize.Height, arrangedSize.Width, 5.0));
+            return arrangedSize;
         }
 
         /// <summary>
@@ -79,12 +79,12 @@ namespace ch.iterate.mountainduck.windows.Views.Adorner
         protected override Size MeasureOverride(Size constraint) {
             // The panel is measured with the size the base Adorner reports, and that size is
             // returned unchanged.
-            Size constraint1 = base.MeasureOverride(constraint);
-            adornerPanel.Measure(constraint1);
-            return constraint1;
+            Size desiredSize = base.MeasureOverride(constraint);
+            adornerPanel.Measure(desiredSize);
+            return desiredSize;
         }
 
-        static void OnValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs baseValue) {
+        static void OnValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             // The cast holds because the property is registered on this adorner type.
             AdornerLayer.GetAdornerLayer((d as System.Windows.Documents.Adorner).AdornedElement).Update();
         }

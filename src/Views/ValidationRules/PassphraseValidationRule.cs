@@ -9,10 +9,10 @@ namespace ch.iterate.mountainduck.windows.Views.ValidationRules {
         public PassphraseComparisonValue ComparisonValue { get; set; }
 
         public override ValidationResult Validate(object value, CultureInfo cultureInfo) {
-            if (!(value is string @string))
+            if (!(value is string passphrase))
                 return new ValidationResult(false, null);
 
-            if (!@string.Equals(ComparisonValue?.Passphrase))
+            if (!passphrase.Equals(ComparisonValue?.Passphrase))
                 return new ValidationResult(false, null);
 
             return ValidationResult.ValidResult;

@@ -4,10 +4,10 @@ using System.Windows.Controls;
 namespace ch.iterate.mountainduck.windows.Views.ValidationRules {
     public class VaultNameValidationRule : ValidationRule {
         public override ValidationResult Validate(object value, CultureInfo cultureInfo) {
-            if (!(value is string @string))
+            if (!(value is string name))
                 return new ValidationResult(false, null);
 
-            if (string.IsNullOrEmpty(@string))
+            if (string.IsNullOrEmpty(name))
                 return new ValidationResult(false, null);
 
             return ValidationResult.ValidResult;
