@@ -235,7 +235,6 @@ namespace ch.cyberduck.core
                 return null;
             }
             var type = Type.GetType(className, true);
-            var argumentTypes = arguments.Select(a => a?.GetType() ?? typeof(object)).ToArray();
             var constructor = type.GetConstructors().FirstOrDefault(c =>
             {
                 var parameters = c.GetParameters();

@@ -257,7 +257,7 @@ namespace java.util
 
         public Collection values() => new ValueView(this);
 
-        public Set entrySet() => new HashSet(Keys().Select(k => (object) new SimpleEntry(k, get(k))));
+        public Set entrySet() => new HashSet(Keys().Select(k => new SimpleEntry(k, get(k))));
 
         public void clear()
         {
