@@ -2,7 +2,6 @@
 // bookmarks (Host), credentials, login options, protocols and schemes, local files and remote paths.
 // Plain objects that keep what is set on them; nothing connects to a server.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace ch.cyberduck.core

@@ -1,6 +1,5 @@
 // Stand-in for the storage library's remote path (ch.cyberduck.core.Path) and its attributes.
 using System;
-using System.Linq;
 
 namespace ch.cyberduck.core
 {
