@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
 using ch.iterate.mountainduck.windows.Validation;

@@ -1,9 +1,7 @@
 // Stand-in for the System.Windows.Interactivity library: behaviours that attach to a WPF element,
 // and the attached Interaction.Behaviors collection that XAML fills (attaching each behaviour as it
 // is added and detaching it as it is removed).
-using System;
 using System.Collections.ObjectModel;
-using System.Windows;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/expression/2010/interactivity", "System.Windows.Interactivity")]
