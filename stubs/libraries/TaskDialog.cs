@@ -314,9 +314,9 @@ namespace Ch.Cyberduck.Core.TaskDialog
             result = new TaskDialogResult
             {
                 Result = kind,
-                CommandButtonResult = kind == TaskDialogSimpleResult.Command ? index : (int?)null,
-                CustomButtonResult = kind == TaskDialogSimpleResult.Custom ? index : (int?)null,
-                VerificationChecked = verification == null ? (bool?)null : verification.IsChecked == true
+                CommandButtonResult = kind == TaskDialogSimpleResult.Command ? index : null,
+                CustomButtonResult = kind == TaskDialogSimpleResult.Custom ? index : null,
+                VerificationChecked = verification == null ? null : verification.IsChecked == true
             };
         }
 

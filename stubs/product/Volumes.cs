@@ -99,7 +99,7 @@ namespace Ch.Iterate.Mountainduck.Fs
                 return null;
             }
             var match = Regex.Match(mountpoint.ToString(), @"(?:^|[\\/])([A-Za-z]):[\\/]?$");
-            return match.Success ? char.ToUpperInvariant(match.Groups[1].Value[0]) : (char?) null;
+            return match.Success ? char.ToUpperInvariant(match.Groups[1].Value[0]) : null;
         }
 
         private static Local Mountpoint(char letter) => new Local($"{letter}:\\");
