@@ -1,5 +1,5 @@
 // Stand-in for the product's filesystem driver on Windows (Ch.Iterate.Mountainduck.Fs.Cbfs). The
-// driver is a device: mounting records the mountpoint (a drive letter from the drive letter
+// driver is not rebuilt: mounting records the mountpoint (a drive letter from the drive letter
 // service) and changes the state; no drive appears in the operating system.
 using System;
 using System.Collections.Generic;
