@@ -65,18 +65,18 @@ namespace ch.iterate.mountainduck.windows.Services
 
         private static string FilterParameter(StringReader reader)
         {
-            var num = 0;
+            var index = 0;
             while (reader.Peek() != -1)
             {
                 var c = (char)reader.Read();
                 if (char.IsDigit(c))
                 {
-                    num *= 10;
-                    num += c - 48;
+                    index *= 10;
+                    index += c - '0';
                 }
                 else if (c == '}') break;
             }
-            return string.Format("P{0}", num + 1);
+            return string.Format("P{0}", index + 1);
         }
 
         private Dictionary<string, string> CacheTable(string table)
